@@ -1,0 +1,38 @@
+using System;
+using System.Management;
+
+namespace ProcessManager
+{
+	/// <summary>
+	/// Completion sink for an asynchronous WMI method call: Done is wired to ObjectReady and keeps
+	/// the last object delivered.
+	/// </summary>
+	public class InvokeMethodHandler
+	{
+		private bool isComplete = false;
+		private ManagementBaseObject returnObject;
+
+		public void Done(Object sender, ObjectReadyEventArgs e)
+		{
+			isComplete = true;
+			returnObject = e.NewObject;
+		}
+
+		public bool IsComplete
+		{
+			get
+			{
+				return isComplete;
+			}
+		}
+
+		public ManagementBaseObject ReturnObject
+		{
+			get
+			{
+				return returnObject;
+			}
+		}
+
+	}
+}
