@@ -2,10 +2,9 @@ using System.Drawing;
 using System.Windows.Forms;
 //needed for Integrating with Framework:
 using CommInterface;
-using garreno;
+using GarreNo;
 //needed for Integrated functionality:
 using nsmcrmi;
-using pldnslookupop;
 
 namespace DNSLookupUI
 {

@@ -1249,6 +1249,12 @@ namespace DNSLookupUI
 
 		public void m_thThread_Data(String p_strTextFormat, String p_strSelectedtext)
 		{
+			// Raised on the lookup thread: the text box is only touched on its own thread.
+			if (InvokeRequired)
+			{
+				Invoke(new DNSLookupOP.OnDataDelegate(m_thThread_Data), new object[] {p_strTextFormat, p_strSelectedtext});
+				return;
+			}
 			GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.Log_Info, "OnData p_strTextFormat="+p_strTextFormat+" p_strSelectedtext ="+p_strSelectedtext); 
 
 			// Once the stop flag is set, any further data from the worker is dropped. Only the UI
@@ -1312,6 +1318,11 @@ namespace DNSLookupUI
 		
 		public void m_thThread_Error(String p_strMessage, bool bOperationStoppedByUser)
 		{
+			if (InvokeRequired)
+			{
+				Invoke(new DNSLookupOP.OnErrorDelegate(m_thThread_Error), new object[] {p_strMessage, bOperationStoppedByUser});
+				return;
+			}
 			GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.Log_Info, "OnError p_strMessage="+p_strMessage+"."); 
 			// A user stop is printed once per lookup. m_bOperationStoppedByUserShown is reset when
 			// each new lookup starts.
@@ -1488,13 +1499,6 @@ namespace DNSLookupUI
 				if(cmbHost.Items.Count > 0)
 					cmbHost.SelectedIndex = 0;
 					
-				string strTmp = m_Settings.GetString("UseDefaultDNSServer");
-				// Any value other than "1", including a missing setting read as empty, selects
-				// alternative servers.
-				if(strTmp.Trim() == "1") 
-					rbDefServer.Checked = true;
-				else 
-					rbAltServer.Checked = true;
 
 				lstAlternative.Items.Clear();
 				strList = m_Settings.GetString("AlternativeDNSServersList");
@@ -1508,6 +1512,13 @@ namespace DNSLookupUI
 							break;
 					}
 				}				
+				string strTmp = m_Settings.GetString("UseDefaultDNSServer");
+				// Any value other than "1", including a missing setting read as empty, selects
+				// alternative servers.
+				if(strTmp.Trim() == "1") 
+					rbDefServer.Checked = true;
+				else 
+					rbAltServer.Checked = true;
 			}catch{}
 		}
 

@@ -274,6 +274,12 @@ namespace TracerouteUI
 		//******************************************************************************
 		private void thObjTraceroute_Data(int nHop, int nTime_ms, bool bDetailMessage, bool bTimeout, string strMessage, string strRouterIPAddress, string strRouterName)
 		{
+			// Raised on the traceroute thread: the list is only touched on its own thread.
+			if(InvokeRequired)
+			{
+				Invoke(new TracerouteOP.OnDataDelegate(thObjTraceroute_Data), new object[] {nHop, nTime_ms, bDetailMessage, bTimeout, strMessage, strRouterIPAddress, strRouterName});
+				return;
+			}
 			LANDETROLog.LogEntry(LANDETROLogType.Debug, "OnData event called with nHop=" + nHop + " strRouterIPAddress=" + strRouterIPAddress + " strRouterName =" + strRouterName);
 
 			//If this is the very last event from thread (ExitThread)

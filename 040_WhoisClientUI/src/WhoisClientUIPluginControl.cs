@@ -1055,6 +1055,12 @@ namespace WhoisClientUI{
 
 		public void PopulateWithResults( string strResult)
 		{
+			// Raised on the whois thread: the text box is only touched on its own thread.
+			if( InvokeRequired)
+			{
+				Invoke( new OnDataDelegateWhois( PopulateWithResults), new object[] {strResult});
+				return;
+			}
 			try
 			{
 				LANDETROLog.LogEntry( LANDETROLogType.landetroLogDebug, "OnData event called with " + strResult);
@@ -1091,6 +1097,11 @@ namespace WhoisClientUI{
 
 		public void PopulateWithError( string strMessage)
 		{
+			if( InvokeRequired)
+			{
+				Invoke( new OnErrorDelegateWhois( PopulateWithError), new object[] {strMessage});
+				return;
+			}
 			try
 			{
 				LANDETROLog.LogEntry( LANDETROLogType.landetroLogDebug, "OnError event called with " + strMessage);
@@ -1278,18 +1289,6 @@ namespace WhoisClientUI{
 				{
 					cmbIP.SelectedIndex = 0;
 				}
-				// "1" selects the default server. Any other value, including a missing one,
-				// selects the custom server.
-				if( ( string) MySettings.GetString("UseDefaultWhoisServer").Trim() == "1")
-				{
-					rbChoose.Checked = true;
-				}
-				else
-				{
-					rbUseServer.Checked = true;
-				}
-				// Setting the radio button above raises CheckedChanged, which saves the settings
-				// before this list is refilled.
 				this.lstServers.Items.Clear();
 				strLine = ( string) MySettings.GetString("AlternativeWhoisServers");
 				strArray = strLine.Split( ',');
@@ -1304,6 +1303,17 @@ namespace WhoisClientUI{
 						break;
 					}
                 }
+				// "1" selects the default server. Any other value, including a missing one,
+				// selects the custom server.
+				if( ( string) MySettings.GetString("UseDefaultWhoisServer").Trim() == "1")
+				{
+					rbChoose.Checked = true;
+				}
+				else
+				{
+					rbUseServer.Checked = true;
+				}
+				// Set after the list is refilled: CheckedChanged saves the settings.
 			}
 			catch 
 			{ 
