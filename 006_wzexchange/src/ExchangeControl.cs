@@ -30,7 +30,7 @@ namespace wzexchange
 		private System.Windows.Forms.RadioButton rb2007;
 
 		/// <summary>
-		/// Set only outside the Configuration environment, and Save needs it to find the rule to
+		/// Set only outside the new check wizard, and Save needs it to find the rule to
 		/// rewrite.
 		/// </summary>
 		private long _CheckId;
@@ -322,9 +322,9 @@ namespace wzexchange
 			types = (nsmcrmi.CheckTypes) crmiCheckTypes;
 			rule = (nsmcrmi.Rules) crmiRules;
 
-			// Configuration shows the check type's defaults; any other environment shows the
+			// The new check wizard shows the check type's defaults; any other environment shows the
 			// stored values of the existing rule.
-			if (environment == CheckEnvironment.Configuration)
+			if (environment == CheckEnvironment.NewCheckWizzard)
 				LoadInitialData(_CheckType);
 			else
 			{

@@ -474,7 +474,7 @@ namespace wzdirsize
 				lbUseThisFunction.Text=_Resource.GetString("IDS_UsesSSH");
 			}
 
-			if (environment == CommInterface.CheckEnvironment.CheckCreate)
+			if (environment == CommInterface.CheckEnvironment.NewCheckWizzard)
 			{
 				LoadInitialData(_CheckType);
 				if (_CheckType=="unixdirsize")

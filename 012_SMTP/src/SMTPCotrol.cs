@@ -793,9 +793,9 @@ namespace SMTP
             types = (nsmcrmi.CheckTypes)crmiCheckTypes;
             rule = (nsmcrmi.Rules)crmiRules;
 
-            // The sample environment loads the check type's initial values and leaves _CheckID
+            // The new check wizard loads the check type's initial values and leaves _CheckID
             // unset. Any other environment reads the stored check with the given id.
-            if (environment == CommInterface.CheckEnvironment.ceSample)
+            if (environment == CommInterface.CheckEnvironment.NewCheckWizzard)
             {
                 LoadInitialData();
 

@@ -809,9 +809,9 @@ namespace POP3
 
 			this.rule = (nsmcrmi.Rules)crmiRules;
 
-			// The config-menu path loads type defaults and does not set _CheckID. The other path
+			// The new check wizard loads type defaults and does not set _CheckID. The other path
 			// edits an existing rule by its id.
-			if(environment == CheckEnvironment.ceConfigMenu)
+			if(environment == CheckEnvironment.NewCheckWizzard)
 			{
 				LoadInitialData();
 			}

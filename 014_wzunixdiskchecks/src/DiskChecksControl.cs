@@ -230,7 +230,7 @@ namespace wzunixdiskchecks
 			
 			//  If existing rule, retreive rule attributes and fill control
 			//  else retrieve initial rule attributes from check types and fill control.
-			if ( environment == CommInterface.CheckEnvironment.NewCheck ) 
+			if ( environment == CommInterface.CheckEnvironment.NewCheckWizzard ) 
 			{
 				LoadInitialData(_CheckType);
 			}
@@ -299,7 +299,7 @@ namespace wzunixdiskchecks
 			// and no dialog is shown.
 			if (edPartition.Text.Trim().Length <= 0)  {
 				if(!Silent)  {
-					MessageBox.Show(this,_Resource.GetString("IDS_MustEnterPartition"), _Resource.GetString("IDS_MagBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(this,_Resource.GetString("IDS_MustEnterPartition"), _Resource.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					edPartition.Focus();
 				}
 				return false;

@@ -344,7 +344,7 @@ namespace wzprocess
 
 			// Add mode fills defaults from the check type; any other mode loads the existing rule
 			// by its ID, which Save later uses again.
-			if (environment == CheckEnvironment.EnvironmentAdd)
+			if (environment == CheckEnvironment.NewCheckWizzard)
 			{
 				LoadInitialData(_CheckType);
 			}

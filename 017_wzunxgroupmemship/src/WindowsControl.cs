@@ -339,7 +339,7 @@ namespace wzunxgroupmemship
 
 			// Only new checks read the script file from the check type. When editing, _ScriptFile
 			// stays null, so Save leaves the stored scriptfile untouched.
-			if( environment == CheckEnvironment.CreateNew )
+			if( environment == CheckEnvironment.NewCheckWizzard )
 				LoadInitialData(_CheckType);
 			else
 			{

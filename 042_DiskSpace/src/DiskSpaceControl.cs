@@ -462,7 +462,7 @@ namespace DiskSpace
 				types=(nsmcrmi.CheckTypes)crmiCheckTypes;
 				// In this environment the fields come from the check type's init properties.
 				// Otherwise an existing rule is loaded by checkId.
-				if ( environment == CheckEnvironment.GFI_MAX_RC)
+				if ( environment == CheckEnvironment.NewCheckWizzard)
 				{
 					if (_CheckType != "unixdiskspace")
 					{

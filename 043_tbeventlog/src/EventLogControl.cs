@@ -255,7 +255,7 @@ namespace tbeventlog
 
 			// In the add dialog, defaults come from the check type and _CheckID is left unset.
 			// Otherwise the stored rule is loaded.
-			if (environment == CheckEnvironment.AddDialog) {
+			if (environment == CheckEnvironment.NewCheckWizzard) {
 				LoadInitialData();
 				return;
 			}
