@@ -80,6 +80,11 @@ namespace Framework
 			}
 			catch(System.Exception exc)
 			{
+				// Mono does not share a named mutex between processes, so there every start owns
+				// it. The port is shared: when another instance already listens on it, this start
+				// is not the first.
+				if ( _channel == null )
+					_owned = false;
 				GFILog.LogEntry(GFILogType.Error,exc.Message);
 			}
 

@@ -52,7 +52,20 @@ namespace Framework
 		}
 
 		[DllImport( "User32", EntryPoint = "FlashWindowEx" )]
-		private static extern BOOL FlashWindowEx( ref FLASHINFO pfwi );
+		private static extern BOOL User32FlashWindowEx( ref FLASHINFO pfwi );
+
+		// User32 exists only on Windows; under Mono elsewhere nothing flashes.
+		private static BOOL FlashWindowEx( ref FLASHINFO pfwi )
+		{
+			try
+			{
+				return User32FlashWindowEx( ref pfwi );
+			}
+			catch( DllNotFoundException )
+			{
+				return BOOL.FALSE;
+			}
+		}
 
 		[StructLayout( LayoutKind.Sequential )]
 				private struct FLASHINFO
