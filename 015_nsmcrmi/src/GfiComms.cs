@@ -17,7 +17,7 @@ namespace nsmcrmi
         private IGfiCommsConfig _Configuration;
         private IGfiCommsServices _Services;
         private IGfiCommsTemplates _Templates;
-        protected string _xmlFile = "toolcfg_gficomms.xml";
+        protected string _xmlFile = "\\toolcfg_gficomms.xml";
 
         public GfiComms()
         {

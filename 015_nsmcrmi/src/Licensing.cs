@@ -12,7 +12,7 @@ namespace nsmcrmi
 	/// <summary>
 	/// Declares only constants and native imports; this class keeps no state.
 	/// </summary>
-	class LicCheck
+	public class LicCheck
 	{
 		public const int UNLIMITED_COMPUTERS = -1;
 		

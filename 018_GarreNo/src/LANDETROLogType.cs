@@ -23,6 +23,37 @@ namespace GarreNo
 		/// Represents the information event type
 		/// </summary>
 		gfilogInformation,
+		// Other spellings used by callers, each one of the three levels by its meaning.
+		CRITICAL = gfilogError,
+		DEBUG = gfilogInformation,
+		Debug = gfilogInformation,
+		DiagnosticsStart = gfilogInformation,
+		ERROR = gfilogError,
+		Error = gfilogError,
+		ErrorLog = gfilogError,
+		ErrorLogFilter = gfilogError,
+		Exception = gfilogError,
+		Fatal = gfilogError,
+		Info = gfilogInformation,
+		LOG_DEBUG = gfilogInformation,
+		LOG_ERROR = gfilogError,
+		LOG_HIGH = gfilogWarning,
+		Level3 = gfilogInformation,
+		Log_Info = gfilogInformation,
+		Serious = gfilogError,
+		Trace = gfilogInformation,
+		Warning = gfilogWarning,
+		debug = gfilogInformation,
+		detail = gfilogInformation,
+		error = gfilogError,
+		gfidebug = gfilogInformation,
+		gfierror = gfilogError,
+		gfilogtypeError = gfilogError,
+		gfiltDebugInfo = gfilogInformation,
+		kLogDebug = gfilogInformation,
+		kLogError = gfilogError,
+		landetroErrorMajor = gfilogError,
+		landetroLogDebug = gfilogInformation,
 	}
 		#endregion
 }

@@ -1,0 +1,13 @@
+#!/bin/bash
+# Setup: writes the registry values nsmcrmi reads (Mono keeps HKLM in files under /etc/mono/registry):
+# HKLM\SOFTWARE\NetworkServerMonitor\Config DataDir, LogDir, Debug and HKLM\SOFTWARE\NetworkServerMonitor Build.
+# Usage: bash setup.sh [home folder]   (default: bin/ beside this script, where the build puts the program)
+set -e
+HOME_FOLDER=$(cd "${1:-$(dirname "$0")/bin}" && pwd)
+mkdir -p "$HOME_FOLDER/Logs"
+csharp -e "
+var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\NetworkServerMonitor\\Config\");
+k.SetValue(\"DataDir\", \"$HOME_FOLDER/Data\"); k.SetValue(\"LogDir\", \"$HOME_FOLDER/Logs\"); k.SetValue(\"Debug\", 1);
+Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\NetworkServerMonitor\").SetValue(\"Build\", \"1\");
+"
+echo "registry written: data $HOME_FOLDER/Data, logs $HOME_FOLDER/Logs"
