@@ -386,6 +386,12 @@ namespace nsmcrmi
 	{
 		protected string storageFile="\\nsm.dta";
 		protected const int chunkSize=1024*10;
+		/// <summary>
+		/// The DES key and IV every caller loads and saves the storage with (DES refuses an
+		/// all-zero key as weak).
+		/// </summary>
+		public static readonly byte[] Key = { 0x4e, 0x53, 0x4d, 0x31, 0x73, 0x74, 0x6f, 0x72 };
+		public static readonly byte[] IV = { 0x6e, 0x73, 0x6d, 0x64, 0x61, 0x74, 0x61, 0x31 };
 		protected XmlDocument doc;
 		protected XmlNode nodeConf;
 

@@ -65,8 +65,8 @@ namespace installhelp
                         }
                         nsmcrmi.NsmStorage nsmStorage = new nsmcrmi.NsmStorage();
 
-                        byte[] key = { 0, 0, 0, 0, 0, 0, 0, 0 };
-                        byte[] IV = { 0, 0, 0, 0, 0, 0, 0, 0 };
+                        byte[] key = nsmcrmi.NsmStorage.Key;
+                        byte[] IV = nsmcrmi.NsmStorage.IV;
                         nsmStorage.Load(key, IV);
                         nsmStorage.SetValue(strPassword, args[x].Substring(args[x].IndexOf(":") + 1));
                         alOpt.SetMailServerProperty("Password", strPassword);

@@ -19,7 +19,7 @@ namespace ShowMontitorInConfiguration
 
 			GlobalConfig gc = new GlobalConfig();
 
-			string file_tools = gc.DataFolder + @"\toolcfg_frameConfig.xml";
+			string file_tools = gc.DataFolder + @"\toolcfg_frameconfig.xml";
 
 			XmlDocument xd = new XmlDocument();
 			try

@@ -1,0 +1,123 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Xml;
+using nsmcrmi;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// installhelp (019) and ShowMontitorInConfiguration (021) run as programs from the home folder,
+	/// as the README starts them; NativePerfCntrsOP (023) reads a counter Mono offers.
+	/// </summary>
+	public class SmallProgramsTests
+	{
+		static string Home
+		{
+			get { return AppDomain.CurrentDomain.BaseDirectory; }
+		}
+
+		/// <summary>
+		/// Starts "mono program args" in the home folder; waits until it ends or done() holds, then
+		/// ends it (021 waits behind a message box) and returns its exit code, or -999 if ended.
+		/// </summary>
+		static int Run(string program, string args, Func<bool> done)
+		{
+			ProcessStartInfo info = new ProcessStartInfo("mono", program + " " + args);
+			info.WorkingDirectory = Home;
+			info.UseShellExecute = false;
+			using (Process p = Process.Start(info))
+			{
+				for (int i = 0; i < 300 && !p.HasExited && !done(); i++)
+				{
+					Thread.Sleep(100);
+				}
+				if (p.HasExited)
+				{
+					return p.ExitCode;
+				}
+				p.Kill();
+				p.WaitForExit();
+				return -999;
+			}
+		}
+
+		[Fact]
+		public void InstallhelpWritesTheMailSettingsForTheGlobalUser()
+		{
+			Groups groups = new Groups();
+			long userId = groups.AddUser();
+			groups.SaveUpdates();
+			AlertingOptions options = new AlertingOptions();
+			options.SetProperty("GlobalUserId", userId.ToString());
+			options.SaveUpdates();
+
+			int rc = Run("installhelp.exe", "-mailserver:127.0.0.1 -port:2525 -from:nsm@localhost -to:admin@localhost " +
+				"-requiresauth:1 -smtpuser:bob -smtppass:secret -secauth:0", () => false);
+
+			Assert.Equal(0, rc);
+			options = new AlertingOptions();
+			options.MoveFirstMailServer();
+			Assert.Equal("127.0.0.1", options.GetMailServerProperty("ServerName"));
+			Assert.Equal("2525", options.GetMailServerProperty("Port"));
+			Assert.Equal("bob", options.GetMailServerProperty("Username"));
+			groups = new Groups();
+			Assert.True(groups.MoveToUserById(userId));
+			Assert.Equal("admin@localhost", groups.GetUserProperty("EmailAddress"));
+			NsmStorage storage = new NsmStorage();
+			Assert.Equal(0, storage.Load(NsmStorage.Key, NsmStorage.IV));
+			Assert.Equal("secret", storage.GetValue(options.GetMailServerProperty("Password")));
+		}
+
+		[Fact]
+		public void InstallhelpAddsAUserWhenTheGlobalUserIsMissing()
+		{
+			AlertingOptions options = new AlertingOptions();
+			options.SetProperty("GlobalUserId", "999999");
+			options.SaveUpdates();
+
+			Assert.Equal(0, Run("installhelp.exe", "-to:someone@localhost", () => false));
+			Groups groups = new Groups();
+			bool found = false;
+			for (long id = groups.MoveFirstUser(); id != 0; id = groups.MoveNextUser())
+			{
+				found |= groups.GetUserProperty("EmailAddress") == "someone@localhost";
+			}
+			Assert.True(found);
+
+			options.SetProperty("GlobalUserId", "");
+			options.SaveUpdates();
+			Assert.Equal(-1, Run("installhelp.exe", "-to:someone@localhost", () => false));
+		}
+
+		static string Disabled(string toolId)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.Load(new GlobalConfig().DataFolder + "/toolcfg_frameconfig.xml");
+			return doc.SelectSingleNode("Configuration/ToolsTree/descendant::tool[@id='" + toolId + "']").Attributes["disabled"].Value;
+		}
+
+		[Fact]
+		public void ShowMonitorSwitchesBetweenBrowserAndStatus()
+		{
+			Run("ShowMontitorInConfiguration.exe", "/disable", () => Disabled("monitorStatus") == "1");
+			Assert.Equal("0", Disabled("remmonbrowser"));
+			Assert.Equal("1", Disabled("monitorStatus"));
+
+			Run("ShowMontitorInConfiguration.exe", "", () => Disabled("monitorStatus") == "0");
+			Assert.Equal("1", Disabled("remmonbrowser"));
+			Assert.Equal("0", Disabled("monitorStatus"));
+		}
+
+		[Fact]
+		public void PerformanceCounterValueIsRead()
+		{
+			NativePerfCntrsOP.NativePerfCntrsOP op = new NativePerfCntrsOP.NativePerfCntrsOP();
+			double value = op.GetPerformanceValue("localhost", "Processor", "% Processor Time", "_Total");
+			Assert.True(value >= 0, op.GetValueError());
+			Assert.Equal(-1, op.GetPerformanceValue("localhost", "No Such Category", "x", ""));
+		}
+	}
+}
