@@ -10,7 +10,7 @@ using GarreNo;
 using TD.SandDock;
 using SNMPWALKOPLib;
 using System.Threading;
-using SNMPWalkUI.VirtualListView;
+using rtmmon.VirtualListView;
 
 namespace SNMPWalkUI
 {
@@ -51,7 +51,7 @@ namespace SNMPWalkUI
 		private System.Windows.Forms.Label lblDescription;
 		private System.Windows.Forms.TreeView tvLeft;
 		private System.Windows.Forms.Splitter splitter1;
-		private SNMPWalkUI.VirtualListView.VirtualListView lstResults;
+		private rtmmon.VirtualListView.VirtualListView lstResults;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
 		private System.Windows.Forms.ContextMenu popupMenuTvLeft;
@@ -172,7 +172,7 @@ namespace SNMPWalkUI
             this.bottomSandDock = new TD.SandDock.DockContainer();
             this.topSandDock = new TD.SandDock.DockContainer();
             this.pnlMain = new System.Windows.Forms.Panel();
-            this.lstResults = new SNMPWalkUI.VirtualListView.VirtualListView();
+            this.lstResults = new rtmmon.VirtualListView.VirtualListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.imgListLstResults = new System.Windows.Forms.ImageList(this.components);
@@ -508,8 +508,8 @@ namespace SNMPWalkUI
             this.lstResults.TabIndex = 2;
             this.lstResults.View = System.Windows.Forms.View.Details;
             this.lstResults.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lstResults_ColumnClick);
-            this.lstResults.QueryItemText += new SNMPWalkUI.VirtualListView.QueryItemTextHandler(this.lstResults_QueryItemText);
-            this.lstResults.QueryItemImage += new SNMPWalkUI.VirtualListView.QueryItemImageHandler(this.lstResults_QueryItemImage);
+            this.lstResults.QueryItemText += new rtmmon.VirtualListView.QueryItemTextHandler(this.lstResults_QueryItemText);
+            this.lstResults.QueryItemImage += new rtmmon.VirtualListView.QueryItemImageHandler(this.lstResults_QueryItemImage);
             // 
             // columnHeader1
             // 
@@ -665,9 +665,6 @@ namespace SNMPWalkUI
             ExplodeTvLeftNode("1.3.6.1");
             ExplodeTvLeftNode("1.3.6.1.2");
             ExplodeTvLeftNode("1.3.6.1.2.1");
-
-            // The sorter must be set before results arrive so that column clicks have a target.
-            lstResults.ListViewItemSorter = m_lstColumnSorter;
 
             // Loading the config sets the radio buttons, whose CheckedChanged handlers save the
             // config back again.
@@ -910,12 +907,6 @@ namespace SNMPWalkUI
                 // Parse directory DataFolder\Oid for OidX files.
                 DirectoryInfo diFileOid = new DirectoryInfo(m_strDataOidDirectory);
                 FileInfo [] arrFileInfoOidFile = diFileOid.GetFiles();
-
-                foreach(FileInfo fileInfoOidItem in arrFileInfoOidFile)
-                {
-                    // Add tree nodes and OIDs from OidX files.
-                    PopulateTvLeftFromFile(fileInfoOidItem);
-                }
 
                 foreach(FileInfo fileInfoOidItem in arrFileInfoOidFile)
                 {
@@ -1303,6 +1294,12 @@ namespace SNMPWalkUI
         /// <param name="bThreadTerminated"></param>
         public void thObjectThread_Data(string strSNMPKeyName, string strSNMPKeyValue, bool bThreadTerminated)
         {
+            // Raised on the walk thread: the list is only touched on its own thread.
+            if (InvokeRequired)
+            {
+                Invoke(new SnmpWalkThreadContainer.OnDataDelegate(thObjectThread_Data), new object[] {strSNMPKeyName, strSNMPKeyValue, bThreadTerminated});
+                return;
+            }
             if (bThreadTerminated==false)
             {
                 GFILog.LogEntry(GFILogType.fatal, "OnData event with strSNMPKeyName="+strSNMPKeyName+" strSNMPKeyValue="+strSNMPKeyValue);
@@ -1637,6 +1634,7 @@ namespace SNMPWalkUI
                 lstResults.SetHeaderImage(lstResults.Columns[e.Column], m_lstColumnSorter.Order == SortOrder.Ascending ? 0:1);            // Set up arrow image
             }
             // Perform the sort with these new sort options.
+            _resultsList.Sort(m_lstColumnSorter);
             lstResults.ItemCount = this._resultsList.Count;
         }
 
@@ -1779,17 +1777,6 @@ namespace SNMPWalkUI
                     cmbIP.SelectedIndex = 0;
                 }
 
-                // Any stored value other than "1", including a missing one, selects the
-                // alternative community.
-                if(savSettings.GetString("UseDefaultCommunityString").Trim()=="1")
-                {
-                    rbDefault.Checked = true;
-                }
-                else
-                {
-                    rbAlternative.Checked=true;
-                }
-
                 lstAlternative.Items.Clear();
                 strTemp = savSettings.GetString("AlternativeCommunityStrings");
                 strArrTemp = strTemp.Split(separators);
@@ -1805,6 +1792,17 @@ namespace SNMPWalkUI
                     {
                         break;
                     }
+                }
+
+                // Any stored value other than "1", including a missing one, selects the
+                // alternative community.
+                if(savSettings.GetString("UseDefaultCommunityString").Trim()=="1")
+                {
+                    rbDefault.Checked = true;
+                }
+                else
+                {
+                    rbAlternative.Checked=true;
                 }
             }
             catch

@@ -119,7 +119,7 @@ namespace SNMPWalkUI
 		{
 			GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.LOG_DEBUG, ">>");
 
-			int			n32Time = 0;
+			long		n32Time = 0;
 			string		strNewValue = sValue.Trim();
 			try
 			{
@@ -130,9 +130,9 @@ namespace SNMPWalkUI
 				{
 					try
 					{
-						// Text that is not numeric or is outside the Int32 range throws here and
-						// falls back to the trimmed raw value.
-						n32Time = Convert.ToInt32(sValue);
+						// Text that is not numeric throws here and falls back to the trimmed raw
+						// value.
+						n32Time = Convert.ToInt64(sValue);
 						// The number is in TimTicks.. Each tick is equal to 0.01 of a second
 
 						n32Time = n32Time / 100;
@@ -140,7 +140,7 @@ namespace SNMPWalkUI
 						strNewValue = "";
 						// Ticks are hundredths of a second. 372150 ticks become 3721 s, shown as
 						// "1 hours, 2 minutes, 1 seconds".
-						strNewValue = String.Format("{0} hours, {1} minutes, {2} seconds", (((n32Time % (60 * 60 * 60)) / (60 * 60)).ToString()),
+						strNewValue = String.Format("{0} hours, {1} minutes, {2} seconds", ((n32Time / (60 * 60)).ToString()),
 																(((n32Time % (60 * 60)) / (60)).ToString()),
 																(((n32Time % (60)) / (1)).ToString()));
 
@@ -164,9 +164,9 @@ namespace SNMPWalkUI
 			 return strNewValue;
 		}
 		/// <summary>
-		/// Drops trailing '0' and '.' characters, then keeps parts from the end back to the first
-		/// non-numeric one. "system.sysDescr.0" becomes "sysDescr" and "interfaces.ifDescr.2"
-		/// becomes "ifDescr.2".
+		/// Drops a trailing ".0" instance, then keeps parts from the end back to the first
+		/// non-numeric one. "system.sysDescr.0" becomes "sysDescr" and "interfaces.ifDescr.10"
+		/// becomes "ifDescr.10".
 		/// </summary>
 		public string PolishSnmpName(string sName)
 		{
@@ -182,11 +182,11 @@ namespace SNMPWalkUI
 
 			try
 			{			
-				// First clean it up from any 0's and any trailing dots that we don't need.
+				// First clean it up from the ".0" instance of a scalar, which we don't need.
 				if (strNewName.Length>0)
 				{
-					strNewName = strNewName.TrimEnd('0');
-					strNewName = strNewName.TrimEnd('.');
+					if (strNewName.EndsWith(".0"))
+						strNewName = strNewName.Substring(0, strNewName.Length - 2);
 
 					arrName = null;
 					arrName = strNewName.Split('.');
@@ -257,6 +257,18 @@ namespace SNMPWalkUI
 		internal uint m_hMutex = 0;
 		public string m_strMutexName = "";
 		private SNMPWALKOPLib.SnmpWalkOPCOMClass m_SnmpWalkCOMObj = null;
+
+		/// <summary>
+		/// Thread body: walks m_strOID on m_strHost through the walk component, whose rows reach
+		/// OnDataPusher and end with the finish row. Its names come from the OID files of the data folder.
+		/// </summary>
+		public void PerformSnmpWalk()
+		{
+			m_SnmpWalkCOMObj = new SNMPWALKOPLib.SnmpWalkOPCOMClass();
+			m_SnmpWalkCOMObj.MibFolder = new nsmcrmi.GlobalConfig().DataFolder + "\\Oid";
+			m_SnmpWalkCOMObj.OnData += new SNMPWALKOPLib._ISnmpWalkOPCOMEvents_OnDataEventHandler(OnDataPusher);
+			m_SnmpWalkCOMObj.MainSnmpWalkOid(m_strHost, m_strCommunity, m_strOID, m_nTimeout, m_nRetries, m_nSnmpVersion, m_strMutexName);
+		}
 		
 		/// <summary>
 		/// Opens an existing mutex of this name first and creates one only if that fails. Throws if
@@ -294,14 +306,15 @@ namespace SNMPWalkUI
 		}
 
 		/// <summary>
-		/// This only opens or creates the named mutex and keeps its handle. It sets neither stop
-		/// flag, so rows keep being forwarded until m_bThreadStopped is set.
+		/// Asks the walk component to stop after the pending request. It sets neither stop flag,
+		/// so rows keep being forwarded until m_bThreadStopped is set.
 		/// </summary>
 		public void StopCOMFunctionalitySoftly()
 		{
 			GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.LOG_DEBUG, "Stopping Snmp walk COM functionality softly..");
 
-			m_hMutex = CreateMutex_Wrap(false, m_strMutexName);
+			if (m_SnmpWalkCOMObj != null)
+				m_SnmpWalkCOMObj.StopSnmpWalkSoftly();
 			
 			GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.LOG_DEBUG, "Done.");
 		}

@@ -1,0 +1,197 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SNMPWALKOPLib;
+using SNMPWalkUI;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Debian's snmpd on 127.0.0.1:161 with community "public" and the whole tree in view.
+	/// </summary>
+	public class LocalSnmpAgent : IDisposable
+	{
+		Process m_Agent;
+		string m_strConf = Path.Combine(Path.GetTempPath(), "nettools-snmpd.conf");
+
+		public LocalSnmpAgent()
+		{
+			File.WriteAllText(m_strConf, "rocommunity public 127.0.0.1\nsysName snmptest\nsysLocation Test rack 1\n");
+			ProcessStartInfo start = new ProcessStartInfo("snmpd", "-f -Lo -C -c " + m_strConf + " udp:127.0.0.1:161");
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			m_Agent = Process.Start(start);
+			m_Agent.StandardOutput.ReadToEndAsync();
+			for (int i = 0; i < 50 && Run("snmpget", "-v1 -c public -On 127.0.0.1 1.3.6.1.2.1.1.5.0").IndexOf("snmptest") < 0; i++)
+				Thread.Sleep(100);
+		}
+
+		public static string Run(string program, string args)
+		{
+			ProcessStartInfo start = new ProcessStartInfo(program, args);
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			start.RedirectStandardError = true;
+			using (Process p = Process.Start(start))
+			{
+				p.StandardError.ReadToEndAsync();
+				string text = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				return text;
+			}
+		}
+
+		public void Dispose()
+		{
+			m_Agent.Kill();
+			m_Agent.WaitForExit();
+		}
+	}
+
+	[CollectionDefinition("snmp agent")]
+	public class LocalServers : ICollectionFixture<LocalSnmpAgent>
+	{
+	}
+
+	/// <summary>
+	/// The SNMP walk jobs through 036's walk container as the tool drives it, against a local agent.
+	/// </summary>
+	[Collection("snmp agent")]
+	public class SnmpWalkTests
+	{
+		class Row
+		{
+			public string Name, Value;
+			public bool Finished;
+		}
+
+		static List<Row> Walk(string strOid, Action<SnmpWalkThreadContainer> setup)
+		{
+			List<Row> rows = new List<Row>();
+			SnmpWalkThreadContainer walk = new SnmpWalkThreadContainer();
+			walk.OnData += (name, value, finished) => rows.Add(new Row { Name = name, Value = value, Finished = finished });
+			walk.m_strHost = "127.0.0.1";
+			walk.m_strOID = strOid;
+			walk.m_nTimeout = 2000;
+			setup(walk);
+			walk.PerformSnmpWalk();
+			return rows;
+		}
+
+		[Fact]
+		public void WalkShowsTheVariablesSnmpwalkShows()
+		{
+			List<Row> rows = Walk("1.3.6.1.2.1.2", w => { });
+			string[] lines = LocalSnmpAgent.Run("snmpwalk", "-v1 -c public -On 127.0.0.1 1.3.6.1.2.1.2").Trim().Split('\n');
+			Assert.Equal(lines.Length, rows.Count - 1);
+			Assert.True(rows[rows.Count - 1].Finished);
+			Assert.Contains(rows, r => r.Name == "ifDescr.1" && r.Value == "lo");
+			Assert.Contains(rows, r => r.Name == "ifNumber");
+		}
+
+		[Fact]
+		public void WalkWithVersion2cGivesTheSameVariables()
+		{
+			List<Row> v1 = Walk("1.3.6.1.2.1.1", w => { });
+			List<Row> v2 = Walk("1.3.6.1.2.1.1", w => w.m_nSnmpVersion = 2);
+			Assert.Equal(v1.Count, v2.Count);
+			Assert.Contains(v2, r => r.Name == "sysName" && r.Value == "snmptest");
+			Assert.Contains(v2, r => r.Name == "sysUpTime" && r.Value.EndsWith(" seconds"));
+		}
+
+		[Fact]
+		public void WrongCommunityReportsATimeout()
+		{
+			List<Row> rows = Walk("1.3.6.1.2.1.1", w => { w.m_strCommunity = "wrong"; w.m_nTimeout = 300; w.m_nRetries = 0; });
+			Assert.Equal(2, rows.Count);
+			Assert.StartsWith("Request timed out", rows[0].Value);
+			Assert.True(rows[1].Finished);
+		}
+
+		[Fact]
+		public void StopEndsTheWalkWithTheFinishRow()
+		{
+			List<Row> rows = new List<Row>();
+			SnmpWalkThreadContainer walk = new SnmpWalkThreadContainer();
+			walk.OnData += (name, value, finished) =>
+			{
+				rows.Add(new Row { Name = name, Value = value, Finished = finished });
+				if (rows.Count == 3)
+				{
+					walk.m_bThreadStopped = true;
+					walk.StopCOMFunctionalitySoftly();
+				}
+			};
+			walk.m_strOID = "1.3.6";
+			walk.PerformSnmpWalk();
+			Assert.Equal(4, rows.Count);
+			Assert.True(rows[3].Finished);
+		}
+
+		[Fact]
+		public void ResultsSortByTheClickedColumn()
+		{
+			SNMPWalkUIPluginControl control = new SNMPWalkUIPluginControl();
+			foreach (string s in new[] { "b 2", "a 3", "c 1" })
+				control.thObjectThread_Data(s.Split(' ')[0], s.Split(' ')[1], false);
+			BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+			MethodInfo click = typeof(SNMPWalkUIPluginControl).GetMethod("lstResults_ColumnClick", hidden);
+			ArrayList results = (ArrayList)typeof(SNMPWalkUIPluginControl).GetField("_resultsList", hidden).GetValue(control);
+			Func<int, string> name = i => (string)results[i].GetType().GetProperty("Name").GetValue(results[i], null);
+			click.Invoke(control, new object[] { null, new ColumnClickEventArgs(1) });
+			Assert.Equal("c,b,a", name(0) + "," + name(1) + "," + name(2));
+			click.Invoke(control, new object[] { null, new ColumnClickEventArgs(1) });
+			Assert.Equal("a,b,c", name(0) + "," + name(1) + "," + name(2));
+		}
+
+		[Fact]
+		public void NamesKeepTheirIndexAndUptimeDoesNotWrap()
+		{
+			SnmpWalkThreadContainer walk = new SnmpWalkThreadContainer();
+			Assert.Equal("ifDescr.10", walk.PolishSnmpName("interfaces.ifTable.ifEntry.ifDescr.10"));
+			Assert.Equal("sysDescr", walk.PolishSnmpName("system.sysDescr.0"));
+			Assert.Equal("enterprises.8072.3.2.10", walk.PolishSnmpName("iso.org.dod.internet.private.enterprises.8072.3.2.10"));
+			Assert.Equal("250 hours, 0 minutes, 0 seconds", walk.PolishSnmpValue("90000000", "TimeTicks"));
+			Assert.Equal("12000000 hours, 0 minutes, 0 seconds", walk.PolishSnmpValue("4320000000000", "TimeTicks"));
+			Assert.Equal("abc", walk.PolishSnmpValue(" abc ", "OCTET STRING"));
+		}
+
+		[Fact]
+		public void GetNextRequestIsEncodedInBer()
+		{
+			byte[] request = SnmpWalkOPCOMClass.EncodeGetNext(0, "public", 1, "1.3.6.1.2.1.1");
+			Assert.Equal("30-24-02-01-00-04-06-70-75-62-6C-69-63-A1-17-02-01-01-02-01-00-02-01-00-30-0C-30-0A-06-06-2B-06-01-02-01-01-05-00",
+				BitConverter.ToString(request));
+			string other = BitConverter.ToString(SnmpWalkOPCOMClass.EncodeGetNext(1, "", 128, "1.3.840"));
+			Assert.StartsWith("30-1C-02-01-01-04-00-A1-15-", other);
+			Assert.Contains("02-02-00-80", other);
+			Assert.Contains("06-03-2B-86-48-05-00", other);
+		}
+
+		[Fact]
+		public void ResponsesAreDecodedByType()
+		{
+			// Response to request 5: 1.3.6.1.2.1.1.3.0 = TimeTicks 4294967295.
+			byte[] ticks = { 0x30, 0x2B, 0x02, 0x01, 0x01, 0x04, 0x06, 0x70, 0x75, 0x62, 0x6C, 0x69, 0x63, 0xA2, 0x1E, 0x02, 0x01, 0x05,
+				0x02, 0x01, 0x00, 0x02, 0x01, 0x00, 0x30, 0x13, 0x30, 0x11, 0x06, 0x08, 0x2B, 0x06, 0x01, 0x02, 0x01, 0x01, 0x03, 0x00,
+				0x43, 0x05, 0x00, 0xFF, 0xFF, 0xFF, 0xFF };
+			SnmpWalkOPCOMClass.Variable v = SnmpWalkOPCOMClass.DecodeResponse(ticks);
+			Assert.Equal(5, v.RequestId);
+			Assert.Equal("1.3.6.1.2.1.1.3.0", v.Oid);
+			Assert.Equal("TimeTicks", v.Type);
+			Assert.Equal("4294967295", v.Value);
+			ticks[38] = 0x82;
+			ticks[39] = 0x00;
+			Assert.Equal("endOfMibView", SnmpWalkOPCOMClass.DecodeResponse(ticks).Type);
+			ticks[38] = 0x04; ticks[39] = 0x05; ticks[40] = 0x01;
+			Assert.Equal("OCTET STRING", SnmpWalkOPCOMClass.DecodeResponse(ticks).Type);
+			Assert.Equal("01 FF FF FF FF", SnmpWalkOPCOMClass.DecodeResponse(ticks).Value);
+		}
+	}
+}
