@@ -545,7 +545,7 @@ namespace tbfileexistance
 			types			= (nsmcrmi.CheckTypes)crmiCheckTypes;  //keep the CheckTypes object
 			rule			= (nsmcrmi.Rules)crmiRules;		//keep the Rules object
 
-			if (environment == CheckEnvironment.CreateNew)
+			if (environment == CheckEnvironment.NewCheckWizzard)
 			{
 				LoadInitialData();				//load the standard values
 				if (checkType == "unixfileexistance")

@@ -51,7 +51,7 @@ namespace tbodbc
 			_CheckType = checkType;
 			types = (nsmcrmi.CheckTypes) crmiCheckTypes;
 			rule = (nsmcrmi.Rules) crmiRules;
-			if (environment == CheckEnvironment.Creating)
+			if (environment == CheckEnvironment.NewCheckWizzard)
 			{
 				// Get Sample Data
 				LoadInitialData(_CheckType);

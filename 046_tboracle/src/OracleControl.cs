@@ -266,7 +266,7 @@ namespace tboracle
 
 			// Create mode starts from the check type's initial values and leaves _CheckId at 0;
 			// every other mode loads the stored rule by checkId.
-			if (environment == CheckEnvironment.EditorCreateMode)
+			if (environment == CheckEnvironment.NewCheckWizzard)
 				LoadInitialData(_CheckType);
 			else
 			{

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using GarreNo;
 using CommInterface;
-using CustomCtrls;
 
 using System.Resources;
 using nsmcrmi;
@@ -504,7 +503,7 @@ namespace tbservice
 
 			// For a new check, _CheckId keeps its default 0. Only existing checks record the id
 			// that Save later moves to.
-			if(environment == CheckEnvironment.NewCheck)
+			if(environment == CheckEnvironment.NewCheckWizzard)
 			{
 				LoadInitialData(_CheckType);
 			}

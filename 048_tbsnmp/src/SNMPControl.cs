@@ -515,7 +515,7 @@ namespace tbsnmp
 
 			// Templates take the check type's initial values. Existing checks read their stored
 			// rule and keep checkId for Save.
-			if ((int) environment == (int) CheckEnvironment.Template)
+			if ((int) environment == (int) CheckEnvironment.NewCheckWizzard)
 			{
 				LoadInitialData(_CheckType);
 			}

@@ -305,12 +305,12 @@ namespace tbtermservlogon
 
 			// The wizard fills the boxes with the type's initial defaults. Configuration loads the
 			// stored values of the existing check.
-			if (environment == CheckEnvironment.Wizard)
+			if (environment == CheckEnvironment.NewCheckWizzard)
 			{
 				LoadInitialData();
 			}
 			else
-			{	//environment == CheckEnvironment.Configuration
+			{	//environment == CheckEnvironment.PropertyPage
 				_CheckID = checkId;
 				LoadCheckData();
 			}

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using nsmcrmi;
-using CustomCtrls;
 using GarreNo;
 using CommInterface;
 
@@ -36,7 +35,9 @@ namespace tbunixrsh
 		private System.Windows.Forms.RadioButton rbError;
 		private long _CheckId;
 		private string _CheckType;
-		private ResStrings _Resource = null ;		
+		private ResStrings _Resource = null ;
+		private Rules _Rules = null;
+		private CheckTypes _CheckTypes = null;		
 		private System.ComponentModel.Container components = null;
 
 		public UnixRSHControl()
@@ -594,10 +595,12 @@ namespace tbunixrsh
 			}
 		}
 
-		void ICheckPlugin.Initialize ( CheckEnvironment environment , string checkType , long checkId )
+		void ICheckPlugin.Initialize ( CheckEnvironment environment , string checkType , long checkId , object crmiRules , object crmiCheckTypes )
 		{					
 			_CheckType = checkType;
-			if ( environment == CheckEnvironment.NewCheck )
+			_Rules = (Rules) crmiRules;
+			_CheckTypes = (CheckTypes) crmiCheckTypes;
+			if ( environment == CheckEnvironment.NewCheckWizzard )
 				LoadInitialData ( _CheckType );
 			else
 			{
@@ -620,26 +623,25 @@ namespace tbunixrsh
 
 		void ICheckPlugin.Save ()
 		{							
-			Rules rule = new Rules();
+			Rules rule = _Rules;
 			rule.FilterType = _CheckType;
 			// For a check opened as new, _CheckId keeps its default of 0, so Save updates a rule
 			// only when a rule with that ID exists and otherwise writes nothing.
 			if(rule.MoveToRuleById(_CheckId))
 			{			
 				SetCheckProperties ( ref rule );
-				rule.SaveUpdates	();			
 			}
 		}
 
 		long[] ICheckPlugin.AddCheck ( string[] computersList , long[] foldersId )
 		{
 			// The result keeps one slot per computer; if an exception stops the loop, the slots
-			// not reached stay 0 and nothing is saved, because SaveUpdates below is skipped.
+			// not reached stay 0.
 			long[] checkIdArr = new long[computersList.Length];
 
 			try
 			{
-				Rules rules = new Rules ();
+				Rules rules = _Rules;
 				rules.FilterType = _CheckType;
 				string checkName;
 
@@ -657,8 +659,6 @@ namespace tbunixrsh
 					rules.SetRuleAttribute	( "internaltype" , _CheckType );
 					SetCheckProperties (ref rules);
 				}
-				// One SaveUpdates writes every rule added in the loop.
-				rules.SaveUpdates	();
 			}
 			catch (Exception ex)
 			{
@@ -748,7 +748,7 @@ namespace tbunixrsh
 		{
 			try
 			{
-				Rules rule = new Rules ();				
+				Rules rule = _Rules;
 				string	ifMatchFail = "0";
 				if(rule.MoveToRuleById(checkID))
 				{					
@@ -775,7 +775,7 @@ namespace tbunixrsh
 		{
 			try
 			{
-				CheckTypes		checkType1 = new CheckTypes ();
+				CheckTypes		checkType1 = _CheckTypes;
 				string	ifMatchFail = "0";
 				if(checkType1.MoveCheckTypeByName(checkType)!=0)
 				{
@@ -800,7 +800,7 @@ namespace tbunixrsh
 		{
 			try
 			{
-				CheckTypes checkType1 = new CheckTypes ();
+				CheckTypes checkType1 = _CheckTypes;
 				string	ifMatchFail = "0";
 				if(checkType1.MoveCheckTypeByName(checkType)!=0)
 				{
@@ -830,7 +830,7 @@ namespace tbunixrsh
 				rule.SetCheckProperty ( "RSHUsername" , txUsername.Text.Trim() );		
 				// The timeout is stored as re-parsed digits, e.g. "0500" becomes "500". If parsing
 				// throws, StrToMatch and IfMatchFail after it are not set for this rule.
-				int iTimeOut = int.Parse(txTimeout.Text.Trim());
+				uint iTimeOut = uint.Parse(txTimeout.Text.Trim());
 				rule.SetCheckProperty ( "Timeout" , iTimeOut.ToString () );
 				rule.SetCheckProperty ( "StrToMatch" , txSearchString.Text.Trim() );
 				// IfMatchFail is "1" when finding the text means failure and "0" when it means
@@ -885,7 +885,7 @@ namespace tbunixrsh
 			bool bRet = false;
 			try
 			{
-				CheckTypes checkType = new CheckTypes ();
+				CheckTypes checkType = _CheckTypes;
 				if(checkType.MoveCheckTypeByName(_CheckType)!=0)
 				{
 					if ( checkType.GetCheckTypeProperty("UseTargetMachine") == "1" )

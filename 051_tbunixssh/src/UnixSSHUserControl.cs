@@ -7,6 +7,7 @@ using System.IO;
 using nsmcrmi;
 using GarreNo;
 using CommInterface;
+using tbvbscript;
 
 namespace tbunixssh
 {
@@ -718,10 +719,10 @@ namespace tbunixssh
 			{
 				GlobalConfig	gc		= new GlobalConfig();
 
-				// A bare name with no backslash is stored as the full path under
+				// A bare name with no path separator is stored as the full path under
 				// HomeFolder\Scripts. LoadCheckData strips that same prefix again, so a round trip
 				// shows the short name.
-				if(edScriptFile.Text.Trim().IndexOf("\\") < 0)
+				if(edScriptFile.Text.Trim().IndexOfAny(new char[] {'\\', '/'}) < 0)
 					rule.SetCheckProperty("scriptfile", gc.HomeFolder + "\\Scripts\\" + edScriptFile.Text.Trim());
 				else
 					rule.SetCheckProperty("scriptfile", edScriptFile.Text.Trim());
@@ -872,7 +873,7 @@ namespace tbunixssh
 
 				// In creating mode _CheckID is never set. Save then relies on MoveToRuleById with
 				// whatever value the field already holds.
-				if(environment == CheckEnvironment.creating)
+				if(environment == CheckEnvironment.NewCheckWizzard)
 				{
 					LoadInitialData();
 				}

@@ -92,7 +92,7 @@ namespace tbvbscript {
 		/// Initializes the dialog UserControl with check data
 		/// </summary>
 		/// <param name="environment">
-		/// Check environment, either adding a new check (CheckEnvironment.New) or 
+		/// Check environment, either adding a new check (CheckEnvironment.NewCheckWizzard) or 
 		/// modifying an existing check
 		/// </param>
 		/// <param name="checkType"></param>
@@ -108,7 +108,7 @@ namespace tbvbscript {
 
 			// Only an existing check keeps its ID. A new check leaves _CheckId at 0, and its rules
 			// get their IDs from AddCheck.
-			if (environment == CheckEnvironment.New) {
+			if (environment == CheckEnvironment.NewCheckWizzard) {
 				// new check, initialize the dialog controls with default data
 				LoadInitialData(_CheckType);
 			}
@@ -338,10 +338,10 @@ namespace tbvbscript {
 		private void SetCheckProperties(ref Rules rule) {
 			try {
 				GlobalConfig config = new GlobalConfig();
-				// A bare file name with no backslash is stored under the console's Scripts folder.
+				// A bare file name with no path separator is stored under the console's Scripts folder.
 				// For example, "test.vbs" becomes HomeFolder\Scripts\test.vbs, while
 				// "C:\x\test.vbs" is stored as typed.
-				if (this.txScriptLocation.Text.Trim().IndexOf("\\") < 0) {
+				if (this.txScriptLocation.Text.Trim().IndexOfAny(new char[] {'\\', '/'}) < 0) {
 					rule.SetCheckProperty("VBScriptLocation", config.HomeFolder + @"\Scripts\" + this.txScriptLocation.Text.Trim());
 				} else {
 					rule.SetCheckProperty("VBScriptLocation", this.txScriptLocation.Text.Trim());

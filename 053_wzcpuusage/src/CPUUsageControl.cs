@@ -415,7 +415,7 @@ namespace wzcpuusage
 
 			// Add mode loads defaults from the check type; otherwise the stored rule is read, and
 			// its id is kept for Save.
-			if(_Environment == CheckEnvironment.Add)
+			if(_Environment == CheckEnvironment.NewCheckWizzard)
 				this.LoadInitialData(_CheckType);
 			else
 			{
@@ -641,7 +641,7 @@ namespace wzcpuusage
 
 					try
 					{												
-						this.txPercent.Text = int.Parse(types.GetSampleProperty("argument1")).ToString();
+						this.txPercent.Text = int.Parse(types.GetInitProperty("argument1")).ToString();
 					}				
 					catch(Exception)
 					{

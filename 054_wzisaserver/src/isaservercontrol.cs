@@ -411,7 +411,7 @@ namespace wzisaserver
 					
 			// Create fills the radios from the type's initial properties. Edit reads them back
 			// from the stored rule and keeps the id for Save.
-			if (environment == CheckEnvironment.Create)
+			if (environment == CheckEnvironment.NewCheckWizzard)
 				LoadInitialData(_CheckType);
 			else
 			{

@@ -13,6 +13,8 @@ namespace wznovell
 		private long _CheckId;
 		private string _CheckType;
 		private ResStrings _Resource;
+		private Rules _Rules;
+		private CheckTypes _CheckTypes;
 
 		#region Windows Form Designer generated code
 		private System.Windows.Forms.Label lblBox;
@@ -389,12 +391,14 @@ namespace wznovell
 		}
 		/// <summary>
 		/// _Resource is created here and is used by ValidateData and SetCheckProperties, so
-		/// Initialize must run before either of them. In Activation mode _CheckId is left at 0.
+		/// Initialize must run before either of them. When creating (NewCheckWizzard) _CheckId is left at 0.
 		/// </summary>
-		void ICheckPlugin.Initialize(CheckEnvironment environment, string checkType, long checkId)
+		void ICheckPlugin.Initialize(CheckEnvironment environment, string checkType, long checkId, object crmiRules, object crmiCheckTypes)
 		{
 			_CheckType = checkType;
-			if(environment == CheckEnvironment.Activation)
+			_Rules = (Rules)crmiRules;
+			_CheckTypes = (CheckTypes)crmiCheckTypes;
+			if(environment == CheckEnvironment.NewCheckWizzard)
 			{
 				LoadInitialData(_CheckType);
 			}
@@ -412,19 +416,21 @@ namespace wznovell
 		}
 		void ICheckPlugin.Save()
 		{
+			_Rules.FilterType = _CheckType;
+			if (_Rules.MoveToRuleById(_CheckId))
+				SetCheckProperties(ref _Rules, "");
 		}
 		/// <summary>
 		/// Creates one check per computer and returns their ids in the same order. foldersId is
 		/// read at the same index, so it must have at least as many entries as computersList. If
-		/// any step throws, the error is logged, SaveUpdates is skipped, and entries not yet
-		/// assigned stay 0.
+		/// any step throws, the error is logged and entries not yet assigned stay 0.
 		/// </summary>
 		long[] ICheckPlugin.AddCheck(string[] computersList, long[] foldersId)
 		{
 			long[] checkIds = new long[computersList.Length];
 			try
 			{
-				Rules rules = new Rules();
+				Rules rules = _Rules;
 				rules.FilterType = _CheckType;
 				for(int i = 0; i < computersList.Length; i++)
 				{
@@ -437,7 +443,6 @@ namespace wznovell
 					rules.SetRuleAttribute("internaltype", "vbscript");
 					SetCheckProperties(ref rules, computersList[i]);
 				}
-				rules.SaveUpdates();
 			}
 			catch(Exception ex)
 			{
@@ -488,12 +493,18 @@ namespace wznovell
 		public event CommInterface.OnChangeEvent OnChange;
 		private void LoadRuleData(long checkID)
 		{
+			if (_Rules.MoveToRuleById(checkID))
+			{
+				txDomain.Text = _Rules.GetCheckProperty("VBParameter1").Trim('"');
+				txGroup.Text = _Rules.GetCheckProperty("VBParameter2").Trim('"');
+				txMembers.Text = _Rules.GetCheckProperty("VBParameter3").Trim('"');
+			}
 		}
 		private void LoadSampleData(string checkType)
 		{
 			try
 			{
-				CheckTypes sampleTypeValues = new CheckTypes();
+				CheckTypes sampleTypeValues = _CheckTypes;
 				if(sampleTypeValues.MoveCheckTypeByName(checkType) != 0L)
 				{
 					txDomain.Text = sampleTypeValues.GetSampleProperty("VBParameter1");
@@ -509,7 +520,7 @@ namespace wznovell
 
 		private void LoadInitialData(string checkType)
 		{
-			CheckTypes check = new CheckTypes();
+			CheckTypes check = _CheckTypes;
 			check.MoveCheckTypeByName(checkType);
 		}
 		private void SetCheckProperties(ref Rules rule, string strCompName)
@@ -584,7 +595,7 @@ namespace wznovell
 			bool returnVal = false;
 			try
 			{
-				CheckTypes check = new CheckTypes();
+				CheckTypes check = _CheckTypes;
 				if(check.MoveCheckTypeByName(this._CheckType) != 0L)
 				{
 					if(check.GetCheckTypeProperty("UseTargetMachine") == "1")

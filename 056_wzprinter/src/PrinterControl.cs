@@ -273,7 +273,7 @@ namespace wzprinter
 
 			// A new check has no rule to read yet, so _CheckId stays 0 and the fields come from
 			// the check type's initial values.
-			if (environment == CheckEnvironment.NewCheck) {
+			if (environment == CheckEnvironment.NewCheckWizzard) {
 				LoadInitialData(_CheckType);
 				return;
 			}
