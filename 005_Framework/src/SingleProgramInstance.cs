@@ -95,6 +95,15 @@ namespace Framework
 			Release();
 		}
 
+		/// <summary>
+		///		The marshalled object lives as long as the process; with the default lease it
+		///		would be disconnected after five idle minutes and later starts could not reach it.
+		/// </summary>
+		public override object InitializeLifetimeService()
+		{
+			return null;
+		}
+
 		/// <value>
 		///		Indicates in this is the first instance of the Remoting process
 		/// </value>
