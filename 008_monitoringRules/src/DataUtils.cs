@@ -259,8 +259,8 @@ namespace monitoringRules
 			{
 				// The same key and vector arrays are passed to both Load and Save, so the storage
 				// is read and written under one setting.
-				byte[]	abKey = new byte[8] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-				byte[]	abVector = new byte[8] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+				byte[]	abKey = nsmcrmi.NsmStorage.Key;
+				byte[]	abVector = nsmcrmi.NsmStorage.IV;
 
 				NsmStorage	cStoredPass = new NsmStorage();
 				cStoredPass.Load(abKey, abVector);

@@ -14,8 +14,8 @@ namespace monitoringRules
 			GFILog.LogEntry(GFILogType.Enter, ">>");
 			try
 			{
-				byte[] key = {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00};
-				byte[] keyVector = {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00};
+				byte[] key = nsmcrmi.NsmStorage.Key;
+				byte[] keyVector = nsmcrmi.NsmStorage.IV;
 				
 				// Get data for the first check only and initialize the dialog
 				// Get properties for other checks and compare their values with those from the first check and update the dialog

@@ -5,7 +5,6 @@ using System.IO;
 
 using System.Runtime.InteropServices;
 using nsmcrmi;
-using CommunicationPipesLib;
 using GarreNo;
 
 namespace monitoringRules
@@ -42,8 +41,8 @@ namespace monitoringRules
 					_CrmiRules.SetRuleProperty("Logon", "CertificateFile", _dlgCheckProperties.edCertificateFile.Text);
 					_CrmiRules.SetGroupProperty("Logon", "inherited",			_dlgCheckProperties.chkInheritCredentials.Checked ? "1" : "0");
 
-					byte [] aKey = {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00};
-					byte [] aIV =  {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00};
+					byte [] aKey = nsmcrmi.NsmStorage.Key;
+					byte [] aIV =  nsmcrmi.NsmStorage.IV;
 					
 					nsmcrmi.NsmStorage _storage = new nsmcrmi.NsmStorage();
 					_storage.Load(aKey, aIV);

@@ -18,7 +18,6 @@ using System.Windows.Forms;
 
 using nsmcrmi;
 using monitoringRules.SamplesWizard;
-using monitoringRules.VirtualListView;
 using System.Collections.Generic;
 using System.IO;
 
@@ -42,8 +41,8 @@ namespace monitoringRules
       GFILog.LogEntry(GFILogType.Debug, ">>");
       try
       {
-        byte[] begin = new byte[8]{ 0, 0, 0, 0, 0, 0, 0, 0 };
-        byte[] end = new byte[8]{ 0, 0, 0, 0, 0, 0, 0, 0 };
+        byte[] begin = nsmcrmi.NsmStorage.Key;
+        byte[] end = nsmcrmi.NsmStorage.IV;
 
         ItemData item;
         // Each selected index is a position in _Data, so it maps to exactly one ItemData.

@@ -15,8 +15,6 @@ using System.Windows.Forms;
 using System.Text;
 
 using nsmcrmi;
-using ctrltreelistview;
-using CustomControls;
 using CommInterface;
 using GarreNo;
 
@@ -282,9 +280,9 @@ namespace monitoringRules
 			{
 				// Only CheckData content is handled; any other clipboard content leaves the view
 				// unchanged.
-				if(Clipboard.GetDataObject().GetDataPresent(typeof(CheckData)))
+				if(ClipboardData().GetDataPresent(typeof(CheckData)))
 				{
-					CheckData checksData = Clipboard.GetDataObject().GetData(typeof(CheckData)) as CheckData;
+					CheckData checksData = ClipboardData().GetData(typeof(CheckData)) as CheckData;
 					if(checksData == null)
 					{
 						return;
@@ -527,7 +525,7 @@ namespace monitoringRules
 					string NewName = PrevName;
 					if(checksData.IsCopy == true)
 					{
-						NewName = BuildCheckName(Convert.ToInt64(_FolderId), _CrmiRules, PrevName);
+						NewName = BuildCheckName(destinationFolderID, _CrmiRules, PrevName);
 					}
 
 					// BuildCheckName is given _CrmiRules and may move it, so the cursor is
@@ -553,6 +551,16 @@ namespace monitoringRules
 			}
 			// All rule changes are saved once, after the loop.
 			_CrmiRules.SaveUpdates();			
+		}
+
+		/// <summary>
+		/// The clipboard's data; Mono gives null for an empty clipboard where Windows gives an
+		/// empty object.
+		/// </summary>
+		private static IDataObject ClipboardData()
+		{
+			IDataObject data = Clipboard.GetDataObject();
+			return data != null ? data : new DataObject();
 		}
 
 		#region Context Menu methods

@@ -15,11 +15,7 @@ using System.Resources;
 using System.Threading;
 using GarreNo;
 using CommInterface;
-using ctrltreelistview;
 using nsmcrmi;
-using nsmcpre;
-using rrh;
-using plmonitoringrules.enumeratecomputersop;
 using monitoringRules;
 
 namespace monitoringRules {
@@ -576,7 +572,7 @@ namespace monitoringRules {
                     ActionItem actCopy =actions.Add("copyRules", _Strings.GetString("IDS_COPY"), false, imageList.Images[12], new EventOnAction(OnCopy));
 
                     //if the paste has data then it appers at this context menu.
-                    if (Clipboard.GetDataObject().GetDataPresent(typeof(CheckData)))
+                    if (ClipboardData().GetDataPresent(typeof(CheckData)))
                     {
                         // Paste appears only while the clipboard holds CheckData, so the list must
                         // be rebuilt after a cut or copy for it to show up.

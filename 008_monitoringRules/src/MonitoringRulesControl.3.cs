@@ -14,11 +14,8 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Text;
 using System.Collections;
-using monitoringRules.VirtualListView;
 using nsmcrmi;
 using CommInterface;
-using ctrltreelistview;
-using CrmiSecurity;
 using System.Diagnostics;
 
 namespace monitoringRules
@@ -112,7 +109,7 @@ namespace monitoringRules
 			// clipboard contents.
 			copyActItem.Enabled  = _ConsultantEdition;
 			cutActItem.Enabled   = _ConsultantEdition;
-			pasteActItem.Enabled = Clipboard.GetDataObject().GetDataPresent(typeof(CheckData)) == pasteEnabled;
+			pasteActItem.Enabled = ClipboardData().GetDataPresent(typeof(CheckData)) == pasteEnabled;
 
 			// no check type selected - this is the case when the user wants to create a folder only or a rule with a custom check type
 			if(!enableFolderCopyPaste ||(enableFolderCopyPaste && rulesList.SelectedIndices.Count == 0))
@@ -145,7 +142,7 @@ namespace monitoringRules
 			// added with.
 			copyActItem.Enabled = rulesList.SelectedIndices.Count > 0;
 			copyActItem.Enabled = rulesList.SelectedIndices.Count > 0;
-			pasteActItem.Enabled = Clipboard.GetDataObject().GetDataPresent(typeof(CheckData)) == pasteEnabled;
+			pasteActItem.Enabled = ClipboardData().GetDataPresent(typeof(CheckData)) == pasteEnabled;
 
 			actions.Add("deleteRule", _Strings.GetString("IDS_DELETE"), true, imageList.Images[4], new EventOnAction(OnDeleteRule));
 			actions.Add("refresh", _Strings.GetString("IDS_REFRESH"), false, imageList.Images[8], new EventOnAction(OnRefresh));
@@ -208,7 +205,7 @@ namespace monitoringRules
 			
 			copyActItem.Enabled = _ConsultantEdition;
 			cutActItem.Enabled = _ConsultantEdition;
-			pasteActItem.Enabled = Clipboard.GetDataObject().GetDataPresent(typeof(CheckData)) == pasteEnabled;
+			pasteActItem.Enabled = ClipboardData().GetDataPresent(typeof(CheckData)) == pasteEnabled;
 
 			actions.Add("deleteFolder", _Strings.GetString("IDS_DELETE"), true, imageList.Images[4], new EventOnAction(OnDeleteMixSelection));
 			actions.Add("refresh", _Strings.GetString("IDS_REFRESH"), false, imageList.Images[8], new EventOnAction(OnRefresh));
@@ -479,6 +476,8 @@ namespace monitoringRules
 
 		private void OnDeleteFolder(object sender)
 		{
+			// Read before the question box, which takes the focus away from the list.
+			bool listFocused = rulesList.Focused;
 			DialogResult res = MessageBox.Show(this, _Strings.GetString("IDS_CONFIRMATION_DELETE"), _Strings.GetString("IDS_MsgBox_Title"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 			if(res == DialogResult.Yes )
 			{
@@ -489,7 +488,7 @@ namespace monitoringRules
                     // Without list focus the delete applies to the current folder itself. With
                     // focus it applies to the selected rows, and rows that are not folders keep
                     // the default 0 in their slot.
-                    if (!rulesList.Focused)
+                    if (!listFocused)
                     {
                     long[] foldersIds = new long[1];
 					foldersIds[0] = long.Parse(_FolderId);

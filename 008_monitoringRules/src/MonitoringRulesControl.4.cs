@@ -22,7 +22,6 @@ using Microsoft.Win32;
 using nsmcrmi;
 using CommInterface;
 using ImportExp;
-using ImportExp.ComputerSearch;
 using GarreNo;
 
 namespace monitoringRules
@@ -577,7 +576,7 @@ namespace monitoringRules
             menuProperties.Enabled = true;
             menuFCut.Visible = false;
             menuFCopy.Visible = false;
-            menuPasteFolder.Visible = Clipboard.GetDataObject().GetDataPresent(typeof(CheckData));
+            menuPasteFolder.Visible = ClipboardData().GetDataPresent(typeof(CheckData));
             menuDisableAll.Visible = false;
             menuEnableAll.Visible = false;
             menuDisableSep.Visible = false;
@@ -597,7 +596,7 @@ namespace monitoringRules
             menuCut.Visible = true;
             menuCopy.Visible = true;
             menuRename.Visible = false;
-            menuPaste.Visible = Clipboard.GetDataObject().GetDataPresent(typeof(CheckData));
+            menuPaste.Visible = ClipboardData().GetDataPresent(typeof(CheckData));
             ItemData data = _Data[rulesList.SelectedIndices[0]];
             menuCheckDisable.Visible = data.ImageIndex == 0;
             menuCheckEnable.Visible = data.ImageIndex == 9;
@@ -626,7 +625,7 @@ namespace monitoringRules
 
             menuFCopy.Visible = _ConsultantEdition;
             menuFCut.Visible = _ConsultantEdition;
-            menuPasteFolder.Visible = Clipboard.GetDataObject().GetDataPresent(typeof(CheckData));
+            menuPasteFolder.Visible = ClipboardData().GetDataPresent(typeof(CheckData));
             menuFRename.Visible = true;
             menuFSep.Visible = menuDelete.Visible || menuRename.Visible;
             menuDisableAll.Visible = true;
@@ -648,7 +647,7 @@ namespace monitoringRules
             menuCut.Visible = true;
             menuCopy.Visible = true;
             menuRename.Visible = false;
-            menuPaste.Visible = Clipboard.GetDataObject().GetDataPresent(typeof(CheckData));
+            menuPaste.Visible = ClipboardData().GetDataPresent(typeof(CheckData));
             menuCheckDisable.Visible = false;
             menuCheckEnable.Visible = false;
             menuCheckDisableAll.Visible = true;
@@ -691,7 +690,7 @@ namespace monitoringRules
             menuProperties.Visible = true;
             menuFCut.Visible = _ConsultantEdition;
             menuFCopy.Visible = _ConsultantEdition;
-            menuPasteFolder.Visible = Clipboard.GetDataObject().GetDataPresent(typeof(CheckData));
+            menuPasteFolder.Visible = ClipboardData().GetDataPresent(typeof(CheckData));
             menuFRename.Visible = false;
             menuFSep.Visible = menuDelete.Visible || menuRename.Visible;
             menuFSepCpy.Visible = menuFCopy.Visible || menuFCut.Visible || menuPasteFolder.Visible;
@@ -755,9 +754,9 @@ namespace monitoringRules
 
         /// <summary>
         /// Keyboard shortcuts. Enter opens a single selected folder or the properties of a single
-        /// check. Delete dispatches on the type of the first selected row only. Ctrl+A, Ctrl+X,
-        /// Ctrl+C and Ctrl+V select all, cut, copy and paste, and F2 starts renaming when exactly
-        /// one row is selected.
+        /// check. Delete dispatches on the selection: folders and checks together, folders, or
+        /// checks. Ctrl+A, Ctrl+X, Ctrl+C and Ctrl+V select all, cut, copy and paste, and F2 starts
+        /// renaming when exactly one row is selected.
         /// </summary>
         private void rulesList_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
@@ -780,7 +779,9 @@ namespace monitoringRules
                 if (rulesList.SelectedIndices.Count > 0)
                 {
                     ItemData data = _Data[rulesList.SelectedIndices[0]];
-                    if (data.IsFolder)
+                    if (GetSelectionType() == SelectionType.MultiMixed)
+                        OnDeleteMixSelection(sender);
+                    else if (data.IsFolder)
                         OnDeleteFolder(sender);
                     else
                         OnDeleteRule(sender);

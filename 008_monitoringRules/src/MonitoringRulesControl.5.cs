@@ -7,7 +7,6 @@ using System.Collections;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Diagnostics;
-using Trace;
 using CommInterface;
 namespace monitoringRules
 {
@@ -111,8 +110,8 @@ namespace monitoringRules
                 _dlgFolderProperties.edCertificateFile.Text = crmiFolderDefaults.GetFolderProperty("CertificateFile");
 
                 // Load encrypted password's storage
-                byte[] EncryptionKey = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-                byte[] EncryptionInitVect = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+                byte[] EncryptionKey = nsmcrmi.NsmStorage.Key;
+                byte[] EncryptionInitVect = nsmcrmi.NsmStorage.IV;
                 nsmcrmi.NsmStorage encStorage = new nsmcrmi.NsmStorage();
                 encStorage.Load(EncryptionKey, EncryptionInitVect);
                 string encPassword = crmiFolderDefaults.GetFolderProperty("AlternativePassword");
@@ -262,8 +261,8 @@ namespace monitoringRules
                         _dlgFolderProperties.edCertificateFile.Text = _CrmiFolders.GetFolderProperty("CertificateFile");
 
                         // Load encrypted password's storage
-                        byte[] EncryptionKey = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-                        byte[] EncryptionInitVect = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+                        byte[] EncryptionKey = nsmcrmi.NsmStorage.Key;
+                        byte[] EncryptionInitVect = nsmcrmi.NsmStorage.IV;
                         nsmcrmi.NsmStorage encStorage = new nsmcrmi.NsmStorage();
                         encStorage.Load(EncryptionKey, EncryptionInitVect);
                         string encPassword = _CrmiFolders.GetFolderProperty("AlternativePassword");

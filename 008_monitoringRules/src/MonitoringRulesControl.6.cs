@@ -42,8 +42,8 @@ namespace monitoringRules
             Application.DoEvents();
             try
             {
-                byte[] storageKey = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-                byte[] storageSalt = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+                byte[] storageKey = nsmcrmi.NsmStorage.Key;
+                byte[] storageSalt = nsmcrmi.NsmStorage.IV;
 
                 for (int index = 0; index < foldersIds.Length; index++)
                 {

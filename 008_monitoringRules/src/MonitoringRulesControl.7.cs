@@ -12,7 +12,6 @@ namespace monitoringRules
     using System.ComponentModel;
     using System.Windows.Forms;
     using nsmcrmi;
-    using commpipeslib;
     using GarreNo;
  
 	public partial class MonitoringRulesControl : UserControl
@@ -56,8 +55,8 @@ namespace monitoringRules
          _CrmiFolders.SetGroupProperty("Logon", "inherited", _dlgFolderProperties.chkInheritCredentials.Checked == true ? "1" : "0");
          // The same two arrays are passed to both Load and Save, so the store is read and written
          // with one key pair.
-         byte[]          key1     = {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-         byte[]          key2 = {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+         byte[]          key1     = nsmcrmi.NsmStorage.Key;
+         byte[]          key2 = nsmcrmi.NsmStorage.IV;
 		 // Load, SetValue and Save run in that order on one store object.
 		 NsmStorage  passwordStore = new NsmStorage();
 		 passwordStore.Load(key1, key2);

@@ -16,12 +16,8 @@ using System.ServiceProcess;
 using System.Windows.Forms;
 using CommInterface;
 using GarreNo;
-using LandetroPipesLib;
 using ImportExp;
-using monitoringRules.VirtualListView;
 using nsmcrmi;
-using TreeListViewCtrl;
-using TreeListViewLib;
 
 namespace monitoringRules
 {
@@ -40,8 +36,8 @@ namespace monitoringRules
 			{
 				// These two arrays are passed unchanged to both Load and Save of the encrypted
 				// storage each time a password is written.
-				byte[] _EncTable = new byte[8] {0,0,0,0,0,0,0,0};
-				byte[] _Salt = new byte[8] {0,0,0,0,0,0,0,0};
+				byte[] _EncTable = nsmcrmi.NsmStorage.Key;
+				byte[] _Salt = nsmcrmi.NsmStorage.IV;
                 int folderID;
                 NsmStorage _CrmiStorageEnc;
 				string NewValue;

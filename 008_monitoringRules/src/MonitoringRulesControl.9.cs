@@ -59,8 +59,8 @@ namespace monitoringRules
 					_dlgCheckProperties.edCertificateFile.Text = _CrmiRules.GetRuleProperty("CertificateFile");
 
 
-					byte[] ByteKey = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-					byte[] ByteVector = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+					byte[] ByteKey = nsmcrmi.NsmStorage.Key;
+					byte[] ByteVector = nsmcrmi.NsmStorage.IV;
 
 					NsmStorage _NsmStorage = new NsmStorage();
 					_NsmStorage.Load(ByteKey, ByteVector);

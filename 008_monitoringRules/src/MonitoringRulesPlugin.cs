@@ -38,6 +38,19 @@ namespace monitoringRules
 		{
 		}
 
+		/// <summary>
+		/// The IPlugin members the control reads through the plug-in.
+		/// </summary>
+		public IFramework Framework
+		{
+			get { return _Framework; }
+		}
+
+		public string PluginID
+		{
+			get { return _PluginId; }
+		}
+
 		#region interface to Framework (IPlugin)
 
 		System.Windows.Forms.UserControl IPlugin.PluginControl

@@ -18,18 +18,14 @@ using System.Threading;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 
-using ImportExport;
-using enumeratecomputerspluginOp;
-using commInterface;
 
 namespace monitoringRules
 {
-	using enumeratecomputers.client;
-	using monitoringRules.VirtualListView;
+	using rtmmon.VirtualListView;
 
 	public partial class MonitoringRulesControl : System.Windows.Forms.UserControl
 	{
-		private monitoringRules.VirtualListView.VirtualListView rulesList;
+		private rtmmon.VirtualListView.VirtualListView rulesList;
 		private MonitoringRulesPlugin _Plugin;
 
 		private String _FolderId="";
@@ -142,8 +138,10 @@ namespace monitoringRules
 			// choose.
 			nsmcrmi.GlobalConfig cfg=new nsmcrmi.GlobalConfig();
 			string dir=cfg.HomeFolder + "\\Process\\";
-			// Only files directly in Process are listed, not subfolders, and GetFiles throws if
-			// the folder does not exist.
+			// Only files directly in Process are listed, not subfolders. An exception here would
+			// end the process, so a missing folder means nothing to delete.
+			if(!System.IO.Directory.Exists(dir))
+				return;
 			string[] files=System.IO.Directory.GetFiles(dir);
 			string strExt;
 			foreach(string file in files){
@@ -160,7 +158,7 @@ namespace monitoringRules
 		#region Rules List Control
 		private void InitializeRulesList()
 		{
-			rulesList = new monitoringRules.VirtualListView.VirtualListView();
+			rulesList = new rtmmon.VirtualListView.VirtualListView();
 			this.Controls.Add(rulesList);
 			// Filling the control with the list leaves it as the only visible area.
 			rulesList.Dock = DockStyle.Fill;
@@ -176,11 +174,11 @@ namespace monitoringRules
 			// on it.
 			rulesList.AllowDrop = true;
 			rulesList.QueryItem += new 
-				monitoringRules.VirtualListView.QueryItemHandler(rulesList_QueryItem);
+				rtmmon.VirtualListView.QueryItemHandler(rulesList_QueryItem);
 			rulesList.QueryItemText += new 
-				monitoringRules.VirtualListView.QueryItemTextHandler(rulesList_QueryItemText);
+				rtmmon.VirtualListView.QueryItemTextHandler(rulesList_QueryItemText);
 			rulesList.QueryItemImage += new 
-				monitoringRules.VirtualListView.QueryItemImageHandler(rulesList_QueryItemImage);
+				rtmmon.VirtualListView.QueryItemImageHandler(rulesList_QueryItemImage);
 			rulesList.SelectedIndexChanged += 
 				new EventHandler(rulesList_SelectedIndexChanged);
 			rulesList.KeyDown += new KeyEventHandler(rulesList_KeyDown);

@@ -107,18 +107,19 @@ namespace rtmmon.VirtualListView
         {
             View = System.Windows.Forms.View.Details;
             Sorting = SortOrder.None;
+            // Rows come through RetrieveVirtualItem (Mono never sends the owner-data messages);
+            // the header is drawn here to show the header images.
+            VirtualMode = true;
+            OwnerDraw = true;
         }
 
         [CategoryAttribute("Behavior")]
         public int ItemCount 
         {
             get => itemCount;
-            // The count is always stored, but only sent to the control once a handle exists;
-            // OnHandleCreated sends the stored value.
             set 
             {
                 itemCount = value;
-                if (!IsHandleCreated) return;
                 SetVirtualItemCount();
             }
         }
@@ -152,65 +153,130 @@ namespace rtmmon.VirtualListView
         public void ClearHeaderImages(int imageIndex)
         {
             for (int i = 0; i < Columns.Count; i++)
-                SetHeaderImage(Columns[i], HeaderItemImageState.INVALID);
+                SetHeaderImage(Columns[i], (int)HeaderItemImageState.INVALID);
+        }
+
+        private ImageList headerImageList;
+        private System.Collections.Hashtable headerImages = new System.Collections.Hashtable();
+
+        public void SetHeaderImage(ColumnHeader column, int imageIndex)
+        {
+            headerImages[column] = imageIndex;
+            Invalidate();
+        }
+
+        public void EditLabel(int index)
+        {
+            Items[index].BeginEdit();
+        }
+
+        /// <summary>
+        /// Index of the row at the point, or -1.
+        /// </summary>
+        public new int HitTest(int x, int y)
+        {
+            ListViewItem item = GetItemAt(x, y);
+            return item == null ? -1 : item.Index;
         }
 
         public new ImageList HeaderImageList
         {
             set 
             {
-                // The header is a separate child window, so its handle is fetched from the list
-                // view first. Reading Handle creates the control's window if none exists yet.
-                IntPtr hdr = WindowsFunction.SendMessage(Handle, (int)ListViewMessages.LVM_GETHEADER, new IntPtr(0), new IntPtr(0));
-                WindowsFunction.SendMessage(hdr, (int)ListViewMessages.HDM_SETIMAGELIST, new IntPtr(0), value.Handle);
+                headerImageList = value;
             }
         }
 
         public void EnsureVisible(int index) 
         {
-            WindowsFunction.SendMessage(Handle, (int)ListViewMessages.LVM_ENSUREVISIBLE, new IntPtr(index), new IntPtr(0));
+            base.EnsureVisible(index);
         }
 
         public void SelectItem(int index, bool selected)
         {		
-            // Kept outside the try so the finally block can free the native buffer even when
-            // marshalling fails.
-            IntPtr pLVITEM = IntPtr.Zero;
             try
             {
-                uint selectedFlag = selected ? (uint)ListViewCallBackMask.LVIS_SELECTED : 0;
-                LVITEM item = new LVITEM();
-                item.mask      = (uint)ListViewItemMask.LVIF_STATE;
-                item.iItem     = index;
-                item.iSubItem  = 0;
-                item.state     = selectedFlag;
-                item.stateMask = (uint)ListViewCallBackMask.LVIS_SELECTED;
-
-                // The LVITEM must be in unmanaged memory because the pointer is passed straight to
-                // the native control.
-                pLVITEM = Marshal.AllocHGlobal(Marshal.SizeOf(item.GetType()));
-                Marshal.StructureToPtr(item, pLVITEM, true);
-                IntPtr frc = WindowsFunction.SendMessage(Handle, (int)ListViewMessages.LVM_SETITEMSTATE, new IntPtr(index), new IntPtr(pLVITEM.ToInt32()));
+                Items[index].Selected = selected;
             }
             catch (Exception ex)
             {
                 System.Diagnostics.Trace.WriteLine("VirtualListView.SetItemState error=" + ex.Message);
                 throw ex;
             }
-            finally
-            {
-                if (pLVITEM != IntPtr.Zero)
-                    Marshal.FreeHGlobal(pLVITEM);
-            }
+        }
+
+        private void SetVirtualItemCount()
+        {
+            VirtualListSize = itemCount;
         }
 
         /// <summary>
-        /// NOINVALIDATEALL and NOSCROLL keep the view from repainting everything and jumping to the
-        /// top each time the count changes, as it does on every log refresh.
+        /// Builds the row from the QueryItem, QueryItemText, QueryItemImage and QueryItemColor
+        /// handlers.
         /// </summary>
-        private void SetVirtualItemCount()
+        protected override void OnRetrieveVirtualItem(RetrieveVirtualItemEventArgs e)
         {
-            IntPtr frc = WindowsFunction.SendMessage(Handle, (int)ListViewMessages.LVM_SETITEMCOUNT, new IntPtr(itemCount), new IntPtr((int)(ListViewStylesICF.LVSICF_NOINVALIDATEALL | ListViewStylesICF.LVSICF_NOSCROLL)));
+            ListViewItem item = null;
+            if (queryItem != null)
+                queryItem(e.ItemIndex, out item);
+            if (item == null)
+                item = new ListViewItem();
+            for (int i = 0; i < Math.Max(1, Columns.Count); i++)
+            {
+                String text = null;
+                if (queryItemText != null)
+                    queryItemText(e.ItemIndex, i, out text);
+                if (i == 0)
+                    item.Text = text;
+                else if (i < item.SubItems.Count)
+                    item.SubItems[i].Text = text;
+                else
+                    item.SubItems.Add(text);
+            }
+            Int32 imageIndex = 0;
+            if (queryItemImage != null)
+                queryItemImage(e.ItemIndex, 0, out imageIndex);
+            item.ImageIndex = imageIndex;
+            if (queryItemColor != null)
+            {
+                System.Drawing.Color tColor, bColor;
+                queryItemColor(e.ItemIndex, out tColor, out bColor);
+                item.ForeColor = tColor;
+                item.BackColor = bColor;
+            }
+            e.Item = item;
+        }
+
+        /// <summary>
+        /// Draws the header with the image set by SetHeaderImage; rows are drawn as usual.
+        /// </summary>
+        protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
+        {
+            e.DrawBackground();
+            Rectangle r = e.Bounds;
+            object image = headerImages[e.Header];
+            if (headerImageList != null && image != null && (int)image >= 0 && (int)image < headerImageList.Images.Count)
+            {
+                // Mono reads image lists back from resources with black where they are clear.
+                System.Drawing.Imaging.ImageAttributes clear = new System.Drawing.Imaging.ImageAttributes();
+                clear.SetColorKey(Color.Black, Color.Black);
+                Size size = headerImageList.ImageSize;
+                e.Graphics.DrawImage(headerImageList.Images[(int)image], new Rectangle(r.X + 2, r.Y + (r.Height - size.Height) / 2, size.Width, size.Height),
+                    0, 0, size.Width, size.Height, GraphicsUnit.Pixel, clear);
+                r.X += headerImageList.ImageSize.Width + 2;
+                r.Width -= headerImageList.ImageSize.Width + 2;
+            }
+            TextRenderer.DrawText(e.Graphics, e.Header.Text, Font, r, ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+        }
+
+        protected override void OnDrawItem(DrawListViewItemEventArgs e)
+        {
+            e.DrawDefault = true;
+        }
+
+        protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
+        {
+            e.DrawDefault = true;
         }
 
         /// <summary>

@@ -283,6 +283,14 @@ namespace rtmmon.VirtualListView
     public delegate void QueryItemColorHandler(Int32 idx, out System.Drawing.Color textColor, out System.Drawing.Color textBackground);
     public delegate void QueryItemHandler(Int32 idx, out System.Windows.Forms.ListViewItem item);
 
+    /// <summary>
+    /// Header image index meaning no image.
+    /// </summary>
+    public enum HeaderItemImageState
+    {
+        INVALID = -1
+    }
+
     #endregion
 
     #region Structures
