@@ -323,6 +323,7 @@ namespace Tests
 			Select(Row("Web" + tag), Row("Exchange"));
 			Answering(DialogResult.Yes, () => Press(Keys.Delete));
 			Assert.False(FolderStored(sub));
+			Assert.False(new Rules().MoveToRuleById(web));
 			Assert.False(new Rules().MoveToRuleById(exchange));
 			Assert.True(FolderStored(top));
 			Assert.True(FolderStored(other));

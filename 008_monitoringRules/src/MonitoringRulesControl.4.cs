@@ -31,7 +31,7 @@ namespace monitoringRules
         /// <summary>
         /// Deletes a selection that may hold both folders and checks, after the user confirms;
         /// answering No or closing the box returns before anything changes. A folder is removed
-        /// from the folder store, from the console tree and from _Plugin._FoldersIds. For a check,
+        /// with its contents through DeleteFolders. For a check,
         /// the host named in its TargetComputer property is handed to RemoveHost before the check
         /// is deleted. That host lookup only happens when MoveToRuleById finds the rule.
         /// </summary>
@@ -52,15 +52,11 @@ namespace monitoringRules
                 ArrayList selected = new ArrayList();
                 foreach (int idx in rulesList.SelectedIndices)
                 {
-                    // The order matters for folders: the store delete comes first, then the tree
-                    // node is dropped, then the id is taken out of the plugin's folder id list, so
-                    // RefreshFoldersInTree will not see that id again.
+                    // A folder goes with its subfolders and checks, from the store, the console
+                    // tree and the plugin's folder id list, as with the Delete of folders alone.
                     if (_Data[idx].IsFolder)
                     {
-                        _CrmiFolders.DeleteFolder(_Data[idx].Id);
-                        // delete node from the mgmt console
-                        _Plugin.Framework.DeleteNode(_Data[idx].Id.ToString());
-                        _Plugin._FoldersIds.Remove(_Data[idx].Id);
+                        DeleteFolders(new long[] { _Data[idx].Id });
                     }
                     else
                     {

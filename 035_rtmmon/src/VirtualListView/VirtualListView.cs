@@ -269,6 +269,20 @@ namespace rtmmon.VirtualListView
             TextRenderer.DrawText(e.Graphics, e.Header.Text, Font, r, ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
         }
 
+        /// <summary>
+        /// A plain click on a selected row deselects the other rows; Mono's list fails doing that
+        /// in virtual mode, so it is done here first.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            ListViewItem item = GetItemAt(e.X, e.Y);
+            if (e.Button == MouseButtons.Left && ModifierKeys == Keys.None && item != null && item.Selected)
+                foreach (int index in new System.Collections.ArrayList(SelectedIndices))
+                    if (index != item.Index)
+                        Items[index].Selected = false;
+            base.OnMouseDown(e);
+        }
+
         protected override void OnDrawItem(DrawListViewItemEventArgs e)
         {
             e.DrawDefault = true;
