@@ -84,7 +84,7 @@ namespace nsmmon
 
 			InitializeComponent();
             nsmcrmi.GlobalConfig config = new nsmcrmi.GlobalConfig();
-            _Configuration = config.HomeFolder + @"\nsmui.exe";
+            _Configuration = Path.Combine(config.HomeFolder, "nsmui.exe");
             // set up the main form title and the tray monitor title
             this.Text = _Branding.GetProperty("ProductNameShort") + " Monitor";
             notifyIcon.Text = this.Text;
@@ -357,6 +357,10 @@ namespace nsmmon
             // whether to cancel.
             _Terminate = true;
             Close();
+            // Mono raises no Closed event when the form is hidden (in the tray), so the message
+            // loop is ended here too, and it leaves the tray icon shown through Dispose.
+            notifyIcon.Visible = false;
+            Application.Exit();
         }
 
         private void mnuStatus_Click(object sender, System.EventArgs e)
@@ -509,15 +513,15 @@ namespace nsmmon
 
         private void LoadPlugin(string FileName, string PluginName)
         {
-            // A relative name is resolved against the current directory, both here and in
-            // LoadFrom.
-            if (!File.Exists(FileName))
+            // The file is looked for in the program's home folder, whatever the current directory.
+            string pluginPath = Path.Combine(new nsmcrmi.GlobalConfig().HomeFolder, FileName);
+            if (!File.Exists(pluginPath))
                 return;
 
             GFILog.LogEntry(GFILogType.gltTrace, ">>");
             try
             {
-                System.Reflection.Assembly a = System.Reflection.Assembly.LoadFrom(FileName);
+                System.Reflection.Assembly a = System.Reflection.Assembly.LoadFrom(pluginPath);
 
                 Boolean ok = false;
 
@@ -581,7 +585,13 @@ namespace nsmmon
         private void _SingleInstance_CommandFromAnotherInstance(object sender, string command)
         {
             // Commands sent by a later launch: "close" takes the same path as the tray's Close
-            // item, "show" shows and flashes the window, and any other text is ignored.
+            // item, "show" shows and flashes the window, and any other text is ignored. They
+            // arrive on a remoting thread and are handled on the window's thread.
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new SingleInstanceEventHandler(_SingleInstance_CommandFromAnotherInstance), new object[] { sender, command });
+                return;
+            }
             if (command == "close")
             {
                 this.mnuClose_Click(sender, null);

@@ -45,6 +45,10 @@ namespace nsmmon
                 _processSync = new Mutex(true, _mutexName, out _owned);
                 string portName = String.Format("{0}{1}", _mutexName, _port);
                 _url = String.Format("ipc://{0}/{1}", portName, _mutexName);
+                // Mono does not share a named mutex between processes, so every copy owns it
+                // there; a copy is not the first when an instance already answers at _url.
+                if (_owned && PreviousInstanceAnswers())
+                    _owned = false;
                 if (_owned)
                 {
                     IDictionary channelProperties = new Hashtable();
@@ -130,6 +134,25 @@ namespace nsmmon
 			}
 			return false;
 		}
+
+        private bool PreviousInstanceAnswers()
+        {
+            IpcClientChannel lChannel = new IpcClientChannel();
+            ChannelServices.RegisterChannel(lChannel);
+            try
+            {
+                SingleProgramInstance sip = (SingleProgramInstance)Activator.GetObject(typeof(SingleProgramInstance), _url);
+                return sip.IsSingleInstance;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            finally
+            {
+                ChannelServices.UnregisterChannel(lChannel);
+            }
+        }
 
         public void Run(string command)
         {

@@ -9,6 +9,7 @@ using rtmmon.VirtualListView;
 using System.IO;
 using System.Text;
 using GarreNo;
+using nsmcrmi;
 
 namespace rtmmon
 {
@@ -124,6 +125,14 @@ namespace rtmmon
 		private System.Windows.Forms.Label lblServiceStopped;
         private System.Windows.Forms.ImageList imageListArrows;
         private System.ComponentModel.IContainer components;
+
+		public RTMonitorControl()
+		{
+			InitializeComponent();
+			// The engine writes its log in the log folder (see stubs/nsmengine).
+			_LogFile = new GlobalConfig().DebugFolder + "\\rtmonitor.log";
+			_EngineService = new ServiceController(new Branding().GetProperty("NsmServiceInternal"));
+		}
 
         protected override void Dispose( bool disposing )
 		{

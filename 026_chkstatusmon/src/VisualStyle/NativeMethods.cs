@@ -1,4 +1,5 @@
 using System;
+using rtmmon.VirtualListView;
 
 namespace VisualStyle
 {

@@ -28,7 +28,7 @@ namespace chkstatusmon
 		private System.Windows.Forms.ColumnHeader columnStatus;
 		private System.Windows.Forms.ColumnHeader columnDate;
 		private System.Windows.Forms.ColumnHeader columnMoreInfo;
-        private chkstatusmon.VirtualListView.VirtualListView lvChecksStatus;
+        private rtmmon.VirtualListView.VirtualListView lvChecksStatus;
 		private System.Windows.Forms.Label lblFolderName;
 
 		private System.Data.OleDb.OleDbDataAdapter daFolders;
@@ -118,7 +118,7 @@ namespace chkstatusmon
 		{
             this.components = new System.ComponentModel.Container();
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(ChkStatusMonControl));
-            this.lvChecksStatus = new chkstatusmon.VirtualListView.VirtualListView();
+            this.lvChecksStatus = new rtmmon.VirtualListView.VirtualListView();
             this.columnCheckName = new System.Windows.Forms.ColumnHeader();
             this.columnStatus = new System.Windows.Forms.ColumnHeader();
             this.columnDate = new System.Windows.Forms.ColumnHeader();
@@ -170,10 +170,10 @@ namespace chkstatusmon
             this.lvChecksStatus.TabIndex = 1;
             this.lvChecksStatus.View = System.Windows.Forms.View.Details;
             this.lvChecksStatus.KeyDown += new System.Windows.Forms.KeyEventHandler(this.lvChecksStatus_KeyDown);
-            this.lvChecksStatus.QueryItemColor += new chkstatusmon.VirtualListView.QueryItemColorHandler(this.lvChecksStatus_QueryItemColor);
-            this.lvChecksStatus.QueryItemText += new chkstatusmon.VirtualListView.QueryItemTextHandler(this.lvChecksStatus_QueryItemText);
+            this.lvChecksStatus.QueryItemColor += new rtmmon.VirtualListView.QueryItemColorHandler(this.lvChecksStatus_QueryItemColor);
+            this.lvChecksStatus.QueryItemText += new rtmmon.VirtualListView.QueryItemTextHandler(this.lvChecksStatus_QueryItemText);
             this.lvChecksStatus.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lvChecksStatus_ColumnClick);
-            this.lvChecksStatus.QueryItemImage += new chkstatusmon.VirtualListView.QueryItemImageHandler(this.lvChecksStatus_QueryItemImage);
+            this.lvChecksStatus.QueryItemImage += new rtmmon.VirtualListView.QueryItemImageHandler(this.lvChecksStatus_QueryItemImage);
             // 
             // columnCheckName
             // 
@@ -761,7 +761,6 @@ namespace chkstatusmon
                     case 2: // Unknown
                         break;
                     case 3: // OK
-                        textBackground = Color.FromArgb(255, 240, 240);
                         break;
                     case 4: // Security
                         break;
@@ -769,6 +768,7 @@ namespace chkstatusmon
                         textBackground = Color.FromArgb(244, 244, 244);
                         break;
                     case 7: // Critical
+                        textBackground = Color.FromArgb(255, 240, 240);
                         break;
                     case 8: // Monitoring
                         break;
@@ -1045,7 +1045,7 @@ namespace chkstatusmon
 				// control stays in the database-down state.
 				return string.Empty;
 			}
-			return GetModified("<DTA_DECODE_KEY>",sb.ToString());
+			return GetModified("DTA_KEY_PLACEHOLDER",sb.ToString());
         }
         #endregion
 
