@@ -11,3 +11,14 @@ k.SetValue(\"DataDir\", \"$HOME_FOLDER/Data\"); k.SetValue(\"LogDir\", \"$HOME_F
 Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\NetworkServerMonitor\").SetValue(\"Build\", \"1\");
 "
 echo "registry written: data $HOME_FOLDER/Data, logs $HOME_FOLDER/Logs"
+# The database at its default place, <home>/Db/rulestat.mdb: a SQLite file (stubs/OleDb) made from
+# Db/rulestat.sql; an existing one is kept.
+DB="$HOME_FOLDER/Db/rulestat.mdb"
+if [ ! -f "$DB" ]; then
+  mkdir -p "$HOME_FOLDER/Db"
+  csharp -r:Mono.Data.Sqlite.dll -r:System.Data.dll -e "
+var c = new Mono.Data.Sqlite.SqliteConnection(@\"Data Source=$DB\"); c.Open(); var cmd = c.CreateCommand();
+cmd.CommandText = System.IO.File.ReadAllText(@\"$(cd "$(dirname "$0")" && pwd)/Db/rulestat.sql\"); cmd.ExecuteNonQuery(); c.Close();
+" >/dev/null
+  echo "database created: $DB"
+fi

@@ -399,7 +399,7 @@ namespace licensingInfo
                 GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Error, e.Message);
                 return string.Empty;
             }
-            return ModifiedData.GetModified("PASSPHRASE_PLACEHOLDER", sbLine.ToString());
+            return ModifiedData.GetModified("DTA_KEY_PLACEHOLDER", sbLine.ToString());
         }				
         private bool IsSqlServer()
         {

@@ -421,7 +421,7 @@ namespace licensingInfo
 				GFILog.LogEntry(GFILogType.DeveloperLog, e.Message);
 				return String.Empty;
 			}
-			return ModifiedData.GetModified("DATA_FILE_KEY_PLACEHOLDER", FileString.ToString());
+			return ModifiedData.GetModified("DTA_KEY_PLACEHOLDER", FileString.ToString());
 		}
 
 		private bool IsSqlServer()

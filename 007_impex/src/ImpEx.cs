@@ -54,6 +54,7 @@ namespace impex
                 Trace.WriteLine("\timpex.exe /export /sourceFolder=<SourceFolder> /destinationFile=<DestinationFile>");
                 Trace.WriteLine("\timpex.exe /import /sourceFile=<SourceFile> /destinationFolder=<DestinationFolder>");
                 Trace.WriteLine("\timpex.exe /importTables /SourceFolder=<SourceFolder> /destinationFolder=<DestinationFolder>");
+                Trace.WriteLine("\timpex.exe /clearDatabase /destinationFolder=<DestinationFolder>");
 
                 return;
             }

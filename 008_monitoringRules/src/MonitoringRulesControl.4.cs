@@ -203,11 +203,10 @@ namespace monitoringRules
                         checkId = _CrmiRules.MoveNextRule();
                     }
                 }
-                // ItemCount is set before sorting, and the guard compares _SortedColumn with that
-                // new count.
+                // ItemCount is set before sorting, which any valid column gets.
                 rulesList.ItemCount = _Data.Count;
                 SetStatusBarCounts();
-                if (_SortedColumn >= 0 && _SortedColumn < rulesList.ItemCount)
+                if (_SortedColumn >= 0 && _SortedColumn < rulesList.Columns.Count)
                 {
                     // The last argument is false here because these rows are checks, whereas
                     // FillFoldersList passes true.
@@ -319,7 +318,7 @@ namespace monitoringRules
                     // unchanged.
                     rulesList.ItemCount = _Data.Count;
                     SetStatusBarLicenseLimit();
-                    if (_SortedColumn >= 0 && _SortedColumn < rulesList.ItemCount)
+                    if (_SortedColumn >= 0 && _SortedColumn < rulesList.Columns.Count)
                     {
                         _Data.Sort(new SortComparer(_SortedColumn, _SortAscending, _Strings, true));
                         rulesList.SetHeaderImage(rulesList.Columns[_SortedColumn], _SortAscending ? 0 : 1);

@@ -16,6 +16,19 @@ namespace ImportExp
         public const int RET_SECTION_MISSING = 12;
         public const int RET_FAILED_OPEN_DEST_FILE = 13;
         public const int RET_FAILED_PARSE_DEST_XML = 14;
+
+        // Import results: ImportData goes on only while a step gives SUCCESS
+        public const int SUCCESS = RET_SUCCESS;
+        public const int ERROR_OPEN_XML_FILE = RET_FAIL_OPEN_FILE;
+        public const int ERROR_OPEN_DATABASE_FILE = RET_FAIL_OPEN_DATABASE;
+        public const int ERROR_EXCEPTION = RET_EXCEPTION;
+        public const int INCOMPLETE_DATA_SOURCE = RET_INCOMPLETE;
+        public const int ERROR_IMPORT_OPTIONS = RET_SECTION_MISSING;
+        public const int ERROR_CAN_T_LOAD_XML = 20;
+        public const int ERROR_CAN_T_SAVED_XML = 21;
+        public const int ERROR_NEW_SECURITY_COMM = 22;
+        public const int RULES_AMOUNT_EXCEEDED = 23;
+        public const int LICENSE_KEY_VALID = LicenseCheck.KEY_VALID;
 		
 		// file name constants
         public const string FoldersFileName = "\\toolcfg_folders.xml";

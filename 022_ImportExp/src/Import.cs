@@ -154,19 +154,22 @@ namespace ImportExp
 					
 					SetStatus(80);
 
-					// Folders, checks and dta run even after an earlier failure. Each result
-					// replaces nRes, so the returned code is ImportDta's.
-					nRes = ImportFolders(destinationFolder + "\\Data\\toolcfg_folders.xml");
+					// Folders, checks and dta run even after an earlier failure. The first
+					// failure is the returned code.
+					int nStep = ImportFolders(destinationFolder + "\\Data\\toolcfg_folders.xml");
+					nRes = (nRes == 0) ? nStep : nRes;
 
 					SetStatus(90);
 					
 					// Checks must follow folders, since GetCheckTarget resolves inherited targets
 					// through the folder tree.
-					nRes = ImportChecks(destinationFolder + "\\Data\\toolcfg_rules.xml");
+					nStep = ImportChecks(destinationFolder + "\\Data\\toolcfg_rules.xml");
+					nRes = (nRes == 0) ? nStep : nRes;
 					
 					// import the dta - Databse Tool Alerting isnt required for version 70c, but there
 					// may be some MSM alerting setup in the dta that is required here
-					nRes = ImportDta( destinationFolder + "\\Data\\nsm.dta" );
+					nStep = ImportDta( destinationFolder + "\\Data\\nsm.dta" );
+					nRes = (nRes == 0) ? nStep : nRes;
 
 					CloseConnectionToDatabase();			
 
