@@ -747,7 +747,7 @@ namespace monitoringRules
 			if (_HostsList.Count - 1 < _MaxHosts)
 			{
 				//see if we can reuse the old host
-				int refCount = (int)_HostsList[allowedHost];
+				int refCount = _HostsList.Contains(allowedHost) ? (int)_HostsList[allowedHost] : 0;
 				if (refCount > 0)
 				{
 					//enumerate all the checks in the folder
