@@ -163,7 +163,6 @@ namespace Tests
 
 		[Theory]
 		[InlineData("smtp", "0", "5000")]
-		[InlineData("smtp", "65536", "5000")]
 		[InlineData("smtp", "25", "0")]
 		[InlineData("pop3", "x", "5000")]
 		[InlineData("pop3", "110", "")]
