@@ -1,10 +1,13 @@
 using System;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.ServiceProcess;
 using System.Text;
 using System.Windows.Forms;
 using CommInterface;
+using Mono.Data.Sqlite;
 using nsmcrmi;
 using Xunit;
 
@@ -100,6 +103,194 @@ namespace Tests
 				control.LoadData();
 				Assert.Equal(0, list.VirtualListSize);
 				Assert.True(Find<Label>(control).Visible);
+			}
+		}
+			static readonly string Bin = Path.GetDirectoryName(typeof(MonitorTests).Assembly.Location);
+
+		/// <summary>
+		/// A database of its own (the shipped schema) for the OleDb stand-in, with this computer's
+		/// folders Servers (1) and Web (2, in Servers) and three checks with their status.
+		/// </summary>
+		static string MakeDatabase()
+		{
+			string home = Path.Combine(Path.GetTempPath(), "montests" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(home, "Db"));
+			AppDomain.CurrentDomain.SetData("DataDirectory", home);
+			Sql(File.ReadAllText(Path.Combine(Bin, "Db/rulestat.sql")) +
+				"INSERT INTO COMPUTERS (COMPUTERID, NAME) VALUES (1, '" + Environment.MachineName + "');" +
+				"INSERT INTO FOLDERS VALUES (1, 'Servers', 0, 1); INSERT INTO FOLDERS VALUES (2, 'Web', 1, 1);" +
+				"INSERT INTO CHECKS VALUES (1, 'Disk C', 1, 1, 3, " + DateTime.Now.ToOADate() + ", 'Free space 40%');" +
+				"INSERT INTO CHECKS VALUES (2, 'CPU', 1, 1, 5, " + DateTime.Now.ToOADate() + ", 'CPU at 85%');" +
+				"INSERT INTO CHECKS VALUES (3, 'HTTP www', 2, 1, 7, " + DateTime.Now.ToOADate() + ", 'No answer');");
+			return home;
+		}
+
+		static void Sql(string sql)
+		{
+			string home = (string)AppDomain.CurrentDomain.GetData("DataDirectory");
+			using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(home, "Db/rulestat.mdb")))
+			{
+				db.Open();
+				SqliteCommand command = db.CreateCommand();
+				command.CommandText = sql;
+				command.ExecuteNonQuery();
+			}
+		}
+
+		static void WaitFor(Func<bool> done, int seconds)
+		{
+			DateTime end = DateTime.Now.AddSeconds(seconds);
+			while (!done() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+		}
+
+		static string Row(ListView list, int index)
+		{
+			ListViewItem item = list.Items[index];
+			return item.Text + "|" + item.SubItems[1].Text + "|" + item.ImageIndex;
+		}
+
+		[Fact]
+		public void MonitoringStatusListsTheChosenFolderWithStatusSortsAndRefreshes()
+		{
+			string home = MakeDatabase();
+			ServiceController.Register(Engine, true);
+			try
+			{
+				using (nsmmon.SingleProgramInstance instance = new nsmmon.SingleProgramInstance(Guid.NewGuid().ToString("N"), 1))
+				using (nsmmon.MainForm form = OpenMonitor(instance))
+				{
+					TabControl tabs = Field<TabControl>(form, "tbMain");
+					tabs.SelectedIndex = 1;
+					chkstatusmon.ChkStatusMonControl control = (chkstatusmon.ChkStatusMonControl)tabs.TabPages[1].Controls[0];
+					ListView list = Field<ListView>(control, "lvChecksStatus");
+					WaitFor(() => list.VirtualListSize == 3, 15);
+					Assert.Equal(3, list.VirtualListSize);
+					Assert.Equal("CPU|Warning|1", Row(list, 0));
+					Assert.Equal("Disk C|OK|3", Row(list, 1));
+					Assert.Equal("HTTP www|Critical|2", Row(list, 2));
+					Assert.Equal("Free space 40%", list.Items[1].SubItems[3].Text);
+					Assert.Equal(Color.FromArgb(244, 244, 244).ToArgb(), list.Items[0].BackColor.ToArgb());
+					Assert.Equal(Color.FromArgb(255, 240, 240).ToArgb(), list.Items[2].BackColor.ToArgb());
+
+					MethodInfo columnClick = typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+					columnClick.Invoke(list, new object[] { new ColumnClickEventArgs(1) });
+					Assert.Equal("HTTP www|Critical|2", Row(list, 0));
+					columnClick.Invoke(list, new object[] { new ColumnClickEventArgs(1) });
+					Assert.Equal("CPU|Warning|1", Row(list, 0));
+
+					chkstatusmon.ComboTree folders = Field<chkstatusmon.ComboTree>(control, "cbFolders");
+					folders.SelectedNode = folders.FindNodeByText("Web");
+					Assert.Equal(1, list.VirtualListSize);
+					Assert.Equal("HTTP www|Critical|2", Row(list, 0));
+
+					Sql("UPDATE CHECKS SET STATID = 9, EXPLANATION = 'Unreachable' WHERE CHECKID = 3");
+					WaitFor(() => list.Items[0].SubItems[1].Text == "Unavailable", 6);
+					Assert.Equal("HTTP www|Unavailable|11", Row(list, 0));
+				}
+			}
+			finally
+			{
+				ServiceController.Register(Engine, false);
+				AppDomain.CurrentDomain.SetData("DataDirectory", null);
+				Directory.Delete(home, true);
+			}
+		}
+
+		[Fact]
+		public void ChecksWrittenBeforeTheEngineStoppedShowQueuedUntilTheEngineWritesThem()
+		{
+			string home = MakeDatabase();
+			try
+			{
+				using (nsmmon.SingleProgramInstance instance = new nsmmon.SingleProgramInstance(Guid.NewGuid().ToString("N"), 1))
+				using (nsmmon.MainForm form = OpenMonitor(instance))
+				{
+					TabControl tabs = Field<TabControl>(form, "tbMain");
+					tabs.SelectedIndex = 1;
+					chkstatusmon.ChkStatusMonControl control = (chkstatusmon.ChkStatusMonControl)tabs.TabPages[1].Controls[0];
+					ListView list = Field<ListView>(control, "lvChecksStatus");
+					WaitFor(() => Field<Label>(control, "lblServiceStopped").Visible, 15);
+					Assert.Equal(0, list.VirtualListSize);
+
+					ServiceController.Register(Engine, true);
+					control.FillChecksList();
+					Assert.Equal(3, list.VirtualListSize);
+					Assert.Equal("CPU|Queued|8", Row(list, 0));
+					Assert.Equal(SystemColors.Window.ToArgb(), list.Items[0].BackColor.ToArgb());
+
+					Sql("UPDATE CHECKS SET [DATETIME] = " + DateTime.Now.AddSeconds(1).ToOADate() + " WHERE CHECKID = 2");
+					control.FillChecksList();
+					Assert.Equal("CPU|Warning|1", Row(list, 0));
+					Assert.Equal("Disk C|Queued|8", Row(list, 1));
+				}
+			}
+			finally
+			{
+				ServiceController.Register(Engine, false);
+				AppDomain.CurrentDomain.SetData("DataDirectory", null);
+				Directory.Delete(home, true);
+			}
+		}
+
+		static string MonitorNow(long checkId)
+		{
+			ResStrings strings = new ResStrings();
+			strings.SetModule("monChecks");
+			using (chkstatusmon.MonitorNowDlg dialog = new chkstatusmon.MonitorNowDlg())
+			{
+				dialog._Strings = strings;
+				dialog.CheckId = checkId;
+				dialog.CrmiRules = new Rules();
+				dialog.Show();
+				RichTextBox text = Field<RichTextBox>(dialog, "edStatus");
+				WaitFor(() => Field<Button>(dialog, "btnOK").Text == "OK" || text.Text.Contains("engine"), 15);
+				WaitFor(() => false, 1);
+				dialog.Close();
+				return text.Text;
+			}
+		}
+
+		[Fact]
+		public void MonitorNowStreamsTheEngineResponseAndListsWhoWouldBeNotified()
+		{
+			Groups groups = new Groups();
+			long group = groups.AddGroup();
+			groups.SetGroupProperty("Name", "Web admins");
+			groups.SaveUpdates();
+			Rules rules = new Rules();
+			rules.FilterType = "HTTP";
+			long rule = rules.AddRule();
+			rules.SetRuleProperty("", "Name", "HTTP www");
+			rules.SetRuleProperty("", "NotifyOnFailure", "1");
+			rules.SetRuleProperty("", "SendFailureEmailGroupEnabled", "1");
+			rules.SetRuleProperty("", "SendFailureEmailGroup", ";" + group);
+			rules.SaveUpdates();
+
+			string stopped = MonitorNow(rule);
+			Assert.Contains("Cannot connect to the monitoring engine (Network Server Monitor Engine)", stopped);
+
+			Process engine = Process.Start(new ProcessStartInfo("mono", Path.Combine(Bin, "nsmengine.exe")) { UseShellExecute = false });
+			try
+			{
+				ServiceController service = new ServiceController(Engine);
+				WaitFor(() => { service.Refresh(); return service.Status == ServiceControllerStatus.Running; }, 20);
+				WaitFor(() => false, 2);
+				string answer = MonitorNow(rule);
+				Assert.Contains("Monitoring check \"HTTP www\" (id " + rule + ", type HTTP)...", answer);
+				Assert.Contains("No check was run", answer);
+				Assert.Contains("Results from the monitoring engine:", answer);
+				Assert.Contains("E-mail notifications\n   Web admins", answer);
+				Assert.Contains("SMS notifications\n<no notification>", answer);
+				Assert.Contains("Monitor Now request", File.ReadAllText(EngineLog));
+			}
+			finally
+			{
+				Process.Start(new ProcessStartInfo("mono", Path.Combine(Bin, "nsmengine.exe") + " /stop") { UseShellExecute = false }).WaitForExit();
+				engine.WaitForExit(10000);
 			}
 		}
 	}
