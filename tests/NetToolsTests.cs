@@ -150,7 +150,7 @@ namespace Tests
 		[Fact]
 		public void DnsLookupAsksEachListedServerInTurn()
 		{
-			DnsRun run = Lookup("example.test", false, "127.0.0.1-localhost", l => l.m_bBasicInformation = true);
+			DnsRun run = Lookup("example.test", false, "127.0.0.1 localhost", l => l.m_bBasicInformation = true);
 			Assert.Equal(2, run.Data.FindAll(d => d.StartsWith("fsEndRound:")).Count);
 			Assert.Contains("End of answers from localhost", run.Text);
 		}

@@ -1053,19 +1053,18 @@ namespace DNSLookupUI
 					m_thDNSLookupThreadClassObj.m_strDnsServers = "";
 				else
 				{
-					// Servers are passed to the worker as one string joined by '-', for example
-					// "a.example" and "b.example" become "a.example-b.example". A server name
-					// containing '-' cannot be told apart from the separator.
+					// Servers are passed to the worker as one string joined by spaces, which server
+					// names cannot hold, for example "a.example b.example".
 					String p_strServers = "";
 					foreach(object obj in lstAlternative.Items)
 					{
 						p_strServers += obj.ToString().Trim();
-						p_strServers += "-";
+						p_strServers += " ";
 					}
 					// This is only reached when the list is non-empty, because the rbAltServer
 					// check above returns early when it is empty. Otherwise indexing Length-1
 					// would throw on an empty string.
-					if(p_strServers[p_strServers.Length-1]=='-')
+					if(p_strServers[p_strServers.Length-1]==' ')
 						p_strServers = p_strServers.Substring(0,p_strServers.Length-1);
 					m_thDNSLookupThreadClassObj.m_strDnsServers = p_strServers;
 				}

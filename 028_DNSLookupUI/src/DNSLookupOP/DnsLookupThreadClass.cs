@@ -16,7 +16,7 @@ namespace DNSLookupOP
 
 	/// <summary>
 	/// Looks a host name (or, reversed, an address) up on the system's DNS servers or on each server
-	/// of a '-' joined list in turn, and streams the records the options ask for through OnData.
+	/// of a space-separated list in turn, and streams the records the options ask for through OnData.
 	/// DnsLookup is the thread body; setting m_bThreadStopped ends it.
 	/// </summary>
 	public class DnsLookupThreadClass
@@ -33,7 +33,7 @@ namespace DNSLookupOP
 		public bool m_bMXRecords = false;
 		public bool m_bNSRecords = false;
 		/// <summary>
-		/// "" asks the system's servers; otherwise names or addresses joined by '-'.
+		/// "" asks the system's servers; otherwise names or addresses separated by spaces.
 		/// </summary>
 		public string m_strDnsServers = "";
 
@@ -47,7 +47,7 @@ namespace DNSLookupOP
 				}
 				else
 				{
-					foreach (string strServer in m_strDnsServers.Split('-'))
+					foreach (string strServer in m_strDnsServers.Split(' '))
 					{
 						if (strServer.Trim() == "" || Stopped())
 							continue;
