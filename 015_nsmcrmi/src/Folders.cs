@@ -310,12 +310,8 @@ namespace nsmcrmi
 		{
 			try
 			{
-				XmlNode root = doc.SelectSingleNode(FoldersPath);
-				long id = Convert.ToInt64(root.Attributes["nextid"].InnerText);
 				XmlNode node = doc.CreateElement("Folder");
-				SetAttribute(node, "id", Convert.ToString(id));
-				root.AppendChild(node);
-				root.Attributes["nextid"].InnerText = Convert.ToString(id + 1);
+				long id = Append(node);
 				curNode = node;
 				return id;
 			}
@@ -336,12 +332,8 @@ namespace nsmcrmi
 			{
 				long sourceId = CurId;
 				XmlNode source = curNode;
-				XmlNode root = doc.SelectSingleNode(FoldersPath);
-				long id = Convert.ToInt64(root.Attributes["nextid"].InnerText);
 				XmlNode copy = source.CloneNode(true);
-				copy.Attributes["id"].InnerText = Convert.ToString(id);
-				root.AppendChild(copy);
-				root.Attributes["nextid"].InnerText = Convert.ToString(id + 1);
+				long id = Append(copy);
 				curNode = copy;
 				SetFolderAttribute("parentid", Convert.ToString(newParentId));
 
@@ -436,6 +428,20 @@ namespace nsmcrmi
 		private long CurId
 		{
 			get { return Convert.ToInt64(curNode.Attributes["id"].InnerText); }
+		}
+
+		/// <summary>
+		/// Gives the folder the next id (nextid is read from the document each time, so copies of
+		/// this object share it), appends it under Folders and returns the id.
+		/// </summary>
+		private long Append(XmlNode folder)
+		{
+			XmlNode root = doc.SelectSingleNode(FoldersPath);
+			long id = Convert.ToInt64(root.Attributes["nextid"].InnerText);
+			SetAttribute(folder, "id", Convert.ToString(id));
+			root.AppendChild(folder);
+			root.Attributes["nextid"].InnerText = Convert.ToString(id + 1);
+			return id;
 		}
 
 		private void SetAttribute(XmlNode node, string name, string val)
