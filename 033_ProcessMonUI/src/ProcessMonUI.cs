@@ -1333,6 +1333,13 @@ namespace ProcessMonUI
         // iStatus = 1 --> Ready to refresh process list
         private void SwitchControls(int iStatus)
         {
+            // Called from the worker thread too: the controls are only touched on their own thread.
+            if (InvokeRequired)
+            {
+                Invoke((MethodInvoker)delegate { SwitchControls(iStatus); });
+                return;
+            }
+
             switch (iStatus)
             {
                 // Running state: host and option tabs are locked, flags are cleared for the new
@@ -1368,6 +1375,12 @@ namespace ProcessMonUI
         // Output message to richtextbox status window with variable color and formatting
         private void AddStatus(byte bTextSetting, string sText)
         {
+            if (InvokeRequired)
+            {
+                Invoke((MethodInvoker)delegate { AddStatus(bTextSetting, sText); });
+                return;
+            }
+
             // Only colour and style change. The current font's family and size are kept, and
             // because AppendText writes at the selection, the new text takes this formatting.
             Font FntTemp = m_rtbStatus.SelectionFont;
@@ -1619,6 +1632,12 @@ namespace ProcessMonUI
         // then formats and displays the copied process list.
         private void DisplayProcesses()
         {
+            if (InvokeRequired)
+            {
+                Invoke(new MethodInvoker(DisplayProcesses));
+                return;
+            }
+
             try
             {
                 Hashtable htLocalTable = null;

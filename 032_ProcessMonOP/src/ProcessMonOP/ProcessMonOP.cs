@@ -34,6 +34,7 @@ namespace ProcessMonOP
 		private string m_sLastError = "";
 		private bool m_bPerformanceThreadReady = true;
 		private bool m_bProcessesReady = true;
+		private bool m_bMono = Type.GetType( "Mono.Runtime" ) != null;
 
 		#region Structure
 
@@ -520,7 +521,15 @@ namespace ProcessMonOP
 					}
 					foreach (Process myProc in myProcesses)
 					{
-						procEntry = new ProcessEntry( myProc.ProcessName, myProc.Id.ToString(), myProc.HandleCount.ToString(), myProc.Threads.Count.ToString(), myProc.WorkingSet, myProc.PagedMemorySize );
+						try
+						{
+							procEntry = new ProcessEntry( myProc.ProcessName, myProc.Id.ToString(), HandleCount( myProc ).ToString(), myProc.Threads.Count.ToString(), myProc.WorkingSet64, myProc.PrivateMemorySize64 );
+						}
+						catch ( InvalidOperationException )
+						{
+							// Mono reads a process's details after the listing; one that has exited since is left out.
+							continue;
+						}
 						if ( m_htServices.ContainsKey( myProc.Id ) ) //In the Services hash table, so flag it accordingly.
 						{
 							procEntry.m_sService = " Yes";
@@ -602,13 +611,15 @@ namespace ProcessMonOP
 				{
 					// Counter instances are keyed by process name, not PID, so processes with the
 					// same name share one instance.
-					if ( myProc.ProcessName.Equals( "WMIAPSRV" ) ) //Skip, since it causes an exception.
-					{
-						continue;
-					}
 					try
 					{
-						pcTime = new PerformanceCounter( "Process", "% Processor Time", myProc.ProcessName );
+						// Inside the try: on Mono the name of a process that has exited since the listing cannot be read.
+						if ( myProc.ProcessName.Equals( "WMIAPSRV" ) ) //Skip, since it causes an exception.
+						{
+							continue;
+						}
+						// Mono names a process's counter instance by its PID.
+						pcTime = new PerformanceCounter( "Process", "% Processor Time", m_bMono ? myProc.Id.ToString() : myProc.ProcessName );
 						if ( !m_sHost.Equals("localhost") && !m_sHost.Equals(".") )
 						{
 							pcTime.MachineName = m_sHost;
@@ -634,7 +645,8 @@ namespace ProcessMonOP
 				// included, on each core's scale. The loop re-samples against the original first
 				// sample until the sum falls between 80 and 120, and never exits while that cannot
 				// happen.
-				while( fTempCpuUsage < 80 || fTempCpuUsage > 120 ) //try to re-sample if CpuUsage is off
+				// Linux has no Idle process to fill the sum up to 100, so there one sample is taken.
+				while( ( fTempCpuUsage < 80 || fTempCpuUsage > 120 ) && !( m_bMono && htPercents.Count > 0 ) ) //try to re-sample if CpuUsage is off
 				{
 					Thread.Sleep(500);
 					if ( m_bQuitProgram )
@@ -710,6 +722,24 @@ namespace ProcessMonOP
 				CustomLogEntry("PerformanceThread()[3]: " + ex.Message );
 			}
 		}//End of PerformanceThread()
+
+		/// <summary>
+		/// Mono reports no handles on Linux, where a process's handles are its open file descriptors.
+		/// </summary>
+		private static int HandleCount( Process myProc )
+		{
+			try
+			{
+				if ( myProc.HandleCount == 0 && Directory.Exists( "/proc/" + myProc.Id + "/fd" ) )
+				{
+					return Directory.GetFileSystemEntries( "/proc/" + myProc.Id + "/fd" ).Length;
+				}
+			}
+			catch
+			{
+			}
+			return myProc.HandleCount;
+		}
 
 		private bool GetPhysicalAndVirtualMem()
 		{
