@@ -160,7 +160,7 @@ namespace chkstatusmon
             this.columnDate,
             this.columnMoreInfo});
             this.lvChecksStatus.ContextMenu = this.contextMenu;
-            this.lvChecksStatus.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.lvChecksStatus.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lvChecksStatus.FullRowSelect = true;
             this.lvChecksStatus.ItemCount = 0;
             this.lvChecksStatus.Location = new System.Drawing.Point(0, 40);
