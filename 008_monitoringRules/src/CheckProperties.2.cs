@@ -4,7 +4,7 @@
  * from the "monChecks" settings module and clears the change markers. After that, edits set Tag
  * markers or change flags and enable Apply. The notification, program-action and reboot/service
  * sub-dialogs are filled from `_NotificationData`, `_ActionsSettings` and `_RebootSettings` and
- * written back to them on OK. OK and Apply validate every page, pass the form to `bb`, and then
+ * written back to them on OK. OK and Apply validate every page, pass the form to `_SaveCheckPropertiesHandler`, and then
  * either close the dialog or disable Apply.
  */
 using System;
@@ -12,8 +12,8 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
-using gfiutils;
-using garreno;
+using GarreNo;
+using nsmmon;
 
 using nsmcrmi;
 
@@ -36,7 +36,7 @@ namespace monitoringRules
         private void okButton_Click(object sender, System.EventArgs e)
         {
             // Pressing OK while Apply is disabled means nothing changed since the last save, so
-            // the dialog closes without validating and without calling `bb`.
+            // the dialog closes without validating and without calling `_SaveCheckPropertiesHandler`.
             if ( !applyButton.Enabled && (sender == okButton) )
             {
                 Close();
@@ -50,20 +50,20 @@ namespace monitoringRules
                 return;
             }
 
-            // Only the Edit and EditMultiple states reach the `bb` call, and only when `bb` is
+            // Only the Edit and EditMultiple states reach the `_SaveCheckPropertiesHandler` call, and only when `_SaveCheckPropertiesHandler` is
             // set. Any other `_Type` skips it but still closes or disables Apply below.
             switch ( _Type )
             {
                 case EditState.Edit:
-                    if ( bb != null )
+                    if ( _SaveCheckPropertiesHandler != null )
                     {
-                        bb(this);
+                        _SaveCheckPropertiesHandler(this);
                     }
                     break;
                 case EditState.EditMultiple:
-                    if ( bb != null ) //generic so we can set the settings of the monitoring item
+                    if ( _SaveCheckPropertiesHandler != null ) //generic so we can set the settings of the monitoring item
                     {
-                        bb(this);
+                        _SaveCheckPropertiesHandler(this);
                     }
                     break;
             }
@@ -735,6 +735,22 @@ namespace monitoringRules
                 }
 
                 return sb.ToString();
+            }
+            set
+            {
+                lstMaintOps.Items.Clear();
+                MaintenaceOperations = SplitMaintenanceList(value);
+                foreach ( MaintenanceTimes t in MaintenaceOperations )
+                {
+                    lstMaintOps.Items.Add(FormatMaintenaceTimer(t));
+                }
+
+                if ( MaintenaceOperations.Count > 0 )
+                {
+                    lstMaintOps.SelectedIndex = 0;
+                }
+
+                btnRemoveMaintenanceOp.Enabled = lstMaintOps.SelectedIndices.Count > 0;
             }
         }
         #endregion

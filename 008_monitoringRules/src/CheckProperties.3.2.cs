@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System;
-using ctrltreelistview;
-using garreno;
+using GarreNo;
 using System.Text;
 
 namespace monitoringRules
@@ -19,7 +18,7 @@ namespace monitoringRules
             // 
             // edSSHUserName
             // 
-            this.edSSHUserName.ValidationType = landetro.NMM.NCM.TextBoxValidation.ValidationType.EmptyCheck;
+            this.edSSHUserName.ValidationType = System.Windows.Forms.ValidationType.EmptyCheck;
             this.edSSHUserName.Visible = ((bool)(resources.GetObject("edSSHUserName.Visible")));
             this.edSSHUserName.WordWrap = ((bool)(resources.GetObject("edSSHUserName.WordWrap")));
             this.edSSHUserName.TextChanged += new System.EventHandler(this.edSSHUserName_TextChanged);
@@ -122,7 +121,7 @@ namespace monitoringRules
             this.edPassword.TabIndex = ((int)(resources.GetObject("edPassword.TabIndex")));
             this.edPassword.Text = resources.GetString("edPassword.Text");
             this.edPassword.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("edPassword.TextAlign")));
-            this.edPassword.ValidationType = landetro.NMM.NCM.TextBoxValidation.ValidationType.EmptyCheck;
+            this.edPassword.ValidationType = System.Windows.Forms.ValidationType.EmptyCheck;
             this.edPassword.Visible = ((bool)(resources.GetObject("edPassword.Visible")));
             this.edPassword.WordWrap = ((bool)(resources.GetObject("edPassword.WordWrap")));
             this.edPassword.TextChanged += new System.EventHandler(this.edPassword_TextChanged);
@@ -173,7 +172,7 @@ namespace monitoringRules
             this.edUserName.TabIndex = ((int)(resources.GetObject("edUserName.TabIndex")));
             this.edUserName.Text = resources.GetString("edUserName.Text");
             this.edUserName.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("edUserName.TextAlign")));
-            this.edUserName.ValidationType = landetro.NMM.NCM.TextBoxValidation.ValidationType.EmptyCheck;
+            this.edUserName.ValidationType = System.Windows.Forms.ValidationType.EmptyCheck;
             this.edUserName.Visible = ((bool)(resources.GetObject("edUserName.Visible")));
             this.edUserName.WordWrap = ((bool)(resources.GetObject("edUserName.WordWrap")));
             this.edUserName.TextChanged += new System.EventHandler(this.edUserName_TextChanged);

@@ -19,14 +19,11 @@ using System.Reflection;
 #endregion
 
 #region Project usings
-using AxCalendar;
-using ctrltreelistview;
 using nsmcrmi;
 using GarreNo;
-using CustomCtrls;
+using nsmmon;
 using CommInterface;
 using ImportExp;
-using pl_enumerate_computers;
 using System.Net.Sockets;
 using System.ServiceProcess;
 #endregion
@@ -222,9 +219,8 @@ namespace monitoringRules
             LANDETROLog.LogEntry(LANDETROLogType.detail, ">>");
 
             bool bRet = false;
-            // The path is joined to Application.StartupPath with a backslash, so it must be
-            // relative to the application folder, for example a bare file name of a DLL.
-            Assembly pluginAssembly = Assembly.LoadFrom(Application.StartupPath + @"\" + path);
+            // The path is relative to the application folder, for example a bare file name of a DLL.
+            Assembly pluginAssembly = Assembly.LoadFrom(Path.Combine(Application.StartupPath, path));
 
             // Walk through each type in the plugin's assembly and
             // see if it implements our interface
@@ -245,7 +241,7 @@ namespace monitoringRules
                             // Initialize is called before OnChange is subscribed, so changes the
                             // plugin raises while it initializes do not enable Apply.
                             LANDETROLog.LogEntry(LANDETROLogType.detail, "Inialize Plugin {0}, {1}", _CheckType, _CheckId);
-                            _Plugin.Initialize(CheckEnvironment.RuleBase, _CheckType, _CheckId, _CrmiRules, _CrmiCheckTypes);
+                            _Plugin.Initialize(CheckEnvironment.PropertyPage, _CheckType, _CheckId, _CrmiRules, _CrmiCheckTypes);
                             _Plugin.OnChange += new CommInterface.OnChangeEvent(Plugin_OnChange);
                             // Invoke runs SetPlugin on the thread that owns the form and blocks
                             // until it is done, so the plugin control is added to panelPlugin from
@@ -527,7 +523,7 @@ namespace monitoringRules
 
         /// <summary>
         /// Checks the target host only for check types that use one. The trimmed host must be
-        /// non-empty when the box is enabled, and the optional bc callback must accept it; if the
+        /// non-empty when the box is enabled, and the optional _ValidateChecksHostsHandler callback must accept it; if the
         /// callback refuses, the licence limit message with _MaxHosts is shown.
         /// </summary>
         private bool ValidateHost()
@@ -552,7 +548,7 @@ namespace monitoringRules
             }
 
             // Check host if we have a callback
-            if (bc != null)
+            if (_ValidateChecksHostsHandler != null)
             {
                 // fRet is false until one of the branches below sets it; a false result blocks the
                 // save.
@@ -562,10 +558,10 @@ namespace monitoringRules
                 // folder id -1 together with the ids of the checks being edited. A fully inherited
                 // host passes here.
                 if (this.chkInheritTargetComputer.CheckState != CheckState.Checked)
-                    fRet = bc(this.edHost.Text.Trim(), -1, ChecksIds);
+                    fRet = _ValidateChecksHostsHandler(this.edHost.Text.Trim(), -1, ChecksIds);
                 else
                     if (this.chkInheritTargetComputer.CheckState == CheckState.Unchecked)
-                        fRet = bc("", _FolderId, ChecksIds); 
+                        fRet = _ValidateChecksHostsHandler("", _FolderId, ChecksIds); 
                     else
                         fRet = true; // don't check this as something else will check it
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using garreno;
+using GarreNo;
 using nsmcrmi;
 using AxCalendarX;
 using System.Text;

@@ -10,15 +10,14 @@ using GarreNo;
 namespace monitoringRules
 {
 	/// <summary>
-	/// Handlers receive the whole dialog so they can read every setting from it; the bool result
-	/// tells the caller whether the save succeeded.
+	/// Handlers receive the whole dialog so they can read every setting from it.
 	/// </summary>
-	public delegate bool SaveRuleSettings( CheckProperties chkProps );
+	public delegate void SaveRuleSettings( CheckProperties chkProps );
     /// <summary>
-    /// Called to let the owner confirm that the given host suits a check of the given type, id and
-    /// name before it is accepted.
+    /// Called to let the owner confirm that the given host may be used by the checks (ids) of the
+    /// folder before it is accepted.
     /// </summary>
-    public delegate bool ValidateChkHost( string chkType, long chkId, string chkName, string hostName);
+    public delegate bool ValidateChkHost( string computer, long folderId, long[] checksIds);
 	
 	/// <summary>
 	/// Summary description for CheckProperties.

@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using nsmmon;
 
 namespace monitoringRules
 {

@@ -2,9 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
-using PatrolInterop;
-using gfiesmonitorrules.Common;
-using CommPipeLib;
 
 namespace monitoringRules
 {

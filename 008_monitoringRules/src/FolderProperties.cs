@@ -2,7 +2,7 @@
  * Implements the event handlers and checks of a folder properties form that edits a group of
  * monitoring checks, either one new folder, one existing folder or several folders at once. Each
  * change on any tab enables the Apply button. OK and Apply run all validators in a fixed order and
- * then raise NewDataRequired or EditDataRequired, so the owner can read the edited values back
+ * then raise SaveNewFolder or SaveFolderProperties, so the owner can read the edited values back
  * from the form. The notification, program action and restart settings are edited in child
  * dialogs: each is loaded from a settings object held by the form and copied back only when that
  * dialog returns OK. Dependencies and maintenance times are kept as delimited strings or lists
@@ -12,14 +12,9 @@ using System;
 using System.Text;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using eventlogcfg;
-using commpipes;
-using autosactrl;
 using GarreNo;
-using AxaxCalendar2Lib;
+using nsmmon;
 using nsmcrmi;
-using RFUtils;
-using PortAccess;
 
 namespace monitoringRules
 {
@@ -50,11 +45,11 @@ namespace monitoringRules
             {
                 case EditState.New:
                 {
-                    if (NewDataRequired != null)
-                        NewDataRequired(this);
+                    if (SaveNewFolder != null)
+                        SaveNewFolder(this);
 
                     // After a new folder is saved through Apply, later Apply or OK clicks raise
-                    // EditDataRequired instead of NewDataRequired, so the same folder is not
+                    // SaveFolderProperties instead of SaveNewFolder, so the same folder is not
                     // created a second time.
                     if (sender == applyButton)
                         _Type = EditState.Edit;
@@ -64,8 +59,8 @@ namespace monitoringRules
                 case EditState.Edit:
                 case EditState.EditMultiple:
                 {
-                    if (EditDataRequired != null)
-                        EditDataRequired(this);
+                    if (SaveFolderProperties != null)
+                        SaveFolderProperties(this);
 
                     break;
                 }
@@ -476,12 +471,6 @@ namespace monitoringRules
         #endregion
 
 		#region Maintenance Expressions
-		/// <summary>
-		/// Within this code both maintenance flags are only ever set to true: one by calendar
-		/// edits, the other by adding or removing maintenance times.
-		/// </summary>
-		private bool _HasCalendarChanged = false;
-		private bool _HasMaintenanceExpChanged = false;
 		/// <summary>
 		/// Turns the maintenance times into ';'-separated text, one entry per time, written as
 		/// year.month.day, hour:minute:second, duration, and turns such text back into a list.
@@ -898,7 +887,7 @@ namespace monitoringRules
 		}
 
 		/// <summary>
-		/// Trims the host and hands the license check to the ValidateHostLimit callback. When no
+		/// Trims the host and hands the license check to the ValidateHostForFolder callback. When no
 		/// callback is set, any host passes.
 		/// </summary>
 		private bool ValidateHost()
@@ -907,13 +896,13 @@ namespace monitoringRules
 				return true;
 
 			edHost.Text = edHost.Text.Trim();
-            if (ValidateHostLimit != null)
+            if (ValidateHostForFolder != null)
             {
                 // A new folder has no id yet, so -1 is passed in that case.
                 long currentFolderId = FoldersIds != null && FoldersIds.Length > 0 ? FoldersIds[0] : -1;
                 // On failure, only the message is shown, naming _MaxHosts; unlike the other
                 // checks, this one does not switch tabs or move focus.
-                if (!ValidateHostLimit(edHost.Text, currentFolderId))
+                if (!ValidateHostForFolder(edHost.Text, currentFolderId))
                 {
                     MessageBox.Show(this,
                         _Strings.GetFormatedString("IDS_LICENSE_EXCEEDED", _MaxHosts),

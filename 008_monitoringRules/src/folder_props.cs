@@ -11,15 +11,23 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Globalization;
 
 namespace monitoringRules
 {
   /// <summary>
-  /// NEW marks a dialog that creates a folder and EDIT marks one that changes an existing folder;
-  /// the constructor stores the value in _Type.
+  /// New marks a dialog that creates a folder, Edit one that changes an existing folder or check,
+  /// EditMultiple one that changes several at once; the constructor stores the value in _Type.
+  /// The other names are the spellings callers use for the same three states.
   /// </summary>
-  public enum EditState {NEW, EDIT};
+  public enum EditState {New, Edit, EditMultiple,
+    NEW = New, Create = New,
+    EDIT = Edit, Modify = Edit, ModeSingleEdit = Edit, Update = Edit, Open = Edit, Clone = Edit,
+    Edit_Multiple = EditMultiple, ModeMultiEdit = EditMultiple};
+
+  /// <summary>Handlers receive the whole dialog so they can read every setting from it.</summary>
+  public delegate void SaveSettings(FolderProperties dlgFolderProperties);
+  /// <summary>Lets the owner confirm that the folder (id) may use the given computer.</summary>
+  public delegate bool ValidateHost(string computer, long folderId);
 
   public partial class FolderProperties : System.Windows.Forms.Form
   {
