@@ -28,7 +28,8 @@ namespace EnumerateComputersUI
 		public Thread m_thThreadEnumerateComputers = null;
 		public Thread m_thThreadEnumerateDomains = null;
 
-		private const GFILogType LogEntryType = (GFILogType)2;
+		// GFILogType names the levels of LANDETROLogType, of which 2 is information.
+		private const LANDETROLogType LogEntryType = (LANDETROLogType)2;
 
 		#region Properties
 
@@ -1446,6 +1447,13 @@ namespace EnumerateComputersUI
 
 		public void PopulateDomainsList(String p_strDomain, ArrayList p_arResults)
 		{
+			// Raised on a worker thread: the controls are only touched on their own thread.
+			if (InvokeRequired)
+			{
+				Invoke(new EnumerateComputersThreadClass.OnDataDelegate(PopulateDomainsList), new object[] {p_strDomain, p_arResults});
+				return;
+			}
+
 			GFILog.LogEntry(LogEntryType, "Received domains list.");
 			m_arrDomainsList = p_arResults;
 
@@ -1507,6 +1515,12 @@ namespace EnumerateComputersUI
 		/// </summary>
 		public void PopulateLvComputersSMB(String p_strDomain, ArrayList p_arResults) 
 		{
+			if (InvokeRequired)
+			{
+				Invoke(new EnumerateComputersThreadClass.OnDataDelegate(PopulateLvComputersSMB), new object[] {p_strDomain, p_arResults});
+				return;
+			}
+
 			if (p_strDomain == "OperationStoppedByUser") 
 			{
 				richEditAppendBlock("\n" + m_resStrings.GetString("IDS_OperationStopped") + "\n", Color.Red);
@@ -1554,6 +1568,12 @@ namespace EnumerateComputersUI
 		/// </summary>
 		public void PopulateLvComputersAD(String p_strDomain, ArrayList p_arResults) 
 		{
+			if (InvokeRequired)
+			{
+				Invoke(new EnumerateComputersThreadClass.OnDataDelegate(PopulateLvComputersAD), new object[] {p_strDomain, p_arResults});
+				return;
+			}
+
 			if (p_strDomain == "OperationStoppedByUser") 
 			{
 				richEditAppendBlock("\n" + m_resStrings.GetString("IDS_OperationStopped") + "\n", Color.Red);
@@ -1873,6 +1893,12 @@ namespace EnumerateComputersUI
 		/// </summary>
 		private void PopulateWithError(String p_strError)
 		{
+			if (InvokeRequired)
+			{
+				Invoke(new EnumerateComputersThreadClass.OnErrorDelegate(PopulateWithError), new object[] {p_strError});
+				return;
+			}
+
             GFILog.LogEntry(LogEntryType, "OnError with message "+p_strError);
 			richEditAppendBlock(p_strError + "\n",Color.Red);
 			richEditAppendBlock(m_resStrings.GetFormatedString("IDS_ReadyFound",0) + "\n", Color.Red,
@@ -2037,6 +2063,12 @@ namespace EnumerateComputersUI
 		/// </summary>
 		public void PublishErrorNetShutdown (String strMessage, ArrayList p_arrUnableToSendToHosts)
 		{
+			if (InvokeRequired)
+			{
+				Invoke(new NetShutdownThreadClass.OnErrorDelegate(PublishErrorNetShutdown), new object[] {strMessage, p_arrUnableToSendToHosts});
+				return;
+			}
+
 			String strUnableToSendToHosts = "";
 			if (p_arrUnableToSendToHosts.Count > 0) 
 			{
@@ -2082,6 +2114,12 @@ namespace EnumerateComputersUI
 
 		public void PublishErrorNetSend (String strMessage, ArrayList p_arrUnableToSendToHosts)
 		{
+			if (InvokeRequired)
+			{
+				Invoke(new NetSendThreadClass.OnErrorDelegate(PublishErrorNetSend), new object[] {strMessage, p_arrUnableToSendToHosts});
+				return;
+			}
+
 			String strUnableToSendToHosts = "";
 			if (p_arrUnableToSendToHosts.Count > 0) 
 			{
