@@ -663,6 +663,11 @@ namespace ProcessMonOP
 						{
 							pcTime = (PerformanceCounter)m_htCounters[iPID];
 							Zippy = CounterSample.Calculate( (CounterSample)(m_htSample1[iPID]), pcTime.NextSample() );
+							// Mono reads 0 for a process that has exited since the first sample, where Windows throws.
+							if ( Zippy < 0 )
+							{
+								continue;
+							}
 							htPercents.Add( iPID, Zippy );
 							fTempCpuUsage = fTempCpuUsage + Zippy;
 						}

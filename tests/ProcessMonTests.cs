@@ -1,0 +1,124 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ProcessMonOP;
+using ProcessMonUI;
+using Xunit;
+
+namespace Tests
+{
+	public class ProcessMonTests
+	{
+		static ProcessEntry Own(ProcessMonOPClass op)
+		{
+			return (ProcessEntry)op.m_htProcesses[Process.GetCurrentProcess().Id];
+		}
+
+		[Fact]
+		public void ListsThisMachinesProcessesOnce()
+		{
+			ProcessMonOPClass op = new ProcessMonOPClass("", null, null, false, true);
+			op.GetProcessesOnMachine(null);
+			Assert.Equal("", op.GetError);
+			ProcessEntry own = Own(op);
+			Assert.Equal(Process.GetCurrentProcess().ProcessName, own.m_sProcessName);
+			Assert.True(Int32.Parse(own.m_sHandleCount) > 0);
+			Assert.True(Int32.Parse(own.m_sThreadCount) > 0);
+			Assert.True(own.m_dWorkingSetBytes > 0 && own.m_dPercentPhysicalMem > 0 && own.m_dPercentPhysicalMem < 100);
+			Assert.EndsWith("mono-sgen", own.m_sExecutablePath);
+			Assert.Equal("", own.m_sPercentProcessorTime);
+		}
+
+		[Fact]
+		public void DaemonsAreMarkedAsServices()
+		{
+			ProcessMonOPClass op = new ProcessMonOPClass("localhost", null, null, false, false);
+			op.GetProcessesOnMachine(null);
+			Assert.Equal("  -", Own(op).m_sService);
+			bool bService = false;
+			foreach (ProcessEntry entry in op.m_htProcesses.Values)
+				bService |= entry.m_sService == " Yes";
+			Assert.True(bService);
+		}
+
+		[Fact]
+		public void CpuSharesAreMeasured()
+		{
+			bool busy = true;
+			Thread spinner = new Thread(() => { while (busy) { } });
+			spinner.Start();
+			ProcessMonOPClass op = new ProcessMonOPClass("127.0.0.1", null, null, true, false);
+			op.GetProcessesOnMachine(null);
+			busy = false;
+			double share = Double.Parse(Own(op).m_sPercentProcessorTime);
+			Assert.InRange(share, 0.01, 100);
+		}
+
+		[Fact]
+		public void RefreshesOnATimerUntilStopped()
+		{
+			ProcessMonOPClass op = new ProcessMonOPClass(".", null, null, false, false);
+			op.StartTimer(1);
+			Assert.True(op.m_TimerEvent.WaitOne(5000));
+			op.m_TimerEvent.Reset();
+			Assert.True(op.m_TimerEvent.WaitOne(5000));
+			op.StopTimer();
+			Thread.Sleep(1500);
+			Assert.Equal("Operation stopped by user.", op.GetError);
+		}
+
+		[Fact]
+		public void CredentialsForAnUnreachableHostAreRefused()
+		{
+			ProcessMonOPClass op = new ProcessMonOPClass("remotehost.invalid", "admin", "secret", false, false);
+			Assert.Contains("RPC server is unavailable", op.GetError);
+			op = new ProcessMonOPClass("localhost", "admin", "secret", false, false);
+			Assert.Equal("", op.GetError);
+		}
+
+		[Fact]
+		public void HideListHidesUnlessAlsoHighlighted()
+		{
+			using (ProcessMonUI.ProcessMonUI ui = new ProcessMonUI.ProcessMonUI())
+			{
+				Type t = typeof(ProcessMonUI.ProcessMonUI);
+				BindingFlags f = BindingFlags.NonPublic | BindingFlags.Instance;
+				((TextBox)t.GetField("txtWhiteList", f).GetValue(ui)).Text = "bash\r\n Xvfb ";
+				((TextBox)t.GetField("txtBlackList", f).GetValue(ui)).Text = "bash";
+				MethodInfo hide = t.GetMethod("CheckHideProcessesList", f);
+				Assert.True((bool)hide.Invoke(ui, new object[] { "xvfb" }));
+				Assert.False((bool)hide.Invoke(ui, new object[] { "bash" }));
+				Assert.False((bool)hide.Invoke(ui, new object[] { "sleep" }));
+			}
+		}
+
+		[Fact]
+		public void SortManagerSortsByColumnTypeAndReverses()
+		{
+			ListView list = new ListView();
+			list.CreateControl();
+			list.Columns.Add("Name");
+			list.Columns.Add("PID");
+			foreach (string[] row in new string[][] { new[] { "b", "10" }, new[] { "A", "9" }, new[] { "c", "100" } })
+				list.Items.Add(new ListViewItem(row));
+			ListViewSortManager manager = new ListViewSortManager(list, new Type[] { typeof(ListViewTextCaseInsensitiveSort), typeof(ListViewInt32Sort) });
+			manager.Sort(1, true);
+			Assert.Equal(new[] { "9", "10", "100" }, new[] { list.Items[0].SubItems[1].Text, list.Items[1].SubItems[1].Text, list.Items[2].SubItems[1].Text });
+			manager.Sort(0, false);
+			Assert.Equal(new[] { "c", "b", "A" }, new[] { list.Items[0].Text, list.Items[1].Text, list.Items[2].Text });
+		}
+
+		[Fact]
+		public void ProcessManagerListsProcessesWithOwners()
+		{
+			ProcessManager.ProcessOperations op = new ProcessManager.ProcessOperations(".", null, null, false);
+			op.GetPhysicalAndVirtualMem();
+			op.GetProcessesOnMachine(null);
+			ProcessManager.ProcessEntry own = (ProcessManager.ProcessEntry)op.m_htProcesses[Process.GetCurrentProcess().Id.ToString()];
+			Assert.Equal(Environment.UserName, own.m_sProcessUsername);
+		}
+	}
+}
