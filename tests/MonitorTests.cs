@@ -293,5 +293,30 @@ namespace Tests
 				engine.WaitForExit(10000);
 			}
 		}
+			static Process Mono(string arguments)
+		{
+			return Process.Start(new ProcessStartInfo("mono", arguments) { UseShellExecute = false, WorkingDirectory = Bin });
+		}
+
+		[Fact]
+		public void ASecondStartHandsOverToTheFirstAndShutdownClosesIt()
+		{
+			string monitor = Path.Combine(Bin, "nsmmon.exe");
+			Process first = Mono(monitor + " /startminimized");
+			try
+			{
+				WaitFor(() => false, 8);
+				Process second = Mono(monitor);
+				Assert.True(second.WaitForExit(15000));
+				Assert.False(first.HasExited);
+				Mono(monitor + " /shutdown").WaitForExit(15000);
+				Assert.True(first.WaitForExit(15000));
+			}
+			finally
+			{
+				if (!first.HasExited)
+					first.Kill();
+			}
+		}
 	}
 }

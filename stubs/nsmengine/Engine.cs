@@ -45,6 +45,11 @@ namespace nsmengine
 			}
 			_LogFile = config.DebugFolder + "\\rtmonitor.log";
 			_ConnectionString = ImportExp.DatabaseUtils.LoadConnectionString(config.DataFolder + "\\nsmdatabase.dta");
+			// The sequence goes on from the log's last line, so lines written in the same second as
+			// the previous run's last one still count as newer.
+			if (File.Exists(_LogFile))
+				foreach (string line in File.ReadAllLines(_LogFile, Encoding.GetEncoding("iso8859-1")))
+					int.TryParse(line.Split('|')[0], System.Globalization.NumberStyles.HexNumber, null, out _Sequence);
 			ServiceController.Register(_ServiceName, true);
 			Console.CancelKeyPress += delegate(object sender, ConsoleCancelEventArgs e) { e.Cancel = true; _Stop = true; };
 			Log("information", "The engine started.");
