@@ -19,6 +19,18 @@ namespace Framework
 	/// </summary>
 	public class mainForm : System.Windows.Forms.Form
 	{
+		/// <summary>
+		/// A toolbar that takes no focus when clicked, as on Windows; Mono's would, and the tool's
+		/// list would lose its selection's actions before the click.
+		/// </summary>
+		private class ToolBarMain : System.Windows.Forms.ToolBar
+		{
+			public ToolBarMain()
+			{
+				SetStyle(System.Windows.Forms.ControlStyles.Selectable, false);
+			}
+		}
+
 		public System.Windows.Forms.ImageList imageListMain;
 		public System.Windows.Forms.TreeView toolsTree;
 		public System.Windows.Forms.StatusBar statusBarMain;
@@ -70,7 +82,7 @@ namespace Framework
 			this.contextMenuTree = new System.Windows.Forms.ContextMenu();
 			this.splitter = new System.Windows.Forms.Splitter();
 			this.panelTool = new System.Windows.Forms.Panel();
-			this.toolBarMain = new System.Windows.Forms.ToolBar();
+			this.toolBarMain = new ToolBarMain();
 			this.statusBarMain = new System.Windows.Forms.StatusBar();
 			this.statusBarPanel1 = new System.Windows.Forms.StatusBarPanel();
 			this.statusBarPanel2 = new System.Windows.Forms.StatusBarPanel();

@@ -64,6 +64,9 @@ namespace nsmmon
             int LVM_GETHEADER =  0x1000 + 31 ;
             int HDM_SETIMAGELIST = 0x1200 + 8;
 
+            if (DrawHeaderImages(lv, il))
+                return;
+
             // LVM_GETHEADER returns the window handle of the header control, and the image list
             // must be set on that header rather than on the ListView itself.
             IntPtr header = SendMessage(lv.Handle,LVM_GETHEADER,(IntPtr) 0,(IntPtr) 0);

@@ -66,7 +66,7 @@ namespace nsmcrmi
 		/// Selects the folders whose parentid is parentId, or every folder for -1, and returns the
 		/// first one's id; 0 means there is none.
 		/// </summary>
-		public long MoveFirstFolder(long parentId)
+		public long MoveFirstFolder(long parentId = -1)
 		{
 			try
 			{

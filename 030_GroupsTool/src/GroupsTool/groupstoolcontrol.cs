@@ -52,15 +52,7 @@ namespace GroupsTool
         /// </summary>
         private void SetHeaderImageList(System.Windows.Forms.ListView lv, System.Windows.Forms.ImageList il)
         {
-            const int LVM_FIRST = 0x1000;
-            const int LVM_GETHEADER = (LVM_FIRST + 31);
-            const int HDM_FIRST = 0x1200;
-            const int HDM_SETIMAGELIST = (HDM_FIRST + 8);
-
-            // LVM_GETHEADER returns the header control's handle, and HDM_SETIMAGELIST is sent to
-            // that handle rather than to the list view.
-            IntPtr hHeader = SendMessage(lv.Handle, LVM_GETHEADER, new IntPtr(0), new IntPtr(0));
-            SendMessage(hHeader, HDM_SETIMAGELIST, new IntPtr(0), il.Handle);
+            nsmmon.ListSorter.SetHeaderImageList(lv, il);
         }
         #endregion
 
@@ -162,7 +154,7 @@ namespace GroupsTool
             this.lvGroups.Sorting = System.Windows.Forms.SortOrder.Ascending;
             this.lvGroups.TabIndex = ((int)(resources.GetObject("lvGroups.TabIndex")));
             this.lvGroups.Text = resources.GetString("lvGroups.Text");
-            this.lvGroups.View = System.Windows.Forms.View.SmallIcon;
+            this.lvGroups.View = System.Windows.Forms.View.Details;
             this.lvGroups.Visible = ((bool)(resources.GetObject("lvGroups.Visible")));
             this.lvGroups.KeyDown += new System.Windows.Forms.KeyEventHandler(this.lvGroups_KeyDown);
             this.lvGroups.DoubleClick += new System.EventHandler(this.lvGroups_DoubleClick);
