@@ -30,7 +30,7 @@ namespace Tests
 			info.UseShellExecute = false;
 			using (Process p = Process.Start(info))
 			{
-				for (int i = 0; i < 300 && !p.HasExited && !done(); i++)
+				for (int i = 0; i < 300 && !p.HasExited && !Holds(done); i++)
 				{
 					Thread.Sleep(100);
 				}
@@ -41,6 +41,21 @@ namespace Tests
 				p.Kill();
 				p.WaitForExit();
 				return -999;
+			}
+		}
+
+		/// <summary>
+		/// done() may read a file the program is writing at that moment: that reads as not yet.
+		/// </summary>
+		static bool Holds(Func<bool> done)
+		{
+			try
+			{
+				return done();
+			}
+			catch (Exception)
+			{
+				return false;
 			}
 		}
 
