@@ -102,7 +102,6 @@ namespace licensingInfo
 			// btnOK
 			// 
 			this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOK.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.btnOK.Location = new System.Drawing.Point(241, 136);
 			this.btnOK.Name = "btnOK";
@@ -113,7 +112,6 @@ namespace licensingInfo
 			// btnCancel
 			// 
 			this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.btnCancel.Location = new System.Drawing.Point(322, 136);
 			this.btnCancel.Name = "btnCancel";
@@ -307,6 +305,8 @@ namespace licensingInfo
 			// this line.
 			m_Licensing.LicenseKey = edLicenseKey.Text;
 			m_bCanClose = true;			
+			// Set here, not on the button: Mono raises Closing before the button's Click.
+			DialogResult = DialogResult.OK;
 		}
         /// <summary>
         /// Returns true as soon as any folder has a parent id other than "0", meaning it is not at
@@ -370,6 +370,7 @@ namespace licensingInfo
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
 			m_bCanClose = true;			
+			DialogResult = DialogResult.Cancel;
 		}
 
         /// <summary>
@@ -492,7 +493,6 @@ namespace licensingInfo
                                     ,"Logon"
                                     ,"Logon"
                                     ,"Logon"
-                                    ,"ActionsNotifications"
                                     ,"ActionsNotifications"
                                     ,"ActionsNotifications"
                                     ,"ActionsNotifications"

@@ -74,6 +74,7 @@ namespace licensingInfo
 			this.webBrowser.Size = new System.Drawing.Size(150, 150);
 			this.webBrowser.TabIndex = 0;
 			this.webBrowser.NavigateComplete2 += new AxSHDocVw.DWebBrowserEvents2_NavigateComplete2EventHandler(this.webBrowser_NavigateComplete2);
+			this.webBrowser.BeforeNavigate2 += new AxSHDocVw.DWebBrowserEvents2_BeforeNavigate2EventHandler(this.webBrowser_BeforeNavigate2);
 			// 
 			// licensingInfoPluginControl
 			// 
@@ -109,6 +110,8 @@ namespace licensingInfo
 				Licensing.SaveUpdates();
 				BuildHtmlView();
 			}
+			// Disposed here: under Mono an owned dialog left to the finalizer takes the process down.
+			dlgLicense.Dispose();
 		}
 
 
@@ -119,7 +122,7 @@ namespace licensingInfo
 		{
 			Licensing				Licensing = new Licensing();
 			Branding				Branding = new Branding();
-			String					TempFolder = Application.StartupPath + @"\data\Templates\";
+			String					TempFolder = Application.StartupPath + @"\Data\Templates\";
 			int						LicenseValue = 0;
 			int						SubscriptionDays = 0;
 			int						ExpDays = 0;
@@ -214,6 +217,16 @@ namespace licensingInfo
 			//Marshalling webBrowser UI handler to our applicaion  managed handler
 			MsHtmHstInterop.ICustomDoc		pDoc = (MsHtmHstInterop.ICustomDoc)webBrowser.Document;
 			pDoc.SetUIHandler(webUiHandle);
+		}
+
+		private void webBrowser_BeforeNavigate2(object sender, AxSHDocVw.DWebBrowserEvents2_BeforeNavigate2Event e)
+		{
+			// The page's "properties" link opens the key dialog instead of navigating.
+			if (((string)e.uRL).IndexOf("properties") != -1)
+			{
+				e.cancel = true;
+				OnProperties(this);
+			}
 		}
 
 		#endregion		

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
+using monitoringoptions;
 
 namespace plremmonbrowser
 {
@@ -285,7 +286,7 @@ namespace plremmonbrowser
             {
                 // Templates are written below the application folder, so that folder must be
                 // writable.
-                string strFolder = System.Windows.Forms.Application.StartupPath + @"\data\Templates\";
+                string strFolder = System.Windows.Forms.Application.StartupPath + @"\Data\Templates\";
 
                 System.IO.Stream sourcestream;
                 sourcestream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("plremmonbrowser.VersionInfoTemplate.htm");

@@ -136,6 +136,8 @@ namespace monitoringoptions
 				// A new dialog is shown modally each time, owned by this control.
 				PropertiesDialog dlg = new PropertiesDialog();
 				dlg.ShowDialog(this);
+				// Disposed here: under Mono an owned dialog left to the finalizer takes the process down.
+				dlg.Dispose();
 			}
 			catch(Exception ex)
 			{
@@ -152,7 +154,7 @@ namespace monitoringoptions
 			try
 			{
 				//save file to the templates folder below the application path
-				string m_HtmlPath = Application.StartupPath + "\\data\\Templates\\";
+				string m_HtmlPath = Application.StartupPath + "\\Data\\Templates\\";
 				//get the embedded resource stream monitoringoptions.MonitoringOptionsTemplate.htm 
 				Stream stream  = Assembly.GetExecutingAssembly().GetManifestResourceStream("monitoringoptions.MonitoringOptionsTemplate.htm");
 				// Assumes the embedded template exists; a null stream throws here and ends in the

@@ -2,16 +2,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using garreno;
+using GarreNo;
 
 namespace monitoringoptions
 {
-	public struct User
-	{
-		public string name;
-		public string password;
-	}
-    
     public partial class PropertiesDialog : Form
     {
         #region Управление флагами для включения кнопки "Применить"

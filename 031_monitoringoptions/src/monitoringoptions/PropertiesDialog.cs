@@ -79,8 +79,8 @@ namespace monitoringoptions
 
 				// User Manager
 				NsmStorage nsmStorage = new NsmStorage();
-				byte[] entKey = { 0, 0, 0, 0, 0, 0, 0, 0 };
-				byte[] entIV  = { 0, 0, 0, 0, 0, 0, 0, 0 };
+				byte[] entKey = NsmStorage.Key;
+				byte[] entIV  = NsmStorage.IV;
 				nsmStorage.Load(entKey, entIV);
 
 				long lUserID = _Options.MoveFirstUser();
@@ -364,8 +364,8 @@ namespace monitoringoptions
 
 					NsmStorage nsmStorage = new NsmStorage();
 
-					byte[] entKey = { 0, 0, 0, 0, 0, 0, 0, 0 };
-					byte[] entIV  = { 0, 0, 0, 0, 0, 0, 0, 0 };
+					byte[] entKey = NsmStorage.Key;
+					byte[] entIV  = NsmStorage.IV;
 
 					nsmStorage.Load(entKey, entIV);
 
@@ -413,8 +413,9 @@ namespace monitoringoptions
 
 				//Proxy Settings
 				_OperationalOptions.SetProperty("ProxyServer", this.edProxiServer.Text.Trim());
-				int iValue2 = int.Parse(this.edProxyPort.Text.Trim());
-				_OperationalOptions.SetProperty("Port", iValue2.ToString());
+				// An empty port (no proxy) is stored empty.
+				string proxyPort = this.edProxyPort.Text.Trim();
+				_OperationalOptions.SetProperty("Port", proxyPort.Length > 0 ? int.Parse(proxyPort).ToString() : "");
 
 				NsmStorage proxyStorage;
 
@@ -424,8 +425,8 @@ namespace monitoringoptions
 					_OperationalOptions.SetProperty("ProxyUsername", this.edProxiUserName.Text.Trim());
 
 					proxyStorage = new NsmStorage();
-					byte[] entKey = { 0, 0, 0, 0, 0, 0, 0, 0 };
-					byte[] entIV  = { 0, 0, 0, 0, 0, 0, 0, 0 };
+					byte[] entKey = NsmStorage.Key;
+					byte[] entIV  = NsmStorage.IV;
 					proxyStorage.Load(entKey, entIV);
 
 					string pass = Guid.NewGuid().ToString();
@@ -576,6 +577,7 @@ namespace monitoringoptions
 						MessageBox.Show(this, _Resources.GetString("IDS_UserAlreadyInList"), _Resources.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
+				theForm.Dispose();
 			}
 			catch (Exception ex)
 			{
@@ -651,6 +653,8 @@ namespace monitoringoptions
 			{
 				this.SaveData();
 				this.m_canClose = true;
+				// Set here, not on the button: Mono raises Closing before the button's Click.
+				this.DialogResult = DialogResult.OK;
 			}
 			else
 				this.m_canClose = false;
@@ -671,6 +675,7 @@ namespace monitoringoptions
 		{
 			// We always can close with cancel
 			this.m_canClose = true;
+			this.DialogResult = DialogResult.Cancel;
 		}
 		#endregion
 
@@ -793,6 +798,7 @@ namespace monitoringoptions
 						lvUsers.Focus();
 						this.lvUsers.SelectedItems[0].Selected = true;
 					}
+					theForm.Dispose();
 				}
 				else return;
 
