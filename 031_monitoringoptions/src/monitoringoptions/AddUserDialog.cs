@@ -101,7 +101,7 @@ namespace monitoringoptions
 			this.MinimizeBox = false;
 			this.Name = "AddUserDialog";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "User";
 			this.ResumeLayout(false);
 		}
