@@ -34,6 +34,21 @@ namespace monitoringRules
 
 		
 		/// <summary>
+		/// The licensed host limit for new checks, as IsHostAllowed for one computer: computers not
+		/// yet counted in hosts (each once, ignoring case) must fit within maxHosts with the counted ones.
+		/// </summary>
+		public static bool HostsAllowed(System.Collections.Hashtable hosts, int maxHosts, string[] computers)
+		{
+			System.Collections.ArrayList added = new System.Collections.ArrayList();
+			foreach(string c in computers)
+			{
+				if(!hosts.Contains(c) && added.IndexOf(c.ToUpper()) < 0)
+					added.Add(c.ToUpper());
+			}
+			return added.Count == 0 || hosts.Count + added.Count <= maxHosts;
+		}
+
+		/// <summary>
 		/// Add a new folder if it doesn't exist.
 		/// </summary>
 		/// <param name="crmiFolder">object that performs folder actions</param>

@@ -1,13 +1,30 @@
 /*
- * The samples wizard: only the members StartSamplesWizard and DataUtils use, so the checks list
- * builds. The wizard itself (pages, sample checks, progress) is the work of [rules-wizards].
+ * The samples wizard: a batch of checks made from the sample defaults of the chosen check types
+ * (SampleDefaults in toolcfg_checktypes.xml), one per type for each computer given, each computer's
+ * checks in a folder of its own under SelectedParentFolder (DataUtils.AddFoldersForHosts). Every
+ * check is made by its type's page (AddCheck, environment NewCheckWizzard), then takes the sample
+ * values and the check defaults (DataUtils.SetCheckDefaultValues). Progress shows below the lists.
+ * Computers not yet counted in _HostsList must fit within _MaxHosts.
  */
 using System;
 using System.Collections;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
+
+using CommInterface;
+using GarreNo;
+using nsmcrmi;
 
 namespace monitoringRules.SamplesWizard
 {
+	/// <summary>What a progress report is about.</summary>
+	public enum ResourceStatus
+	{
+		nshsmonLoading = 1
+	}
+
 	public delegate void OnCreateProgressEvent(int status, string text, int percent);
 
 	public class SamplesWizardDialog : System.Windows.Forms.Form
@@ -20,5 +37,238 @@ namespace monitoringRules.SamplesWizard
 		public bool NestedFoldersEnabled;
 		public string[] DefaultFolders;
 		public string SelectedFolderId = "";
+
+		private CheckTypes _CheckTypes;
+		private ArrayList _Types = new ArrayList();
+
+		private System.Windows.Forms.Label lblComputer;
+		private System.Windows.Forms.TextBox edComputer;
+		private System.Windows.Forms.Button btnAddComputer;
+		private System.Windows.Forms.ListBox lstComputers;
+		private System.Windows.Forms.Button btnRemoveComputer;
+		private System.Windows.Forms.Label lblChecks;
+		private System.Windows.Forms.CheckedListBox lstChecks;
+		private System.Windows.Forms.ProgressBar progressBar;
+		private System.Windows.Forms.Label lblProgress;
+		private System.Windows.Forms.Button btnCreate;
+		private System.Windows.Forms.Button btnCancel;
+
+		public SamplesWizardDialog()
+		{
+			InitializeComponent();
+		}
+
+		private void InitializeComponent()
+		{
+			this.lblComputer = new System.Windows.Forms.Label();
+			this.edComputer = new System.Windows.Forms.TextBox();
+			this.btnAddComputer = new System.Windows.Forms.Button();
+			this.lstComputers = new System.Windows.Forms.ListBox();
+			this.btnRemoveComputer = new System.Windows.Forms.Button();
+			this.lblChecks = new System.Windows.Forms.Label();
+			this.lstChecks = new System.Windows.Forms.CheckedListBox();
+			this.progressBar = new System.Windows.Forms.ProgressBar();
+			this.lblProgress = new System.Windows.Forms.Label();
+			this.btnCreate = new System.Windows.Forms.Button();
+			this.btnCancel = new System.Windows.Forms.Button();
+			this.lblComputer.Location = new System.Drawing.Point(10, 10);
+			this.lblComputer.Size = new System.Drawing.Size(440, 16);
+			this.lblComputer.Text = "Computers to monitor (each gets a folder of its own):";
+			this.edComputer.Location = new System.Drawing.Point(10, 30);
+			this.edComputer.Size = new System.Drawing.Size(440, 20);
+			this.edComputer.Name = "edComputer";
+			this.btnAddComputer.Location = new System.Drawing.Point(460, 28);
+			this.btnAddComputer.Size = new System.Drawing.Size(100, 23);
+			this.btnAddComputer.Name = "btnAddComputer";
+			this.btnAddComputer.Text = "Add";
+			this.btnAddComputer.Click += new System.EventHandler(this.btnAddComputer_Click);
+			this.lstComputers.Location = new System.Drawing.Point(10, 58);
+			this.lstComputers.Size = new System.Drawing.Size(440, 95);
+			this.lstComputers.Name = "lstComputers";
+			this.btnRemoveComputer.Location = new System.Drawing.Point(460, 58);
+			this.btnRemoveComputer.Size = new System.Drawing.Size(100, 23);
+			this.btnRemoveComputer.Name = "btnRemoveComputer";
+			this.btnRemoveComputer.Text = "Remove";
+			this.btnRemoveComputer.Click += new System.EventHandler(this.btnRemoveComputer_Click);
+			this.lblChecks.Location = new System.Drawing.Point(10, 162);
+			this.lblChecks.Size = new System.Drawing.Size(440, 16);
+			this.lblChecks.Text = "Sample checks to create for each computer:";
+			this.lstChecks.CheckOnClick = true;
+			this.lstChecks.Location = new System.Drawing.Point(10, 182);
+			this.lstChecks.Size = new System.Drawing.Size(550, 184);
+			this.lstChecks.Name = "lstChecks";
+			this.progressBar.Location = new System.Drawing.Point(10, 376);
+			this.progressBar.Size = new System.Drawing.Size(550, 16);
+			this.progressBar.Name = "progressBar";
+			this.lblProgress.Location = new System.Drawing.Point(10, 396);
+			this.lblProgress.Size = new System.Drawing.Size(550, 16);
+			this.lblProgress.Name = "lblProgress";
+			this.btnCreate.Location = new System.Drawing.Point(374, 420);
+			this.btnCreate.Size = new System.Drawing.Size(90, 23);
+			this.btnCreate.Name = "btnCreate";
+			this.btnCreate.Text = "Create";
+			this.btnCreate.Click += new System.EventHandler(this.btnCreate_Click);
+			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.btnCancel.Location = new System.Drawing.Point(470, 420);
+			this.btnCancel.Size = new System.Drawing.Size(90, 23);
+			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.Text = "Cancel";
+			this.CancelButton = this.btnCancel;
+			this.ClientSize = new System.Drawing.Size(570, 453);
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+				this.lblComputer, this.edComputer, this.btnAddComputer, this.lstComputers, this.btnRemoveComputer,
+				this.lblChecks, this.lstChecks, this.progressBar, this.lblProgress, this.btnCreate, this.btnCancel});
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.Name = "SamplesWizardDialog";
+			this.Text = "New Batch of Checks";
+			this.Load += new System.EventHandler(this.SamplesWizardDialog_Load);
+		}
+
+		/// <summary>
+		/// The check types that have sample defaults, under their categories; the computers from
+		/// DefaultFolders (empty slots skipped).
+		/// </summary>
+		private void SamplesWizardDialog_Load(object sender, System.EventArgs e)
+		{
+			_CheckTypes = new CheckTypes();
+			CheckTypesCategory root = _CheckTypes.RootCategory;
+			for (CheckTypesCategory cat = root.MoveFirstChild(); cat != null; cat = root.MoveNextChild())
+			{
+				// GetAttribute reads the child the cursor is on.
+				string category = root.GetAttribute("name");
+				for (CheckTypesCategory leaf = cat.MoveFirstChild(); leaf != null; leaf = cat.MoveNextChild())
+				{
+					string type = cat.GetAttribute("type");
+					if (_CheckTypes.MoveCheckTypeByName(type) != 0 && SampleDefaults(type).Count != 0)
+					{
+						_Types.Add(type);
+						lstChecks.Items.Add(category + ": " + _CheckTypes.GetCheckTypeProperty("CheckName"));
+					}
+				}
+			}
+
+			if (DefaultFolders != null)
+			{
+				foreach (string computer in DefaultFolders)
+				{
+					if (computer != null && computer.Length != 0 && !lstComputers.Items.Contains(computer))
+						lstComputers.Items.Add(computer);
+				}
+			}
+		}
+
+		/// <summary>The SampleDefaults values of a check type, by property name.</summary>
+		private static XmlNodeList SampleDefaults(string type)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.Load(new GlobalConfig().DataFolder + "\\toolcfg_checktypes.xml");
+			return doc.SelectNodes("NSMConfiguration/Configuration[@Section=\"ChecksDefinitions\"]/Checks/Check[@type=\"" + type + "\"]/SampleDefaults/*");
+		}
+
+		private void btnAddComputer_Click(object sender, System.EventArgs e)
+		{
+			string computer = edComputer.Text.Trim();
+			if (computer.Length != 0 && !lstComputers.Items.Contains(computer))
+				lstComputers.Items.Add(computer);
+			edComputer.Text = "";
+		}
+
+		private void btnRemoveComputer_Click(object sender, System.EventArgs e)
+		{
+			if (lstComputers.SelectedIndex >= 0)
+				lstComputers.Items.RemoveAt(lstComputers.SelectedIndex);
+		}
+
+		private void OnProgress(int status, string text, int percent)
+		{
+			lblProgress.Text = text;
+			progressBar.Value = Math.Max(0, Math.Min(100, percent));
+			lblProgress.Refresh();
+			progressBar.Refresh();
+		}
+
+		private void btnCreate_Click(object sender, System.EventArgs e)
+		{
+			string[] computers = new string[lstComputers.Items.Count];
+			lstComputers.Items.CopyTo(computers, 0);
+			if (computers.Length == 0 || lstChecks.CheckedIndices.Count == 0)
+			{
+				MessageBox.Show(this, Strings.GetString("IDS_WIZ_NO_SAMPLES"), Strings.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
+			if (!DataUtils.HostsAllowed(_HostsList, _MaxHosts, computers))
+			{
+				MessageBox.Show(this, Strings.GetFormatedString("IDS_LICENSE_EXCEEDED", _MaxHosts), Strings.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
+
+			btnCreate.Enabled = false;
+			Cursor = Cursors.WaitCursor;
+			try
+			{
+				long[] foldersIds = DataUtils.AddFoldersForHosts(_CrmiFolders, SelectedParentFolder, computers, new OnCreateProgressEvent(OnProgress));
+
+				Rules rules = new Rules();
+				RuleDefaults defaults = new RuleDefaults();
+				int done = 0;
+				foreach (int index in lstChecks.CheckedIndices)
+				{
+					string type = (string)_Types[index];
+					OnProgress((int)ResourceStatus.nshsmonLoading, Strings.GetFormatedString("IDS_WIZ_CREATE_SAMPLE", lstChecks.Items[index]), (done++ * 100) / lstChecks.CheckedIndices.Count);
+					CreateSamples(type, rules, defaults, computers, foldersIds);
+				}
+				rules.SaveUpdates();
+				OnProgress((int)ResourceStatus.nshsmonLoading, Strings.GetString("IDS_WIZ_DONE"), 100);
+
+				if (foldersIds.Length != 0 && foldersIds[0] != 0)
+					SelectedFolderId = foldersIds[0].ToString();
+				DialogResult = DialogResult.OK;
+				Close();
+			}
+			catch (Exception ex)
+			{
+				GFILog.LogEntry(GFILogType.Error, ex.Message);
+				MessageBox.Show(this, ex.Message, Strings.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			Cursor = Cursors.Default;
+			btnCreate.Enabled = true;
+		}
+
+		/// <summary>
+		/// One check of the type per computer, made by the type's page, then given the sample
+		/// values and the check defaults; a check takes its computer from a folder aimed at it.
+		/// </summary>
+		private void CreateSamples(string type, Rules rules, RuleDefaults defaults, string[] computers, long[] foldersIds)
+		{
+			_CheckTypes.MoveCheckTypeByName(type);
+			Assembly pluginAssembly = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(SamplesWizardDialog).Assembly.Location), _CheckTypes.GetCheckTypeProperty("TabPageDll")));
+			foreach (Type t in pluginAssembly.GetTypes())
+			{
+				if (t.IsPublic && !t.IsAbstract && t.GetInterface("CommInterface.ICheckPlugin", true) != null)
+				{
+					ICheckPlugin plugin = (ICheckPlugin)Activator.CreateInstance(t);
+					plugin.Initialize(CheckEnvironment.NewCheckWizzard, type, 0, rules, _CheckTypes);
+					long[] checksIds = plugin.AddCheck(computers, foldersIds);
+					XmlNodeList samples = SampleDefaults(type);
+					for (int i = 0; i < checksIds.Length; i++)
+					{
+						if (checksIds[i] == 0 || !rules.MoveToRuleById(checksIds[i]))
+							continue;
+						foreach (XmlNode sample in samples)
+							rules.SetCheckProperty(sample.Name, sample.InnerText);
+						bool inherit = _CrmiFolders.MoveToFolderById(foldersIds[i]) &&
+							string.Compare(_CrmiFolders.GetFolderProperty("TargetComputer"), computers[i], true) == 0;
+						rules.MoveToRuleById(checksIds[i]);
+						DataUtils.SetCheckDefaultValues(rules, defaults, checksIds[i], computers[i], inherit);
+					}
+					plugin.PluginControl.Dispose();
+					return;
+				}
+			}
+		}
 	}
 }

@@ -1,0 +1,262 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using CommInterface;
+using monitoringRules;
+using nsmcrmi;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The new check wizard, the samples wizard and import/export of checks (008), opened as the
+	/// checks plug-in opens them. The licence library refuses every key, so the control's licence
+	/// flag is cleared first: the jobs are tried from behind the check.
+	/// </summary>
+	public class RulesWizardsTests : IDisposable
+	{
+		class Shell : IFramework
+		{
+			public ArrayList Selected = new ArrayList();
+			public int SendRequest(IPlugin sender, string recipient, string method, bool bringToFront, params object[] list)
+			{
+				if (method == "select") Selected.Add(recipient);
+				return 0;
+			}
+			public void SetStatuBarText(IPlugin sender, int nPanelIndex, string status) { }
+			public void AddSubnodes(IPlugin sender, string parentPluginId, string pluginName, string pluginId, Bitmap icon, Bitmap selectedIcon) { }
+			public void RenameNode(string pluginId, string newName) { }
+			public void DeleteNode(string pluginId) { }
+		}
+
+		readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+		readonly Shell console = new Shell();
+		readonly IPlugin plugin;
+		readonly MonitoringRulesControl control;
+		readonly Form form = new Form();
+
+		public RulesWizardsTests()
+		{
+			plugin = new MonitoringRulesPlugin();
+			plugin.Framework = console;
+			plugin.PluginID = "monChecks";
+			control = (MonitoringRulesControl)plugin.PluginControl;
+			form.Controls.Add(control);
+			form.Show();
+			Application.DoEvents();
+			SetField("_Expired", false);
+			SetField("_MaxHosts", 100);
+		}
+
+		public void Dispose()
+		{
+			form.Dispose();
+		}
+
+		void SetField(string name, object value)
+		{
+			control.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, value);
+		}
+
+		static T C<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true)[0];
+		}
+
+		/// <summary>
+		/// Runs job; when the dialog T opens, drive works it once; message boxes are answered OK and
+		/// their texts returned.
+		/// </summary>
+		static ArrayList Driving<T>(Action job, Action<T> drive) where T : Form
+		{
+			ArrayList texts = new ArrayList();
+			bool driven = false;
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form f in new ArrayList(Application.OpenForms))
+				{
+					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+					if (text != null && f.Visible)
+					{
+						texts.Add(text.GetValue(f));
+						f.DialogResult = DialogResult.OK;
+					}
+					else if (f is T && f.Visible && !driven)
+					{
+						driven = true;
+						// Worked after this tick, so that later ticks answer its message boxes.
+						T dlg = (T)f;
+						f.BeginInvoke((MethodInvoker)delegate { drive(dlg); });
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				job();
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+			Assert.True(driven);
+			return texts;
+		}
+
+		static void AddComputer(Form dlg, string computer)
+		{
+			C<TextBox>(dlg, "edComputer").Text = computer;
+			C<Button>(dlg, "btnAddComputer").PerformClick();
+		}
+
+		static long NewFolder(string name, string host)
+		{
+			Folders folders = new Folders();
+			long id = folders.AddFolder();
+			folders.SetFolderProperty("", "Name", name);
+			folders.SetFolderAttribute("parentid", "0");
+			folders.SetFolderProperty("TargetComputerGroup", "TargetComputer", host);
+			folders.SetGroupProperty("TargetComputerGroup", "inherited", "0");
+			folders.SaveUpdates();
+			return id;
+		}
+
+		/// <summary>The control reads the data files again, as after another tool changed them.</summary>
+		void Reload()
+		{
+			plugin.OnRequest(plugin, "refreshObj");
+		}
+
+		[Fact]
+		public void NewCheckWizardMakesTheCheckForTwoComputersInTheChosenFolder()
+		{
+			long folder = NewFolder("Wizard" + tag, "a" + tag);
+			Reload();
+			ArrayList boxes = Driving<NewCheckWizzard>(() => plugin.OnRequest(null, "select", "newCheck"), dlg =>
+			{
+				TreeView types = C<TreeView>(dlg, "treeTypes");
+				foreach (TreeNode category in types.Nodes)
+					foreach (TreeNode type in category.Nodes)
+						if ((string)type.Tag == "service")
+							types.SelectedNode = type;
+				C<Button>(dlg, "btnNext").PerformClick();
+				C<TextBox>(dlg, "txService").Text = "Spooler" + tag;
+				C<Button>(dlg, "btnNext").PerformClick();
+				AddComputer(dlg, "a" + tag);
+				AddComputer(dlg, "b" + tag);
+				ComboBox folders = C<ComboBox>(dlg, "cbFolder");
+				foreach (object item in folders.Items)
+					if (item.ToString() == "Wizard" + tag)
+						folders.SelectedItem = item;
+				C<Button>(dlg, "btnFinish").PerformClick();
+			});
+			Assert.Empty(boxes);
+
+			Rules rules = new Rules();
+			rules.FilterFolderId = folder;
+			ArrayList targets = new ArrayList();
+			for (long id = rules.MoveFirstRule(); id != 0; id = rules.MoveNextRule())
+			{
+				Assert.Equal("Spooler" + tag, rules.GetCheckProperty("ServiceName"));
+				Assert.Equal("1", rules.GetRuleProperty("Enabled"));
+				// Only the computer the folder aims at is taken from the folder.
+				string target = rules.GetRuleProperty("TargetComputer");
+				Assert.Equal(target == "a" + tag ? "1" : "0", rules.GetGroupProperty("TargetComputerGroup", "inherited"));
+				targets.Add(target);
+			}
+			Assert.Equal(new object[] { "a" + tag, "b" + tag }, targets.ToArray());
+			Hashtable hosts = (Hashtable)control.GetType().GetField("_HostsList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+			Assert.Equal(1, hosts["B" + tag]);
+			Assert.Contains(folder.ToString(), console.Selected.ToArray());
+		}
+
+		[Fact]
+		public void SamplesWizardMakesTheSampleChecksInAFolderPerComputer()
+		{
+			Driving<monitoringRules.SamplesWizard.SamplesWizardDialog>(() => plugin.OnRequest(null, "select", "samplesWizard"), dlg =>
+			{
+				AddComputer(dlg, "c" + tag);
+				AddComputer(dlg, "d" + tag);
+				CheckedListBox samples = C<CheckedListBox>(dlg, "lstChecks");
+				for (int i = 0; i < samples.Items.Count; i++)
+					samples.SetItemChecked(i, samples.Items[i].ToString().EndsWith(": POP3 server"));
+				C<Button>(dlg, "btnCreate").PerformClick();
+			});
+
+			Folders folders = new Folders();
+			foreach (string computer in new string[] { "c" + tag, "d" + tag })
+			{
+				long folder = folders.MoveToFolderByNameInFolder(computer, 0);
+				Assert.NotEqual(0, folder);
+				Assert.Equal(computer, folders.GetFolderProperty("TargetComputer"));
+				Rules rules = new Rules();
+				rules.FilterFolderId = folder;
+				Assert.NotEqual(0, rules.MoveFirstRule());
+				Assert.Equal("pop3", rules.GetRuleAttribute("type"));
+				// The sample values, not the page's first values (port 110, no SSL).
+				Assert.Equal("995", rules.GetCheckProperty("Port"));
+				Assert.Equal("1", rules.GetCheckProperty("SSL"));
+				Assert.Equal("1", rules.GetGroupProperty("TargetComputerGroup", "inherited"));
+				Assert.Equal(0, rules.MoveNextRule());
+			}
+		}
+
+		/// <summary>
+		/// Export, then import of the file: the folders come back; the checks are held back by the
+		/// licence (the stand-in refuses every key), so a check deleted in between stays deleted.
+		/// </summary>
+		[Fact]
+		public void ExportedChecksAreImportedBehindTheLicence()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "export" + tag + ".xml");
+			long folder = NewFolder("Export" + tag, "e" + tag);
+			Rules rules = new Rules();
+			rules.FilterType = "service";
+			long check = rules.AddRule();
+			rules.SetRuleAttribute("parent", folder.ToString());
+			rules.SaveUpdates();
+			Reload();
+
+			ArrayList boxes = Driving<ImportChecksDialog>(() => plugin.OnRequest(null, "select", "OnExport"), dlg =>
+			{
+				C<TextBox>(dlg, "edFile").Text = file;
+				C<Button>(dlg, "btnOK").PerformClick();
+			});
+			Assert.Equal(new object[] { "The checks were exported." }, boxes.ToArray());
+			Assert.Contains("Export" + tag, File.ReadAllText(file));
+
+			Folders folders = new Folders();
+			folders.DeleteFolder(folder);
+			folders.SaveUpdates();
+			rules = new Rules();
+			rules.DeleteCheck(check);
+			rules.SaveUpdates();
+
+			boxes = Driving<ImportChecksDialog>(() => plugin.OnRequest(null, "select", "OnImport"), dlg =>
+			{
+				C<TextBox>(dlg, "edFile").Text = file;
+				C<Button>(dlg, "btnOK").PerformClick();
+			});
+			Assert.Single(boxes);
+			Assert.NotEqual(0, new Folders().MoveToFolderByNameInFolder("Export" + tag, 0));
+			Assert.False(new Rules().MoveToRuleById(check));
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void NewComputersMustFitWithinTheLicensedNumber()
+		{
+			Hashtable hosts = new Hashtable(new CaseInsensitiveHashCodeProvider(), new CaseInsensitiveComparer());
+			hosts["srv1"] = 3;
+			Assert.True(DataUtils.HostsAllowed(hosts, 2, new string[] { "SRV1", "srv2", "SRV2" }));
+			Assert.False(DataUtils.HostsAllowed(hosts, 2, new string[] { "srv2", "srv3" }));
+			Assert.True(DataUtils.HostsAllowed(hosts, 0, new string[] { "srv1" }));
+			Assert.False(DataUtils.HostsAllowed(hosts, 0, new string[] { "srv2" }));
+		}
+	}
+}
