@@ -1,9 +1,9 @@
 /*
  * The samples wizard: a batch of checks made from the sample defaults of the chosen check types
  * (SampleDefaults in toolcfg_checktypes.xml), one per type for each computer given, each computer's
- * checks in a folder of its own under SelectedParentFolder (DataUtils.AddFoldersForHosts). Every
- * check is made by its type's page (AddCheck, environment NewCheckWizzard), then takes the sample
- * values and the check defaults (DataUtils.SetCheckDefaultValues). Progress shows below the lists.
+ * checks in a folder of its own under SelectedParentFolder (DataUtils.AddFoldersForHosts). The
+ * checks are made by their type's page (AddCheck) holding the sample values, then take the check
+ * defaults (DataUtils.SetCheckDefaultValues). Progress shows below the lists.
  * Computers not yet counted in _HostsList must fit within _MaxHosts.
  */
 using System;
@@ -239,10 +239,33 @@ namespace monitoringRules.SamplesWizard
 		}
 
 		/// <summary>
-		/// One check of the type per computer, made by the type's page, then given the sample
-		/// values and the check defaults; a check takes its computer from a folder aimed at it.
+		/// One check of the type per computer, made by the type's page with the sample values: the
+		/// page first makes a check that takes the sample values, opens that check as its
+		/// properties (so that the page holds them and names the checks after them), and makes the
+		/// checks from it; the first check is then removed. Each check takes the check defaults and
+		/// its computer from a folder aimed at it.
 		/// </summary>
 		private void CreateSamples(string type, Rules rules, RuleDefaults defaults, string[] computers, long[] foldersIds)
+		{
+			long sampleId = Page(type, CheckEnvironment.NewCheckWizzard, 0, rules).AddCheck(new string[] {computers[0]}, new long[] {foldersIds[0]})[0];
+			rules.MoveToRuleById(sampleId);
+			foreach (XmlNode sample in SampleDefaults(type))
+				rules.SetCheckProperty(sample.Name, sample.InnerText);
+			ICheckPlugin plugin = Page(type, CheckEnvironment.PropertyPage, sampleId, rules);
+			rules.DeleteCheck(sampleId);
+
+			long[] checksIds = plugin.AddCheck(computers, foldersIds);
+			for (int i = 0; i < checksIds.Length; i++)
+			{
+				bool inherit = _CrmiFolders.MoveToFolderById(foldersIds[i]) &&
+					string.Compare(_CrmiFolders.GetFolderProperty("TargetComputer"), computers[i], true) == 0;
+				if (checksIds[i] != 0 && rules.MoveToRuleById(checksIds[i]))
+					DataUtils.SetCheckDefaultValues(rules, defaults, checksIds[i], computers[i], inherit);
+			}
+		}
+
+		/// <summary>The check type's page (its TabPageDll in the home folder), initialized.</summary>
+		private ICheckPlugin Page(string type, CheckEnvironment environment, long checkId, Rules rules)
 		{
 			_CheckTypes.MoveCheckTypeByName(type);
 			Assembly pluginAssembly = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(SamplesWizardDialog).Assembly.Location), _CheckTypes.GetCheckTypeProperty("TabPageDll")));
@@ -251,24 +274,11 @@ namespace monitoringRules.SamplesWizard
 				if (t.IsPublic && !t.IsAbstract && t.GetInterface("CommInterface.ICheckPlugin", true) != null)
 				{
 					ICheckPlugin plugin = (ICheckPlugin)Activator.CreateInstance(t);
-					plugin.Initialize(CheckEnvironment.NewCheckWizzard, type, 0, rules, _CheckTypes);
-					long[] checksIds = plugin.AddCheck(computers, foldersIds);
-					XmlNodeList samples = SampleDefaults(type);
-					for (int i = 0; i < checksIds.Length; i++)
-					{
-						if (checksIds[i] == 0 || !rules.MoveToRuleById(checksIds[i]))
-							continue;
-						foreach (XmlNode sample in samples)
-							rules.SetCheckProperty(sample.Name, sample.InnerText);
-						bool inherit = _CrmiFolders.MoveToFolderById(foldersIds[i]) &&
-							string.Compare(_CrmiFolders.GetFolderProperty("TargetComputer"), computers[i], true) == 0;
-						rules.MoveToRuleById(checksIds[i]);
-						DataUtils.SetCheckDefaultValues(rules, defaults, checksIds[i], computers[i], inherit);
-					}
-					plugin.PluginControl.Dispose();
-					return;
+					plugin.Initialize(environment, type, checkId, rules, _CheckTypes);
+					return plugin;
 				}
 			}
+			throw new Exception(Strings.GetFormatedString("IDS_WIZ_PAGE_NOT_LOADED", type));
 		}
 	}
 }
