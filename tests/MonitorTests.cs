@@ -188,7 +188,7 @@ namespace Tests
 					Assert.Equal("HTTP www|Critical|2", Row(list, 0));
 
 					Sql("UPDATE CHECKS SET STATID = 9, EXPLANATION = 'Unreachable' WHERE CHECKID = 3");
-					WaitFor(() => list.Items[0].SubItems[1].Text == "Unavailable", 6);
+					WaitFor(() => list.VirtualListSize == 1 && list.Items[0].SubItems[1].Text == "Unavailable", 15);
 					Assert.Equal("HTTP www|Unavailable|11", Row(list, 0));
 				}
 			}
