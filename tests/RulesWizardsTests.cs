@@ -73,7 +73,8 @@ namespace Tests
 		static ArrayList Driving<T>(Action job, Action<T> drive) where T : Form
 		{
 			ArrayList texts = new ArrayList();
-			bool driven = false;
+			DateTime driven = DateTime.MinValue;
+			bool running = false;
 			Timer timer = new Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate
@@ -86,12 +87,18 @@ namespace Tests
 						texts.Add(text.GetValue(f));
 						f.DialogResult = DialogResult.OK;
 					}
-					else if (f is T && f.Visible && !driven)
+					else if (f is T && f.Visible && !running && DateTime.Now - driven > TimeSpan.FromSeconds(3))
 					{
-						driven = true;
+						// Worked again if it is still open 3 s after a drive ended: under Mono a
+						// first drive can come before the dialog's Load and be lost.
+						running = true;
 						// Worked after this tick, so that later ticks answer its message boxes.
 						T dlg = (T)f;
-						f.BeginInvoke((MethodInvoker)delegate { drive(dlg); });
+						f.BeginInvoke((MethodInvoker)delegate
+						{
+							try { drive(dlg); }
+							finally { running = false; driven = DateTime.Now; }
+						});
 					}
 				}
 			};
@@ -104,7 +111,7 @@ namespace Tests
 			{
 				timer.Dispose();
 			}
-			Assert.True(driven);
+			Assert.NotEqual(DateTime.MinValue, driven);
 			return texts;
 		}
 
