@@ -75,15 +75,17 @@ namespace Tests
 			ArrayList texts = new ArrayList();
 			DateTime driven = DateTime.MinValue;
 			bool running = false;
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
+			ArrayList answered = new ArrayList();
+			// A thread timer posts each look to the open forms' own thread: it goes on ticking
+			// inside every modal loop.
+			EventHandler tick = delegate
 			{
 				foreach (Form f in new ArrayList(Application.OpenForms))
 				{
 					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-					if (text != null && f.Visible)
+					if (text != null && f.Visible && !answered.Contains(f))
 					{
+						answered.Add(f);
 						texts.Add(text.GetValue(f));
 						f.DialogResult = DialogResult.OK;
 					}
@@ -92,7 +94,7 @@ namespace Tests
 						// Worked again if it is still open 3 s after a drive ended: under Mono a
 						// first drive can come before the dialog's Load and be lost.
 						running = true;
-						// Worked after this tick, so that later ticks answer its message boxes.
+						// Worked after this look, so that later looks answer its message boxes.
 						T dlg = (T)f;
 						f.BeginInvoke((MethodInvoker)delegate
 						{
@@ -102,7 +104,23 @@ namespace Tests
 					}
 				}
 			};
-			timer.Start();
+			System.Threading.Timer timer = new System.Threading.Timer(delegate
+			{
+				try
+				{
+					foreach (Form f in new ArrayList(Application.OpenForms))
+					{
+						if (f.IsHandleCreated)
+						{
+							f.BeginInvoke(tick, f, EventArgs.Empty);
+							break;
+						}
+					}
+				}
+				catch (Exception)
+				{
+				}
+			}, null, 50, 50);
 			try
 			{
 				job();
