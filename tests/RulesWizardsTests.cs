@@ -75,6 +75,7 @@ namespace Tests
 			ArrayList texts = new ArrayList();
 			DateTime driven = DateTime.MinValue;
 			bool running = false;
+			int drives = 0;
 			ArrayList answered = new ArrayList();
 			// A thread timer posts each look to the open forms' own thread: it goes on ticking
 			// inside every modal loop.
@@ -89,8 +90,15 @@ namespace Tests
 						texts.Add(text.GetValue(f));
 						f.DialogResult = DialogResult.OK;
 					}
+					else if (f is T && f.Visible && !running && drives == 3)
+					{
+						// Worked three times and still open: closed, so that the test fails and
+						// does not hang.
+						f.DialogResult = DialogResult.Cancel;
+					}
 					else if (f is T && f.Visible && !running && DateTime.Now - driven > TimeSpan.FromSeconds(3))
 					{
+						drives++;
 						// Worked again if it is still open 3 s after a drive ended: under Mono a
 						// first drive can come before the dialog's Load and be lost.
 						running = true;
