@@ -188,7 +188,13 @@ namespace Tests
 					Assert.Equal("HTTP www|Critical|2", Row(list, 0));
 
 					Sql("UPDATE CHECKS SET STATID = 9, EXPLANATION = 'Unreachable' WHERE CHECKID = 3");
-					WaitFor(() => list.VirtualListSize == 1 && list.Items[0].SubItems[1].Text == "Unavailable", 15);
+					// the refresh timer's tick, run as the timer runs it, until the change shows
+					MethodInfo tick = control.GetType().GetMethod("timerRefresh_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
+					WaitFor(() =>
+					{
+						tick.Invoke(control, new object[] { null, EventArgs.Empty });
+						return list.VirtualListSize == 1 && list.Items[0].SubItems[1].Text == "Unavailable";
+					}, 15);
 					Assert.Equal("HTTP www|Unavailable|11", Row(list, 0));
 				}
 			}
