@@ -295,7 +295,7 @@ namespace Tests
 			}
 			finally
 			{
-				Process.Start(new ProcessStartInfo("mono", Path.Combine(Bin, "nsmengine.exe") + " /stop") { UseShellExecute = false }).WaitForExit();
+				Process.Start(new ProcessStartInfo("mono", Path.Combine(Bin, "nsmengine.exe") + " /stop") { UseShellExecute = false }).WaitForExit(15000);
 				engine.WaitForExit(10000);
 			}
 		}

@@ -131,8 +131,8 @@ namespace Tests
 		public void PerformanceCounterValueIsRead()
 		{
 			NativePerfCntrsOP.NativePerfCntrsOP op = new NativePerfCntrsOP.NativePerfCntrsOP();
-			double value = op.GetPerformanceValue("localhost", "Processor", "% Processor Time", "_Total");
-			Assert.True(value >= 0, op.GetValueError());
+			op.GetPerformanceValue("localhost", "Processor", "% Processor Time", "_Total");
+			Assert.Equal("", op.GetValueError());
 		}
 	}
 }

@@ -1,0 +1,37 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit.Sdk;
+
+[assembly: Tests.Watchdog]
+
+namespace Tests
+{
+	/// <summary>
+	/// A test still running after two minutes is named on the console and has its open windows
+	/// closed, so that a dialog nobody answers fails that test instead of holding the whole run.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Assembly)]
+	public class WatchdogAttribute : BeforeAfterTestAttribute
+	{
+		System.Threading.Timer timer;
+
+		public override void Before(MethodInfo test)
+		{
+			timer = new System.Threading.Timer(delegate
+			{
+				Console.WriteLine("still running after two minutes, its windows are closed: " + test.DeclaringType.Name + "." + test.Name);
+				foreach (Form f in new ArrayList(Application.OpenForms))
+					if (f.IsHandleCreated)
+						f.BeginInvoke((MethodInvoker)f.Close);
+			}, null, 120000, 30000);
+		}
+
+		public override void After(MethodInfo test)
+		{
+			timer.Dispose();
+		}
+	}
+}
