@@ -1,11 +1,16 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
+using Xunit.Abstractions;
 using Xunit.Sdk;
 
 [assembly: Tests.Watchdog]
+[assembly: TestCollectionOrderer("Tests.ByName", "Tests")]
 
 namespace Tests
 {
@@ -32,6 +37,18 @@ namespace Tests
 		public override void After(MethodInfo test)
 		{
 			timer.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// The test classes run in the order of their names, the same on every machine, as the tests
+	/// share the home folder and its database.
+	/// </summary>
+	public class ByName : ITestCollectionOrderer
+	{
+		public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+		{
+			return collections.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
 		}
 	}
 }
