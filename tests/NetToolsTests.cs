@@ -204,7 +204,7 @@ namespace Tests
 			setup(whois);
 			whois.Whois();
 			listener.Stop();
-			server.Join();
+			server.Join(10000);
 			received = got;
 			return events;
 		}

@@ -39,7 +39,7 @@ namespace Tests
 					return p.ExitCode;
 				}
 				p.Kill();
-				p.WaitForExit();
+				p.WaitForExit(15000);
 				return -999;
 			}
 		}

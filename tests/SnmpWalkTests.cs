@@ -42,7 +42,7 @@ namespace Tests
 			{
 				p.StandardError.ReadToEndAsync();
 				string text = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
+				p.WaitForExit(15000);
 				return text;
 			}
 		}
@@ -50,7 +50,7 @@ namespace Tests
 		public void Dispose()
 		{
 			m_Agent.Kill();
-			m_Agent.WaitForExit();
+			m_Agent.WaitForExit(15000);
 		}
 	}
 
