@@ -28,9 +28,16 @@ namespace Tests
 			timer = new System.Threading.Timer(delegate
 			{
 				Console.WriteLine("still running after two minutes, its windows are closed: " + test.DeclaringType.Name + "." + test.Name);
-				foreach (Form f in new ArrayList(Application.OpenForms))
-					if (f.IsHandleCreated)
-						f.BeginInvoke((MethodInvoker)f.Close);
+				// an exception on this thread would end the whole run
+				try
+				{
+					foreach (Form f in new ArrayList(Application.OpenForms))
+						if (f.IsHandleCreated)
+							f.BeginInvoke((MethodInvoker)f.Close);
+				}
+				catch (Exception)
+				{
+				}
 			}, null, 120000, 30000);
 		}
 
