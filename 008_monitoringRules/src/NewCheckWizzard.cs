@@ -315,20 +315,15 @@ namespace monitoringRules
 				if (DefSettings != null && DefSettings.GetString("UseAdvancedPage") == "1" && _CheckTypes.GetCheckTypeProperty("AdvPage").Length != 0)
 					path = _CheckTypes.GetCheckTypeProperty("AdvPage");
 
-				Assembly pluginAssembly = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(NewCheckWizzard).Assembly.Location), path));
-				foreach (Type type in pluginAssembly.GetTypes())
+				ICheckPlugin plugin = CreatePage(path, CheckEnvironment.NewCheckWizzard, checkType, 0, _CrmiRules, _CheckTypes);
+				if (plugin != null)
 				{
-					if (type.IsPublic && !type.IsAbstract && type.GetInterface("CommInterface.ICheckPlugin", true) != null)
-					{
-						ICheckPlugin plugin = (ICheckPlugin)Activator.CreateInstance(type);
-						plugin.Initialize(CheckEnvironment.NewCheckWizzard, checkType, 0, _CrmiRules, _CheckTypes);
-						panelPlugin.Controls.Clear();
-						plugin.PluginControl.Dock = DockStyle.Fill;
-						panelPlugin.Controls.Add(plugin.PluginControl);
-						_Plugin = plugin;
-						_PluginType = checkType;
-						return true;
-					}
+					panelPlugin.Controls.Clear();
+					plugin.PluginControl.Dock = DockStyle.Fill;
+					panelPlugin.Controls.Add(plugin.PluginControl);
+					_Plugin = plugin;
+					_PluginType = checkType;
+					return true;
 				}
 			}
 			catch (Exception ex)
@@ -337,6 +332,25 @@ namespace monitoringRules
 			}
 			MessageBox.Show(this, Strings.GetFormatedString("IDS_WIZ_PAGE_NOT_LOADED", checkType), Strings.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			return false;
+		}
+
+		/// <summary>
+		/// The first page type that the DLL (a file in the home folder) holds, initialized; null when
+		/// it holds none. The samples wizard makes its pages here too.
+		/// </summary>
+		internal static ICheckPlugin CreatePage(string path, CheckEnvironment environment, string checkType, long checkId, Rules rules, CheckTypes checkTypes)
+		{
+			Assembly pluginAssembly = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(NewCheckWizzard).Assembly.Location), path));
+			foreach (Type type in pluginAssembly.GetTypes())
+			{
+				if (type.IsPublic && !type.IsAbstract && type.GetInterface("CommInterface.ICheckPlugin", true) != null)
+				{
+					ICheckPlugin plugin = (ICheckPlugin)Activator.CreateInstance(type);
+					plugin.Initialize(environment, checkType, checkId, rules, checkTypes);
+					return plugin;
+				}
+			}
+			return null;
 		}
 
 		private void btnAddComputer_Click(object sender, System.EventArgs e)

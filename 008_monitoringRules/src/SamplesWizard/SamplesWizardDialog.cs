@@ -8,8 +8,6 @@
  */
 using System;
 using System.Collections;
-using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -268,17 +266,10 @@ namespace monitoringRules.SamplesWizard
 		private ICheckPlugin Page(string type, CheckEnvironment environment, long checkId, Rules rules)
 		{
 			_CheckTypes.MoveCheckTypeByName(type);
-			Assembly pluginAssembly = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(SamplesWizardDialog).Assembly.Location), _CheckTypes.GetCheckTypeProperty("TabPageDll")));
-			foreach (Type t in pluginAssembly.GetTypes())
-			{
-				if (t.IsPublic && !t.IsAbstract && t.GetInterface("CommInterface.ICheckPlugin", true) != null)
-				{
-					ICheckPlugin plugin = (ICheckPlugin)Activator.CreateInstance(t);
-					plugin.Initialize(environment, type, checkId, rules, _CheckTypes);
-					return plugin;
-				}
-			}
-			throw new Exception(Strings.GetFormatedString("IDS_WIZ_PAGE_NOT_LOADED", type));
+			ICheckPlugin plugin = NewCheckWizzard.CreatePage(_CheckTypes.GetCheckTypeProperty("TabPageDll"), environment, type, checkId, rules, _CheckTypes);
+			if (plugin == null)
+				throw new Exception(Strings.GetFormatedString("IDS_WIZ_PAGE_NOT_LOADED", type));
+			return plugin;
 		}
 	}
 }
