@@ -9,6 +9,7 @@ using CommInterface;
 using GroupsTool;
 using nsmcrmi;
 using Xunit;
+using static Tests.Hidden;
 
 namespace Tests
 {
@@ -69,23 +70,6 @@ namespace Tests
 		public void Dispose()
 		{
 			form.Dispose();
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
-		static object Call(object o, string name, params object[] args)
-		{
-			try
-			{
-				return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-			}
-			catch (TargetInvocationException e)
-			{
-				throw e.InnerException;
-			}
 		}
 
 		static string Text(string id)

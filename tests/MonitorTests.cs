@@ -10,6 +10,7 @@ using CommInterface;
 using Mono.Data.Sqlite;
 using nsmcrmi;
 using Xunit;
+using static Tests.Hidden;
 
 namespace Tests
 {
@@ -22,11 +23,6 @@ namespace Tests
 	{
 		static readonly string Engine = new Branding().GetProperty("NsmServiceInternal");
 		static readonly string EngineLog = new GlobalConfig().DebugFolder + "/rtmonitor.log";
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
 
 		/// <summary>
 		/// The monitor window, shown, with the plug-ins it loaded.

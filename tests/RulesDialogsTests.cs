@@ -7,6 +7,7 @@ using CommInterface;
 using monitoringRules;
 using nsmcrmi;
 using Xunit;
+using static Tests.Hidden;
 
 namespace Tests
 {
@@ -106,18 +107,6 @@ namespace Tests
 		static void SetField(object o, string name, object value)
 		{
 			o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
-		}
-
-		static void Call(object o, string name, params object[] args)
-		{
-			try
-			{
-				o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-			}
-			catch (TargetInvocationException e)
-			{
-				throw e.InnerException;
-			}
 		}
 
 		static TextBox Box(Form dlg, string name)

@@ -9,6 +9,7 @@ using CommInterface;
 using monitoringRules;
 using nsmcrmi;
 using Xunit;
+using static Tests.Hidden;
 
 namespace Tests
 {
@@ -98,23 +99,6 @@ namespace Tests
 			rules.SetRuleProperty("TargetComputerGroup", "TargetComputer", host);
 			rules.SetGroupProperty("TargetComputerGroup", "inherited", "0");
 			return id;
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
-		static object Call(object o, string name, params object[] args)
-		{
-			try
-			{
-				return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-			}
-			catch (TargetInvocationException e)
-			{
-				throw e.InnerException;
-			}
 		}
 
 		/// <summary>

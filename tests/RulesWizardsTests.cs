@@ -8,6 +8,7 @@ using CommInterface;
 using monitoringRules;
 using nsmcrmi;
 using Xunit;
+using static Tests.Hidden;
 
 namespace Tests
 {
@@ -203,7 +204,7 @@ namespace Tests
 				targets.Add(target);
 			}
 			Assert.Equal(new object[] { "a" + tag, "b" + tag }, targets.ToArray());
-			Hashtable hosts = (Hashtable)control.GetType().GetField("_HostsList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+			Hashtable hosts = Field<Hashtable>(control, "_HostsList");
 			Assert.Equal(1, hosts["B" + tag]);
 			Assert.Contains(folder.ToString(), console.Selected.ToArray());
 		}
