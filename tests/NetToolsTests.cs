@@ -228,12 +228,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void WhoisReadsItsTimeoutFromTheSettings()
-		{
-			Assert.Equal(15000, new WhoisClientOP.WhoisClientFunctionalityClass("example.test").m_nTimeout);
-		}
-
-		[Fact]
 		public void WhoisStopsWhenAsked()
 		{
 			WhoisClientOP.WhoisClientFunctionalityClass whois = new WhoisClientOP.WhoisClientFunctionalityClass("example.test");

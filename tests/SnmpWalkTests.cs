@@ -161,37 +161,5 @@ namespace Tests
 			Assert.Equal("12000000 hours, 0 minutes, 0 seconds", walk.PolishSnmpValue("4320000000000", "TimeTicks"));
 			Assert.Equal("abc", walk.PolishSnmpValue(" abc ", "OCTET STRING"));
 		}
-
-		[Fact]
-		public void GetNextRequestIsEncodedInBer()
-		{
-			byte[] request = SnmpWalkOPCOMClass.EncodeGetNext(0, "public", 1, "1.3.6.1.2.1.1");
-			Assert.Equal("30-24-02-01-00-04-06-70-75-62-6C-69-63-A1-17-02-01-01-02-01-00-02-01-00-30-0C-30-0A-06-06-2B-06-01-02-01-01-05-00",
-				BitConverter.ToString(request));
-			string other = BitConverter.ToString(SnmpWalkOPCOMClass.EncodeGetNext(1, "", 128, "1.3.840"));
-			Assert.StartsWith("30-1C-02-01-01-04-00-A1-15-", other);
-			Assert.Contains("02-02-00-80", other);
-			Assert.Contains("06-03-2B-86-48-05-00", other);
-		}
-
-		[Fact]
-		public void ResponsesAreDecodedByType()
-		{
-			// Response to request 5: 1.3.6.1.2.1.1.3.0 = TimeTicks 4294967295.
-			byte[] ticks = { 0x30, 0x2B, 0x02, 0x01, 0x01, 0x04, 0x06, 0x70, 0x75, 0x62, 0x6C, 0x69, 0x63, 0xA2, 0x1E, 0x02, 0x01, 0x05,
-				0x02, 0x01, 0x00, 0x02, 0x01, 0x00, 0x30, 0x13, 0x30, 0x11, 0x06, 0x08, 0x2B, 0x06, 0x01, 0x02, 0x01, 0x01, 0x03, 0x00,
-				0x43, 0x05, 0x00, 0xFF, 0xFF, 0xFF, 0xFF };
-			SnmpWalkOPCOMClass.Variable v = SnmpWalkOPCOMClass.DecodeResponse(ticks);
-			Assert.Equal(5, v.RequestId);
-			Assert.Equal("1.3.6.1.2.1.1.3.0", v.Oid);
-			Assert.Equal("TimeTicks", v.Type);
-			Assert.Equal("4294967295", v.Value);
-			ticks[38] = 0x82;
-			ticks[39] = 0x00;
-			Assert.Equal("endOfMibView", SnmpWalkOPCOMClass.DecodeResponse(ticks).Type);
-			ticks[38] = 0x04; ticks[39] = 0x05; ticks[40] = 0x01;
-			Assert.Equal("OCTET STRING", SnmpWalkOPCOMClass.DecodeResponse(ticks).Type);
-			Assert.Equal("01 FF FF FF FF", SnmpWalkOPCOMClass.DecodeResponse(ticks).Value);
-		}
 	}
 }

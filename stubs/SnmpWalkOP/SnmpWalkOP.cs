@@ -114,7 +114,7 @@ namespace SNMPWALKOPLib
 		/// <summary>
 		/// Orders OIDs arc by arc as numbers.
 		/// </summary>
-		public static int CompareOids(string a, string b)
+		private static int CompareOids(string a, string b)
 		{
 			string[] x = a.Split('.'), y = b.Split('.');
 			for (int i = 0; i < Math.Min(x.Length, y.Length); i++)
@@ -145,7 +145,7 @@ namespace SNMPWALKOPLib
 		/// The name of each arc the MIB knows, numbers for the rest; below mib-2 the path starts under
 		/// mib-2, e.g. 1.3.6.1.2.1.2.2.1.2.10 gives interfaces.ifTable.ifEntry.ifDescr.10.
 		/// </summary>
-		public string Name(string strOid)
+		private string Name(string strOid)
 		{
 			string[] arcs = strOid.Split('.');
 			StringBuilder name = new StringBuilder();
@@ -219,14 +219,14 @@ namespace SNMPWALKOPLib
 		/// <summary>
 		/// SNMP message: version (0 = v1, 1 = v2c), community and a GetNext PDU for one OID.
 		/// </summary>
-		public static byte[] EncodeGetNext(int nVersion, string strCommunity, int nRequestId, string strOid)
+		private static byte[] EncodeGetNext(int nVersion, string strCommunity, int nRequestId, string strOid)
 		{
 			byte[] varbind = Tlv(0x30, Concat(Oid(strOid), new byte[] { 0x05, 0x00 }));
 			byte[] pdu = Tlv(0xA1, Concat(Integer(nRequestId), Integer(0), Integer(0), Tlv(0x30, varbind)));
 			return Tlv(0x30, Concat(Integer(nVersion), Tlv(0x04, Encoding.ASCII.GetBytes(strCommunity)), pdu));
 		}
 
-		public class Variable
+		private class Variable
 		{
 			public int RequestId;
 			public int ErrorStatus;
@@ -277,7 +277,7 @@ namespace SNMPWALKOPLib
 		/// <summary>
 		/// Reads the request id, error status and first variable of a Response PDU.
 		/// </summary>
-		public static Variable DecodeResponse(byte[] data)
+		private static Variable DecodeResponse(byte[] data)
 		{
 			Variable v = new Variable();
 			int pos = 0, tag, len;
