@@ -62,13 +62,16 @@ namespace Tests
 		[Fact]
 		public void InstallhelpWritesTheMailSettingsForTheGlobalUser()
 		{
-			Groups groups = new Groups();
-			long userId = groups.AddUser();
-			groups.SaveUpdates();
+			// the global user the shipped alerting options name is in the shipped users
+			XmlDocument shipped = new XmlDocument();
+			shipped.Load(Home + "/Data/toolcfg_alertingoptions.xml");
+			long userId = Convert.ToInt64(shipped.SelectSingleNode("//GlobalUserId").InnerText);
 			AlertingOptions options = new AlertingOptions();
 			options.SetProperty("GlobalUserId", userId.ToString());
 			options.SaveUpdates();
+			long users = new Groups().UsersCount;
 
+			Assert.Equal(0, Run("installhelp.exe", "-to:first@localhost", () => false));
 			int rc = Run("installhelp.exe", "-mailserver:127.0.0.1 -port:2525 -from:nsm@localhost -to:admin@localhost " +
 				"-requiresauth:1 -smtpuser:bob -smtppass:secret -secauth:0", () => false);
 
@@ -78,7 +81,8 @@ namespace Tests
 			Assert.Equal("127.0.0.1", options.GetMailServerProperty("ServerName"));
 			Assert.Equal("2525", options.GetMailServerProperty("Port"));
 			Assert.Equal("bob", options.GetMailServerProperty("Username"));
-			groups = new Groups();
+			Groups groups = new Groups();
+			Assert.Equal(users, groups.UsersCount);
 			Assert.True(groups.MoveToUserById(userId));
 			Assert.Equal("admin@localhost", groups.GetUserProperty("EmailAddress"));
 			NsmStorage storage = new NsmStorage();
