@@ -279,6 +279,12 @@ namespace Tests
 		[Fact]
 		public void UnixDiskSpaceIsStoredInTheFirstUnit()
 		{
+			// the page's first values make a check with a name and a size
+			long firstId = Create("unixdiskspace", null);
+			Rules first = new Rules();
+			Assert.True(first.MoveToRuleById(firstId));
+			Assert.NotEqual("", first.GetRuleProperty("Name"));
+			Assert.Equal("512000", first.GetCheckProperty("argument2"));
 			long id = Create("unixdiskspace", p =>
 			{
 				C<TextBox>(p, "edSize").Text = "3";

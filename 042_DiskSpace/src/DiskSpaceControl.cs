@@ -516,7 +516,10 @@ namespace DiskSpace
 						// _ScriptFile is set only when the check type is found. While it stays
 						// null, saving skips the scriptfile property.
 						if (types.MoveCheckTypeByName(_CheckType) != 0)
+						{
 							_ScriptFile = types.GetInitProperty("scriptfile");
+							edSize.Text = types.GetInitProperty("argument2");
+						}
 
 						rbMinFreeSpace.Checked = true;
 						// DropDown lets the user type a partition that is not listed, which is why
