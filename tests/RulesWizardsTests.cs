@@ -183,6 +183,12 @@ namespace Tests
 				C<Button>(dlg, "btnNext").PerformClick();
 				AddComputer(dlg, "a" + tag);
 				AddComputer(dlg, "b" + tag);
+				// New folder twice: one folder, aimed at the first computer
+				for (int i = 0; i < 2; i++)
+				{
+					C<TextBox>(dlg, "edNewFolder").Text = "New" + tag;
+					C<Button>(dlg, "btnNewFolder").PerformClick();
+				}
 				ComboBox folders = C<ComboBox>(dlg, "cbFolder");
 				foreach (object item in folders.Items)
 					if (item.ToString() == "Wizard" + tag)
@@ -190,6 +196,12 @@ namespace Tests
 				C<Button>(dlg, "btnFinish").PerformClick();
 			});
 			Assert.Empty(boxes);
+			Folders all = new Folders();
+			ArrayList made = new ArrayList();
+			for (long id = all.MoveFirstFolder(-1); id != 0; id = all.MoveNextFolder())
+				if (all.GetFolderProperty("Name") == "New" + tag)
+					made.Add(all.GetFolderProperty("TargetComputer"));
+			Assert.Equal(new object[] { "a" + tag }, made.ToArray());
 
 			Rules rules = new Rules();
 			rules.FilterFolderId = folder;

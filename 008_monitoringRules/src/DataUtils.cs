@@ -96,7 +96,7 @@ namespace monitoringRules
 					
 					// Fills the name, description and every settings group from the defaults, and
 					// this must happen before parentid is set.
-					SetFoldersDefaultValues(folderName, "", crmiFolder,	crmiFolderDefaults, newFolderId);
+					SetFoldersDefaultValues(folderName, targetHost, crmiFolder,	crmiFolderDefaults, newFolderId);
 					//	Make new folder instantly at the root
 					crmiFolder.SetFolderAttribute("parentid", "0");
 				}
