@@ -135,6 +135,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void RetrieveOnAHostOfTheHistoryTurnsIntoAnEnabledStop()
+		{
+			SNMPWalkUIPluginControl control = new SNMPWalkUIPluginControl();
+			using (Form form = new Form())
+			{
+				form.Controls.Add(control);
+				form.Show();
+				ComboBox host = Hidden.Field<ComboBox>(control, "cmbIP");
+				Button retrieve = Hidden.Field<Button>(control, "btnSNMPWalkUI");
+				host.Items.Insert(0, "127.0.0.1");
+				host.Text = "127.0.0.1";
+				Hidden.Field<TextBox>(control, "edObject").Text = "1.3.6";
+				retrieve.PerformClick();
+				Assert.Equal("&Stop", retrieve.Text);
+				Application.DoEvents();
+				Assert.True(retrieve.Enabled);
+				retrieve.PerformClick();
+				for (int i = 0; i < 100 && retrieve.Text != "&Retrieve"; i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(100);
+				}
+				Assert.Equal("&Retrieve", retrieve.Text);
+			}
+		}
+
+		[Fact]
 		public void ResultsSortByTheClickedColumn()
 		{
 			SNMPWalkUIPluginControl control = new SNMPWalkUIPluginControl();

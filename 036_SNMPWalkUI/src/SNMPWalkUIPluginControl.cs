@@ -1011,6 +1011,9 @@ namespace SNMPWalkUI
                 m_thThreadContainer.OnData += new SNMPWalkUI.SnmpWalkThreadContainer.OnDataDelegate(this.thObjectThread_Data); 
 
                 UIDisable();
+                // Moving the host to the top of the history can empty the text for a moment,
+                // which disables the button through cmbIP_TextChanged: Stop stays enabled.
+                btnSNMPWalkUI.Enabled = true;
                 // Set before the thread starts, so a second click takes the stop branch.
                 m_bThreadWorking = true;
                 _resultsList.Clear();
