@@ -92,6 +92,34 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SelectedToolHasTheStatusBarAndItsMenuAsItIsWhenTheMenuOpens()
+		{
+			using (mainForm form = new mainForm())
+			{
+				FrameworkComm comm = new FrameworkComm();
+				comm.formMain = form;
+				FrameworkPlugin plugin = comm.AddPlugin("traceroute", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TracerouteUI.dll"), "");
+				TreeNode node = new TreeNode("Traceroute");
+				plugin.TreeNode = node;
+				node.Tag = plugin;
+				form.toolsTree.Nodes.Add(node);
+				form.toolsTree.Nodes.Add("Another tool");
+				form.Show();
+				form.toolsTree.SelectedNode = form.toolsTree.Nodes[1];
+				comm.SetStatuBarText(plugin.Instance, 1, "2 folders, 0 checks");
+
+				form.toolsTree.SelectedNode = node;
+				Assert.Equal("", form.statusBarMain.Panels[1].Text);
+				ContextMenu menu = form.toolsTree.ContextMenu;
+				Hidden.Call(form, "contextMenuTree_Popup", menu, EventArgs.Empty);
+				Assert.Equal("Hide options area", menu.MenuItems[0].Text);
+				menu.MenuItems[0].PerformClick();
+				Hidden.Call(form, "contextMenuTree_Popup", menu, EventArgs.Empty);
+				Assert.Equal("Show options area", menu.MenuItems[0].Text);
+			}
+		}
+
+		[Fact]
 		public void UpdateCheckReportsTheBuildTheServerNames()
 		{
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);

@@ -104,6 +104,7 @@ namespace Framework
 			// 
 			this.toolsTree.AllowDrop = true;
 			this.toolsTree.ContextMenu = this.contextMenuTree;
+			this.contextMenuTree.Popup += new System.EventHandler(this.contextMenuTree_Popup);
 			this.toolsTree.Dock = System.Windows.Forms.DockStyle.Left;
 			this.toolsTree.HideSelection = false;
 			this.toolsTree.ImageList = this.imageListMain;
@@ -338,6 +339,9 @@ namespace Framework
 					panelTool.Controls.Add(control);
 				}
 			}
+			// The new tool writes its own status; the previous tool's texts go.
+			foreach (StatusBarPanel panel in statusBarMain.Panels)
+				panel.Text = "";
 			if (plugin != null)
 				plugin.Instance.OnRequest(null, "refreshInfo", plugin.PluginID);
 
@@ -353,6 +357,20 @@ namespace Framework
 			if (_ContextMenuActions != null)
 				_ContextMenuActions.OnUpdate += new EventOnUpdate(actions_OnUpdate);
 			BuildActions();
+		}
+
+		private void contextMenuTree_Popup(object sender, System.EventArgs e)
+		{
+			// A tool's menu follows its state (Show/Hide options area): it is read when it opens.
+			FrameworkPlugin plugin = toolsTree.SelectedNode == null ? null : toolsTree.SelectedNode.Tag as FrameworkPlugin;
+			if (_ContextMenuActions != null)
+				_ContextMenuActions.OnUpdate -= new EventOnUpdate(actions_OnUpdate);
+			_ContextMenuActions = plugin == null ? null : plugin.Instance.ContextMenuActions;
+			if (_ContextMenuActions != null)
+				_ContextMenuActions.OnUpdate += new EventOnUpdate(actions_OnUpdate);
+			contextMenuTree.MenuItems.Clear();
+			if (_ContextMenuActions != null)
+				AddMenuItems(contextMenuTree.MenuItems, _ContextMenuActions);
 		}
 
 		private void toolsTree_MouseDown(object sender, MouseEventArgs e)
