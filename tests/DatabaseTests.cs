@@ -163,6 +163,12 @@ namespace Tests
 			Assert.Equal("1|46000.25|Mail sent|0", Db("SELECT CHECKID || '|' || [DATETIME] || '|' || DESCRIPTION || '|' || COMPUTERID FROM ACTIONS"));
 			Assert.Equal("1", Db("SELECT COUNT(*) FROM ACTIONS"));
 			Assert.Equal("1|46001.5|7|Disk full", Db("SELECT CHECKID || '|' || [DATETIME] || '|' || STATID || '|' || EXPLANATION FROM STATUSCHANGES"));
+
+			// beside the installation's connection file, which names the home's own database
+			File.Copy(Path.Combine(Bin, "Data/nsmdatabase.dta"), Path.Combine(old, "nsmdatabase.dta"));
+			Sql(old, "INSERT INTO ACTIONS VALUES (2, 46002, 'Mail sent again', 3)");
+			Assert.Equal(Constants.SUCCESS, new Import().ImportTables(old, _Home));
+			Assert.Equal("2", Db("SELECT COUNT(*) FROM ACTIONS"));
 		}
 
 		[Fact]

@@ -1114,8 +1114,9 @@ namespace ImportExp
 				nPos += DATA_SOURCE.Length;
 				string[] parts = connectionString.Substring(nPos).Split(";".ToCharArray());
 
+				// |DataDirectory| is the home folder, as the database connection reads it.
 				if(parts.Length > 0)
-					return parts[0].Replace(@"\\", "\\").Trim("\\".ToCharArray());
+					return parts[0].Replace("|DataDirectory|", (AppDomain.CurrentDomain.GetData("DataDirectory") as string ?? AppDomain.CurrentDomain.BaseDirectory).TrimEnd('/', '\\')).Replace(@"\\", "\\").Trim("\\".ToCharArray());
 			}
 			return "";
 		}
