@@ -20,9 +20,7 @@ namespace monitoringRules
   /// The other names are the spellings callers use for the same three states.
   /// </summary>
   public enum EditState {New, Edit, EditMultiple,
-    NEW = New, Create = New,
-    EDIT = Edit, Modify = Edit, ModeSingleEdit = Edit, Update = Edit, Open = Edit, Clone = Edit,
-    Edit_Multiple = EditMultiple, ModeMultiEdit = EditMultiple};
+    NEW = New, EDIT = Edit, Update = Edit, Clone = Edit, Edit_Multiple = EditMultiple};
 
   /// <summary>Handlers receive the whole dialog so they can read every setting from it.</summary>
   public delegate void SaveSettings(FolderProperties dlgFolderProperties);

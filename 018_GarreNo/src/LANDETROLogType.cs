@@ -24,7 +24,6 @@ namespace GarreNo
 		/// </summary>
 		gfilogInformation,
 		// Other spellings used by callers, each one of the three levels by its meaning.
-		CRITICAL = gfilogError,
 		DEBUG = gfilogInformation,
 		Debug = gfilogInformation,
 		DiagnosticsStart = gfilogInformation,
@@ -41,13 +40,10 @@ namespace GarreNo
 		Level3 = gfilogInformation,
 		Log_Info = gfilogInformation,
 		Serious = gfilogError,
-		Trace = gfilogInformation,
 		Warning = gfilogWarning,
 		debug = gfilogInformation,
 		detail = gfilogInformation,
 		error = gfilogError,
-		gfidebug = gfilogInformation,
-		gfierror = gfilogError,
 		gfilogtypeError = gfilogError,
 		gfiltDebugInfo = gfilogInformation,
 		kLogDebug = gfilogInformation,
