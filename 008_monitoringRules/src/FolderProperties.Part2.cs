@@ -1,7 +1,7 @@
 /*
- * Second part of the folder dialog's designer code, which the first commit calls but lacks: the end
- * of lblTarget, the folder name and description boxes with their section, and the whole Credentials
- * tab, laid out from the same resources as the other parts, with the handlers written for them.
+ * Second part of the folder dialog's designer code: the end of lblTarget, the folder name and
+ * description boxes with their section, and the whole Credentials tab, laid out from the same
+ * resources as the other parts, with their handlers.
  */
 using System;
 using System.Resources;
