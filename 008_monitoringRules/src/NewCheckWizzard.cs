@@ -203,33 +203,12 @@ namespace monitoringRules
 		private void NewCheckWizzard_Load(object sender, System.EventArgs e)
 		{
 			_CheckTypes = new CheckTypes();
-			CheckTypesCategory root = _CheckTypes.RootCategory;
-			for (CheckTypesCategory cat = root.MoveFirstChild(); cat != null; cat = root.MoveNextChild())
-			{
-				// GetAttribute reads the child the cursor is on.
-				TreeNode catNode = treeTypes.Nodes.Add(root.GetAttribute("name"));
-				for (CheckTypesCategory leaf = cat.MoveFirstChild(); leaf != null; leaf = cat.MoveNextChild())
-				{
-					string type = cat.GetAttribute("type");
-					if (_CheckTypes.MoveCheckTypeByName(type) != 0)
-					{
-						TreeNode node = catNode.Nodes.Add(_CheckTypes.GetCheckTypeProperty("CheckName"));
-						node.Tag = type;
-					}
-				}
-			}
+			WalkCheckTypes(_CheckTypes, new CheckTypeFound(AddCheckType));
 			treeTypes.ExpandAll();
 			if (treeTypes.Nodes.Count != 0)
 				treeTypes.Nodes[0].EnsureVisible();
 
-			if (DefaultFolders != null)
-			{
-				foreach (string computer in DefaultFolders)
-				{
-					if (computer != null && computer.Length != 0 && !lstComputers.Items.Contains(computer))
-						lstComputers.Items.Add(computer);
-				}
-			}
+			AddComputers(lstComputers, DefaultFolders);
 
 			cbFolder.Items.Add(new FolderItem(0, Strings.GetString("IDS_WIZ_FOLDER_PER_COMPUTER")));
 			Folders folders = new Folders(_CrmiFolders);
@@ -243,6 +222,44 @@ namespace monitoringRules
 				cbFolder.SelectedIndex = 0;
 
 			ShowStep(0);
+		}
+
+		/// <summary>
+		/// A category's node, or a check type's node (tagged with the type) under the last category.
+		/// </summary>
+		private void AddCheckType(string category, string type)
+		{
+			if (type == null)
+				treeTypes.Nodes.Add(category);
+			else
+				treeTypes.Nodes[treeTypes.Nodes.Count - 1].Nodes.Add(_CheckTypes.GetCheckTypeProperty("CheckName")).Tag = type;
+		}
+
+		/// <summary>
+		/// Told of a category (type null), then of each check type in it, the check types' cursor on
+		/// that type.
+		/// </summary>
+		internal delegate void CheckTypeFound(string category, string type);
+
+		/// <summary>
+		/// Walks the categories and, under each, the check types that the check types know, in the
+		/// order of toolcfg_checktypes.xml. The samples wizard lists its types here too.
+		/// </summary>
+		internal static void WalkCheckTypes(CheckTypes checkTypes, CheckTypeFound found)
+		{
+			CheckTypesCategory root = checkTypes.RootCategory;
+			for (CheckTypesCategory cat = root.MoveFirstChild(); cat != null; cat = root.MoveNextChild())
+			{
+				// GetAttribute reads the child the cursor is on.
+				string category = root.GetAttribute("name");
+				found(category, null);
+				for (CheckTypesCategory leaf = cat.MoveFirstChild(); leaf != null; leaf = cat.MoveNextChild())
+				{
+					string type = cat.GetAttribute("type");
+					if (checkTypes.MoveCheckTypeByName(type) != 0)
+						found(category, type);
+				}
+			}
 		}
 
 		private void NewCheckWizzard_Closed(object sender, System.EventArgs e)
@@ -355,16 +372,35 @@ namespace monitoringRules
 
 		private void btnAddComputer_Click(object sender, System.EventArgs e)
 		{
-			string computer = edComputer.Text.Trim();
-			if (computer.Length != 0 && !lstComputers.Items.Contains(computer))
-				lstComputers.Items.Add(computer);
+			AddComputers(lstComputers, edComputer.Text.Trim());
 			edComputer.Text = "";
 		}
 
 		private void btnRemoveComputer_Click(object sender, System.EventArgs e)
 		{
-			if (lstComputers.SelectedIndex >= 0)
-				lstComputers.Items.RemoveAt(lstComputers.SelectedIndex);
+			RemoveComputer(lstComputers);
+		}
+
+		/// <summary>
+		/// Adds the computers that the list does not hold yet, empty names skipped. The samples
+		/// wizard's list too.
+		/// </summary>
+		internal static void AddComputers(ListBox list, params string[] computers)
+		{
+			if (computers == null)
+				return;
+			foreach (string computer in computers)
+			{
+				if (computer != null && computer.Length != 0 && !list.Items.Contains(computer))
+					list.Items.Add(computer);
+			}
+		}
+
+		/// <summary>Removes the selected computer from the list. The samples wizard's list too.</summary>
+		internal static void RemoveComputer(ListBox list)
+		{
+			if (list.SelectedIndex >= 0)
+				list.Items.RemoveAt(list.SelectedIndex);
 		}
 
 		/// <summary>
@@ -427,16 +463,7 @@ namespace monitoringRules
 				}
 
 				long[] checksIds = _Plugin.AddCheck(computers, foldersIds);
-
-				RuleDefaults defaults = new RuleDefaults();
-				for (int i = 0; i < checksIds.Length; i++)
-				{
-					// The check takes its computer from its folder when the folder aims at it.
-					bool inherit = _CrmiFolders.MoveToFolderById(foldersIds[i]) &&
-						string.Compare(_CrmiFolders.GetFolderProperty("TargetComputer"), computers[i], true) == 0;
-					if (_CrmiRules.MoveToRuleById(checksIds[i]))
-						DataUtils.SetCheckDefaultValues(_CrmiRules, defaults, checksIds[i], computers[i], inherit);
-				}
+				SetDefaults(_CrmiRules, _CrmiFolders, new RuleDefaults(), checksIds, computers, foldersIds);
 				_CrmiRules.SaveUpdates();
 
 				_ComputersList = new ArrayList(computers);
@@ -448,6 +475,22 @@ namespace monitoringRules
 			{
 				GFILog.LogEntry(GFILogType.Error, ex.Message);
 				MessageBox.Show(this, ex.Message, Strings.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+		}
+
+		/// <summary>
+		/// Gives each new check (checksIds[i], made for computers[i] in foldersIds[i]) the check
+		/// defaults. The samples wizard's checks too.
+		/// </summary>
+		internal static void SetDefaults(Rules rules, Folders folders, RuleDefaults defaults, long[] checksIds, string[] computers, long[] foldersIds)
+		{
+			for (int i = 0; i < checksIds.Length; i++)
+			{
+				// The check takes its computer from its folder when the folder aims at it.
+				bool inherit = folders.MoveToFolderById(foldersIds[i]) &&
+					string.Compare(folders.GetFolderProperty("TargetComputer"), computers[i], true) == 0;
+				if (rules.MoveToRuleById(checksIds[i]))
+					DataUtils.SetCheckDefaultValues(rules, defaults, checksIds[i], computers[i], inherit);
 			}
 		}
 	}

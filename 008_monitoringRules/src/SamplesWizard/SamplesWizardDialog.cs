@@ -133,29 +133,17 @@ namespace monitoringRules.SamplesWizard
 		private void SamplesWizardDialog_Load(object sender, System.EventArgs e)
 		{
 			_CheckTypes = new CheckTypes();
-			CheckTypesCategory root = _CheckTypes.RootCategory;
-			for (CheckTypesCategory cat = root.MoveFirstChild(); cat != null; cat = root.MoveNextChild())
-			{
-				// GetAttribute reads the child the cursor is on.
-				string category = root.GetAttribute("name");
-				for (CheckTypesCategory leaf = cat.MoveFirstChild(); leaf != null; leaf = cat.MoveNextChild())
-				{
-					string type = cat.GetAttribute("type");
-					if (_CheckTypes.MoveCheckTypeByName(type) != 0 && SampleDefaults(type).Count != 0)
-					{
-						_Types.Add(type);
-						lstChecks.Items.Add(category + ": " + _CheckTypes.GetCheckTypeProperty("CheckName"));
-					}
-				}
-			}
+			NewCheckWizzard.WalkCheckTypes(_CheckTypes, new NewCheckWizzard.CheckTypeFound(AddCheckType));
+			NewCheckWizzard.AddComputers(lstComputers, DefaultFolders);
+		}
 
-			if (DefaultFolders != null)
+		/// <summary>A check type that has sample defaults, listed after its category.</summary>
+		private void AddCheckType(string category, string type)
+		{
+			if (type != null && SampleDefaults(type).Count != 0)
 			{
-				foreach (string computer in DefaultFolders)
-				{
-					if (computer != null && computer.Length != 0 && !lstComputers.Items.Contains(computer))
-						lstComputers.Items.Add(computer);
-				}
+				_Types.Add(type);
+				lstChecks.Items.Add(category + ": " + _CheckTypes.GetCheckTypeProperty("CheckName"));
 			}
 		}
 
@@ -169,16 +157,13 @@ namespace monitoringRules.SamplesWizard
 
 		private void btnAddComputer_Click(object sender, System.EventArgs e)
 		{
-			string computer = edComputer.Text.Trim();
-			if (computer.Length != 0 && !lstComputers.Items.Contains(computer))
-				lstComputers.Items.Add(computer);
+			NewCheckWizzard.AddComputers(lstComputers, edComputer.Text.Trim());
 			edComputer.Text = "";
 		}
 
 		private void btnRemoveComputer_Click(object sender, System.EventArgs e)
 		{
-			if (lstComputers.SelectedIndex >= 0)
-				lstComputers.Items.RemoveAt(lstComputers.SelectedIndex);
+			NewCheckWizzard.RemoveComputer(lstComputers);
 		}
 
 		private void OnProgress(int status, string text, int percent)
@@ -252,14 +237,7 @@ namespace monitoringRules.SamplesWizard
 			ICheckPlugin plugin = Page(type, CheckEnvironment.PropertyPage, sampleId, rules);
 			rules.DeleteCheck(sampleId);
 
-			long[] checksIds = plugin.AddCheck(computers, foldersIds);
-			for (int i = 0; i < checksIds.Length; i++)
-			{
-				bool inherit = _CrmiFolders.MoveToFolderById(foldersIds[i]) &&
-					string.Compare(_CrmiFolders.GetFolderProperty("TargetComputer"), computers[i], true) == 0;
-				if (checksIds[i] != 0 && rules.MoveToRuleById(checksIds[i]))
-					DataUtils.SetCheckDefaultValues(rules, defaults, checksIds[i], computers[i], inherit);
-			}
+			NewCheckWizzard.SetDefaults(rules, _CrmiFolders, defaults, plugin.AddCheck(computers, foldersIds), computers, foldersIds);
 		}
 
 		/// <summary>The check type's page (its TabPageDll in the home folder), initialized.</summary>
