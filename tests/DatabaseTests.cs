@@ -102,6 +102,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ImpexExportFromTheCommandLineWritesTheExportFile()
+		{
+			string file = Path.Combine(_Root, "export.xml");
+			SmallProgramsTests.Run("impex.exe", "/export /sourceFolder=" + _Source + " /destinationFile=" + file, () => false);
+
+			XmlDocument export = new XmlDocument();
+			export.Load(file);
+			Assert.Equal("SMTP relay", export.SelectSingleNode("nsmexport/Configuration[@Section='Rules']/Rules/Rule/Name").InnerText);
+		}
+
+		[Fact]
 		public void Export_WithoutAConfigurationFile_FailsToOpenIt()
 		{
 			File.Delete(Path.Combine(_Source, "toolcfg_logging.xml"));

@@ -23,7 +23,7 @@ namespace Tests
 		/// Starts "mono program args" in the home folder; waits until it ends or done() holds, then
 		/// ends it (021 waits behind a message box) and returns its exit code, or -999 if ended.
 		/// </summary>
-		static int Run(string program, string args, Func<bool> done)
+		internal static int Run(string program, string args, Func<bool> done)
 		{
 			ProcessStartInfo info = new ProcessStartInfo("mono", program + " " + args);
 			info.WorkingDirectory = Home;
