@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -159,6 +160,38 @@ namespace Tests
 			Assert.Equal("1", saved.GetCheckProperty("SendEmail"));
 			Assert.Equal("1", saved.GetCheckProperty("SSL"));
 			Assert.Equal("admin@localhost", saved.GetCheckProperty("Recipients"));
+		}
+
+		[Fact]
+		public void SmtpTestEmailDialogNeedsARecipientAndGivesTheCheckItsMail()
+		{
+			long id = Create("smtp", null);
+			Rules rules = new Rules();
+			ICheckPlugin page = Open("smtp", id, rules);
+			C<CheckBox>(page, "chkSendEmail").Checked = true;
+			using (Form host = new Form())
+			{
+				host.Controls.Add(page.PluginControl);
+				host.Show();
+				ArrayList boxes = RulesDialogsTests.Driving<SMTP.ConfigureEmailDialog>(() => C<Button>(page, "btnConfigure").PerformClick(),
+					dlg => Hidden.Field<Button>(dlg, "btnOK").PerformClick(),
+					dlg =>
+					{
+						dlg.edTo.Text = " admin@localhost ";
+						dlg.edFrom.Text = "nsm@localhost";
+						dlg.edSubject.Text = "Test";
+						dlg.edMessage.Text = "Hello";
+						Hidden.Field<Button>(dlg, "btnOK").PerformClick();
+					});
+				ResStrings strings = new ResStrings();
+				strings.SetModule("tbsmtp");
+				Assert.Equal(new object[] { strings.GetString("IDS_RECIPIENTS_LIST_EMPTY") }, boxes.ToArray());
+				Rules saved = Save(page, rules, id);
+				Assert.Equal("admin@localhost", saved.GetCheckProperty("Recipients"));
+				Assert.Equal("nsm@localhost", saved.GetCheckProperty("Sender"));
+				Assert.Equal("Test", saved.GetCheckProperty("Subject"));
+				Assert.Equal("Hello", saved.GetCheckProperty("Message"));
+			}
 		}
 
 		[Theory]

@@ -131,7 +131,7 @@ namespace Tests
 		/// pressing a button; when none is left the dialog is cancelled). Message boxes are answered
 		/// OK; their texts are returned.
 		/// </summary>
-		static ArrayList Driving<T>(Action job, params Action<T>[] steps) where T : Form
+		internal static ArrayList Driving<T>(Action job, params Action<T>[] steps) where T : Form
 		{
 			ArrayList texts = new ArrayList();
 			Queue pending = new Queue(steps);
