@@ -407,6 +407,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void FindFolderDialogSelectsTheFolderFoundOrSaysThereIsNone()
+		{
+			// the dialog's owner is the form three parents up, as in the console
+			Panel outer = new Panel(), inner = new Panel();
+			inner.Controls.Add(control);
+			outer.Controls.Add(inner);
+			form.Controls.Add(outer);
+			Show(top);
+			plugin.ToolbarActions.Find("findFolder").DoAction();
+			FindFolderDialog dlg = Field<FindFolderDialog>(control, "_DlgFindFolder");
+			Field<TextBox>(dlg, "txtFind").Text = "eb" + tag;
+			Field<Button>(dlg, "btnFindNext").PerformClick();
+			Assert.Equal(new string[] { sub.ToString() }, console.Selected.ToArray());
+
+			Field<CheckBox>(dlg, "chkWholeWord").Checked = true;
+			ArrayList boxes = Answering(DialogResult.OK, () => Field<Button>(dlg, "btnFindNext").PerformClick());
+			Assert.Equal(new object[] { string.Format(Text("IDS_FOLDER_NOT_FOUND"), "eb" + tag) }, boxes.ToArray());
+			dlg.Close();
+		}
+
+		[Fact]
 		public void BackupWritesTheDataIntoOneFile()
 		{
 			string dataFolder = new GlobalConfig().DataFolder;
