@@ -196,6 +196,94 @@ namespace Tests
 			Assert.Equal(new object[] { "PC1" }, failed.ToArray());
 		}
 
+		/// <summary>
+		/// The tool on a shown form with this computer listed and selected, as a scan leaves it.
+		/// </summary>
+		static EnumerateComputersUIPluginControl ToolWithThisComputerSelected(Form form)
+		{
+			EnumerateComputersUIPluginControl tool = new EnumerateComputersUIPluginControl();
+			form.Controls.Add(tool);
+			form.Show();
+			Hidden.Field<ListView>(tool, "lvComputers").Items.Add(Environment.MachineName.ToUpper()).Selected = true;
+			return tool;
+		}
+
+		/// <summary>
+		/// Clicks the menu item; the dialog T it opens is worked by step; the result the thread
+		/// reports afterwards is waited for; the message boxes' texts are returned.
+		/// </summary>
+		static ArrayList Choose<T>(EnumerateComputersUIPluginControl tool, string menuItem, Action<T> step) where T : Form
+		{
+			return RulesDialogsTests.Driving<T>(delegate
+			{
+				Hidden.Field<MenuItem>(tool, menuItem).PerformClick();
+				for (int i = 0; i < 60; i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(50);
+				}
+			}, step);
+		}
+
+		static string Text(string id)
+		{
+			nsmcrmi.ResStrings strings = new nsmcrmi.ResStrings();
+			strings.SetModule("plenumeratecomputersui");
+			return strings.GetString(id);
+		}
+
+		[Fact]
+		public void MessageDialogSendsItsTextFromItsSenderToTheSelectedComputers()
+		{
+			TextWriter stderr = Console.Error;
+			StringWriter received = new StringWriter();
+			using (Form form = new Form())
+			{
+				EnumerateComputersUIPluginControl tool = ToolWithThisComputerSelected(form);
+				Console.SetError(received);
+				ArrayList boxes;
+				try
+				{
+					boxes = Choose<MessageDlg>(tool, "mniSendMessage", dlg =>
+					{
+						dlg.edMessage.Text = " hello ";
+						dlg.edSender.Text = "admin";
+						dlg.AcceptButton.PerformClick();
+					});
+				}
+				finally
+				{
+					Console.SetError(stderr);
+				}
+				Assert.Equal(new object[] { Text("IDS_MessageSuccessfullySent") }, boxes.ToArray());
+				Assert.StartsWith("Message from admin to " + Environment.MachineName.ToUpper() + " on ", received.ToString());
+				Assert.EndsWith(": hello", received.ToString().Trim());
+			}
+		}
+
+		[Fact]
+		public void ShutdownDialogAsksForARestartAndNamesTheComputersThatRefused()
+		{
+			using (Form form = new Form())
+			{
+				EnumerateComputersUIPluginControl tool = ToolWithThisComputerSelected(form);
+				ArrayList boxes = Choose<ShutdownDlg>(tool, "mniShoudown", dlg =>
+				{
+					dlg.ckReboot.Checked = true;
+					dlg.AcceptButton.PerformClick();
+				});
+				Assert.Equal(new object[] { Text("IDS_CouldNotRebootPC") + "\n " + Environment.MachineName.ToUpper() }, boxes.ToArray());
+
+				// a timeout that is no number sends nothing
+				boxes = Choose<ShutdownDlg>(tool, "mniShoudown", dlg =>
+				{
+					dlg.edTimeout.Text = "soon";
+					dlg.AcceptButton.PerformClick();
+				});
+				Assert.Empty(boxes);
+			}
+		}
+
 		[Fact]
 		public void FilterTellsWindowsVersionsAndServicesApart()
 		{
