@@ -219,6 +219,16 @@ namespace Tests
 			Assert.Equal("mx" + tag, folders.GetFolderProperty("TargetComputer"));
 			Assert.Equal("admin", folders.GetFolderProperty("AlternativeUser"));
 			Assert.Equal("000100000000000000000000", folders.GetFolderProperty("Day2"));
+
+			// the next new folder takes its hours from the defaults, not from the folder before it
+			Driving<FolderProperties>(delegate { control.OnNewFolder(null); }, delegate (FolderProperties dlg)
+			{
+				Box(dlg, "edFolderName").Text = "Next" + tag;
+				Press(dlg, "okButton");
+			});
+			folders = new Folders();
+			Assert.True(folders.MoveToFolderByNameInFolder("Next" + tag, top) > 0);
+			Assert.Equal(new string('0', 24), folders.GetFolderProperty("Day2"));
 		}
 
 		[Fact]
