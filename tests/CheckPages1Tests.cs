@@ -1,10 +1,9 @@
 using System;
-using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using CommInterface;
 using nsmcrmi;
 using Xunit;
+using static Tests.Helpers;
 
 namespace Tests
 {
@@ -15,57 +14,6 @@ namespace Tests
 	/// </summary>
 	public class CheckPages1Tests
 	{
-		static ICheckPlugin Page(string type, CheckEnvironment env, long id, Rules rules)
-		{
-			CheckTypes types = new CheckTypes();
-			Assert.NotEqual(0, types.MoveCheckTypeByName(type));
-			Assembly asm = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, types.GetCheckTypeProperty("TabPageDll")));
-			foreach (Type t in asm.GetTypes())
-				if (t.IsPublic && !t.IsAbstract && t.GetInterface("CommInterface.ICheckPlugin", true) != null)
-				{
-					ICheckPlugin page = (ICheckPlugin)Activator.CreateInstance(t);
-					page.Initialize(env, type, id, rules, types);
-					return page;
-				}
-			return null;
-		}
-
-		static T C<T>(ICheckPlugin page, string name) where T : Control
-		{
-			return (T)page.PluginControl.Controls.Find(name, true)[0];
-		}
-
-		/// <summary>New check wizard: the page's AddCheck makes the check; its id is returned.</summary>
-		static long Create(string type, Action<ICheckPlugin> change)
-		{
-			Rules rules = new Rules();
-			ICheckPlugin page = Page(type, CheckEnvironment.NewCheckWizzard, 0, rules);
-			if (change != null)
-				change(page);
-			Assert.True(page.ValidateData(true));
-			long id = page.AddCheck(new string[] { "127.0.0.1" }, new long[] { 0 })[0];
-			Assert.NotEqual(0, id);
-			rules.SaveUpdates();
-			return id;
-		}
-
-		/// <summary>Check properties: the page opened on the stored check.</summary>
-		static ICheckPlugin Open(string type, long id, Rules rules)
-		{
-			return Page(type, CheckEnvironment.PropertyPage, id, rules);
-		}
-
-		/// <summary>OK in check properties: validate, the page's Save, then the rules file.</summary>
-		static Rules Save(ICheckPlugin page, Rules rules, long id)
-		{
-			Assert.True(page.ValidateData(true));
-			page.Save();
-			rules.SaveUpdates();
-			Rules saved = new Rules();
-			Assert.True(saved.MoveToRuleById(id));
-			return saved;
-		}
-
 		[Fact]
 		public void ExchangeVersionIsCreatedShownAndSaved()
 		{

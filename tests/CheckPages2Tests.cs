@@ -1,10 +1,10 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using CommInterface;
 using nsmcrmi;
 using Xunit;
+using static Tests.Helpers;
 
 namespace Tests
 {
@@ -15,62 +15,9 @@ namespace Tests
 	/// </summary>
 	public class CheckPages2Tests
 	{
-		static ICheckPlugin Page(string type, CheckEnvironment env, long id, Rules rules)
-		{
-			CheckTypes types = new CheckTypes();
-			Assert.NotEqual(0, types.MoveCheckTypeByName(type));
-			Assembly asm = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, types.GetCheckTypeProperty("TabPageDll")));
-			foreach (Type t in asm.GetTypes())
-				if (t.IsPublic && !t.IsAbstract && t.GetInterface("CommInterface.ICheckPlugin", true) != null)
-				{
-					ICheckPlugin page = (ICheckPlugin)Activator.CreateInstance(t);
-					page.Initialize(env, type, id, rules, types);
-					return page;
-				}
-			return null;
-		}
-
-		static T C<T>(ICheckPlugin page, string name) where T : Control
-		{
-			return (T)page.PluginControl.Controls.Find(name, true)[0];
-		}
-
 		static void Set(ICheckPlugin page, string name, string text)
 		{
 			C<Control>(page, name).Text = text;
-		}
-
-		/// <summary>New check wizard: AddCheck makes the check on 127.0.0.1; the rule is returned.</summary>
-		static Rules Create(string type, Action<ICheckPlugin> change, out long id)
-		{
-			Rules rules = new Rules();
-			ICheckPlugin page = Page(type, CheckEnvironment.NewCheckWizzard, 0, rules);
-			change(page);
-			Assert.True(page.ValidateData(true));
-			id = page.AddCheck(new string[] { "127.0.0.1" }, new long[] { 0 })[0];
-			rules.SaveUpdates();
-			rules = new Rules();
-			Assert.True(rules.MoveToRuleById(id));
-			Assert.Equal(type, rules.GetRuleAttribute("type"));
-			return rules;
-		}
-
-		/// <summary>Check properties: the page opened on the stored check.</summary>
-		static ICheckPlugin Open(string type, long id, out Rules rules)
-		{
-			rules = new Rules();
-			return Page(type, CheckEnvironment.PropertyPage, id, rules);
-		}
-
-		/// <summary>OK: the page validates, saves into the host's Rules, the host writes the file.</summary>
-		static Rules Save(ICheckPlugin page, Rules rules, long id)
-		{
-			Assert.True(page.ValidateData(true));
-			page.Save();
-			rules.SaveUpdates();
-			Rules saved = new Rules();
-			Assert.True(saved.MoveToRuleById(id));
-			return saved;
 		}
 
 		static string TempFile(string ext)

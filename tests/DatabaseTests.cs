@@ -2,8 +2,8 @@ using System;
 using System.IO;
 using System.Xml;
 using ImportExp;
-using Mono.Data.Sqlite;
 using Xunit;
+using static Tests.Helpers;
 
 namespace Tests
 {
@@ -53,32 +53,9 @@ namespace Tests
 			Directory.Delete(_Root, true);
 		}
 
-		private static void MakeDatabase(string folder)
+		private string Db(string sql, params object[] values)
 		{
-			Directory.CreateDirectory(folder);
-			using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(folder, "rulestat.mdb")))
-			{
-				db.Open();
-				SqliteCommand command = db.CreateCommand();
-				command.CommandText = File.ReadAllText(Path.Combine(Bin, "Db/rulestat.sql"));
-				command.ExecuteNonQuery();
-			}
-		}
-
-		private string Sql(string folder, string sql)
-		{
-			using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(folder, "rulestat.mdb")))
-			{
-				db.Open();
-				SqliteCommand command = db.CreateCommand();
-				command.CommandText = sql;
-				return Convert.ToString(command.ExecuteScalar());
-			}
-		}
-
-		private string Db(string sql)
-		{
-			return Sql(Path.Combine(_Home, "Db"), sql);
+			return Sql(Path.Combine(_Home, "Db"), sql, values);
 		}
 
 		private string ExportFile()
@@ -113,17 +90,17 @@ namespace Tests
 		public void Import_BehindTheRefusingLicence_WritesOptionsAndFoldersButNoChecks()
 		{
 			string file = ExportFile();
-			Db("INSERT INTO COMPUTERS (NAME) VALUES ('another computer')");
-			Db("INSERT INTO CHECKS (CHECKID, CHECKNAME, COMPUTERID) VALUES (7, 'elsewhere', 1)");
+			Db("INSERT INTO COMPUTERS (NAME) VALUES (@p0)", "another computer");
+			Db("INSERT INTO CHECKS (CHECKID, CHECKNAME, COMPUTERID) VALUES (@p0, @p1, @p2)", 7, "elsewhere", 1);
 
 			int result = new Import().ImportData(file, _Home);
 
 			Assert.Equal(Constants.RULES_AMOUNT_EXCEEDED, result);
-			string computer = Db("SELECT COMPUTERID FROM COMPUTERS WHERE NAME = '" + Environment.MachineName + "'");
+			string computer = Db("SELECT COMPUTERID FROM COMPUTERS WHERE NAME = @p0", Environment.MachineName);
 			Assert.Equal("2", computer);
-			Assert.Equal("Servers,Mail", Db("SELECT group_concat(FOLDERNAME) FROM (SELECT FOLDERNAME FROM FOLDERS WHERE COMPUTERID = 2 ORDER BY FOLDERID)"));
-			Assert.Equal("0", Db("SELECT COUNT(*) FROM CHECKS WHERE COMPUTERID = 2"));
-			Assert.Equal("elsewhere", Db("SELECT CHECKNAME FROM CHECKS WHERE COMPUTERID = 1"));
+			Assert.Equal("Servers,Mail", Db("SELECT group_concat(FOLDERNAME) FROM (SELECT FOLDERNAME FROM FOLDERS WHERE COMPUTERID = @p0 ORDER BY FOLDERID)", 2));
+			Assert.Equal("0", Db("SELECT COUNT(*) FROM CHECKS WHERE COMPUTERID = @p0", 2));
+			Assert.Equal("elsewhere", Db("SELECT CHECKNAME FROM CHECKS WHERE COMPUTERID = @p0", 1));
 			Assert.False(File.Exists(Path.Combine(_Home, "Data/toolcfg_rules.xml")));
 			XmlDocument folders = new XmlDocument();
 			folders.Load(Path.Combine(_Home, "Data/toolcfg_folders.xml"));
@@ -154,9 +131,9 @@ namespace Tests
 		{
 			string old = Path.Combine(_Root, "old");
 			MakeDatabase(old);
-			Sql(old, "INSERT INTO ACTIONS VALUES (1, 46000.25, 'Mail sent', 3)");
-			Sql(old, "INSERT INTO STATUSCHANGES VALUES (1, 46001.5, 7, 'Disk full', 3)");
-			Db("INSERT INTO ACTIONS VALUES (9, 45000, 'stale', 1)");
+			Sql(old, "INSERT INTO ACTIONS VALUES (@p0, @p1, @p2, @p3)", 1, 46000.25, "Mail sent", 3);
+			Sql(old, "INSERT INTO STATUSCHANGES VALUES (@p0, @p1, @p2, @p3, @p4)", 1, 46001.5, 7, "Disk full", 3);
+			Db("INSERT INTO ACTIONS VALUES (@p0, @p1, @p2, @p3)", 9, 45000.0, "stale", 1);
 
 			Assert.Equal(Constants.SUCCESS, new Import().ImportTables(old, _Home));
 
@@ -176,14 +153,14 @@ namespace Tests
 		[Fact]
 		public void ClearDatabase_DeletesOnlyThisComputersRows()
 		{
-			Db("INSERT INTO COMPUTERS (NAME) VALUES ('" + Environment.MachineName + "')");
-			Db("INSERT INTO COMPUTERS (NAME) VALUES ('another computer')");
-			foreach (string table in new string[] { "CHECKS (CHECKID, COMPUTERID) VALUES (4, ", "FOLDERS (FOLDERID, COMPUTERID) VALUES (4, ",
-				"ACTIONS (CHECKID, COMPUTERID) VALUES (4, ", "STATUSCHANGES (CHECKID, COMPUTERID) VALUES (4, ",
-				"[STATISTICS] (CHECKID, COMPUTERID) VALUES (4, ", "SERVICESTATE ([DATETIME], COMPUTERID) VALUES (4, " })
+			Db("INSERT INTO COMPUTERS (NAME) VALUES (@p0)", Environment.MachineName);
+			Db("INSERT INTO COMPUTERS (NAME) VALUES (@p0)", "another computer");
+			foreach (string table in new string[] { "CHECKS (CHECKID, COMPUTERID)", "FOLDERS (FOLDERID, COMPUTERID)",
+				"ACTIONS (CHECKID, COMPUTERID)", "STATUSCHANGES (CHECKID, COMPUTERID)",
+				"[STATISTICS] (CHECKID, COMPUTERID)", "SERVICESTATE ([DATETIME], COMPUTERID)" })
 			{
-				Db("INSERT INTO " + table + "1)");
-				Db("INSERT INTO " + table + "2)");
+				Db("INSERT INTO " + table + " VALUES (@p0, @p1)", 4, 1);
+				Db("INSERT INTO " + table + " VALUES (@p0, @p1)", 4, 2);
 			}
 
 			Assert.Equal(Constants.SUCCESS, new Import().ClearDatabase(_Home));

@@ -3,12 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using CommInterface;
 using GroupsTool;
 using nsmcrmi;
 using Xunit;
+using static Tests.Helpers;
 using static Tests.Hidden;
 
 namespace Tests
@@ -19,20 +19,6 @@ namespace Tests
 	/// </summary>
 	public class GroupsToolTests : IDisposable
 	{
-		class Recorder : IFramework
-		{
-			public List<string> Requests = new List<string>();
-			public int SendRequest(IPlugin sender, string recipient, string method, bool bringToFront, params object[] list)
-			{
-				Requests.Add(recipient + "/" + method);
-				return 0;
-			}
-			public void SetStatuBarText(IPlugin sender, int nPanelIndex, string status) { }
-			public void AddSubnodes(IPlugin sender, string parentPluginId, string pluginName, string pluginId, Bitmap icon, Bitmap selectedIcon) { }
-			public void RenameNode(string pluginId, string newName) { }
-			public void DeleteNode(string pluginId) { }
-		}
-
 		readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
 		readonly Recorder console = new Recorder();
 		readonly IPlugin plugin = new GroupsToolPlugin();
@@ -77,51 +63,6 @@ namespace Tests
 			ResStrings strings = new ResStrings();
 			strings.SetModule("groupstool");
 			return strings.GetString(id);
-		}
-
-		/// <summary>
-		/// Runs job; each message box it shows has its text recorded and is closed with the next of
-		/// boxAnswers (the last one for the rest), each other dialog is handed to answer.
-		/// </summary>
-		static ArrayList Answering(DialogResult[] boxAnswers, Action job, Action<Form> answer = null)
-		{
-			ArrayList texts = new ArrayList(), answered = new ArrayList();
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				foreach (Form f in new ArrayList(Application.OpenForms))
-				{
-					if (!f.Visible)
-						continue;
-					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-					if (text != null)
-					{
-						texts.Add(text.GetValue(f));
-						f.DialogResult = boxAnswers[Math.Min(texts.Count, boxAnswers.Length) - 1];
-					}
-					else if (answer != null && f.Modal && !answered.Contains(f))
-					{
-						answered.Add(f);
-						answer(f);
-					}
-				}
-			};
-			timer.Start();
-			try
-			{
-				job();
-			}
-			finally
-			{
-				timer.Dispose();
-			}
-			return texts;
-		}
-
-		static ArrayList Answering(DialogResult boxAnswer, Action job, Action<Form> answer = null)
-		{
-			return Answering(new[] { boxAnswer }, job, answer);
 		}
 
 		string[] Row(string name)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using CommInterface;
@@ -11,6 +10,8 @@ using monitoringoptions;
 using nsmcrmi;
 using FrameworkPlugin = Framework.FrameworkPlugin;
 using Xunit;
+using static Tests.Helpers;
+using static Tests.Hidden;
 
 namespace Tests
 {
@@ -60,11 +61,6 @@ namespace Tests
 			return plugin.Instance;
 		}
 
-		static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-		}
-
 		static void Click(object form, string button)
 		{
 			((Button)Field(form, button)).PerformClick();
@@ -80,45 +76,6 @@ namespace Tests
 		static AxSHDocVw.AxWebBrowser Browser(IPlugin plugin)
 		{
 			return (AxSHDocVw.AxWebBrowser)Field(plugin.PluginControl, "webBrowser");
-		}
-
-		/// <summary>
-		/// Runs job; meanwhile each message box is answered OK (its text is returned) and every other
-		/// form it opens is handed to step (never to two steps at once).
-		/// </summary>
-		static ArrayList Driving(Action job, Action<Form> step)
-		{
-			ArrayList texts = new ArrayList();
-			ArrayList stepping = new ArrayList(Application.OpenForms);
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				foreach (Form f in new ArrayList(Application.OpenForms))
-				{
-					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-					if (!f.Visible || stepping.Contains(f))
-						continue;
-					if (text != null)
-					{
-						texts.Add(text.GetValue(f));
-						f.DialogResult = DialogResult.OK;
-						continue;
-					}
-					// Run from the message loop, not in this tick: a dialog the step opens would stop the timer.
-					stepping.Add(f);
-					Form form = f;
-					f.BeginInvoke((MethodInvoker)delegate
-					{
-						try { step(form); }
-						finally { stepping.Remove(form); }
-					});
-				}
-			};
-			timer.Start();
-			try { job(); }
-			finally { timer.Dispose(); }
-			return texts;
 		}
 
 		[Fact]
@@ -145,7 +102,7 @@ namespace Tests
 			int tried = 0;
 			string shown = null;
 
-			ArrayList texts = Driving(delegate { plugin.ToolbarActions.Find("properties").DoAction(); }, delegate(Form f)
+			ArrayList texts = Answering(DialogResult.OK, delegate { plugin.ToolbarActions.Find("properties").DoAction(); }, delegate(Form f)
 			{
 				DlgLicense dlg = (DlgLicense)f;
 				if (shown == null)
@@ -195,7 +152,7 @@ namespace Tests
 			Assert.EndsWith("optionsSummary.html", browser.LocationURL);
 			bool opened = false;
 
-			Driving(delegate
+			Answering(DialogResult.OK, delegate
 			{
 				object none = null;
 				browser.Navigate(Path.Combine(Templates, "properties"), ref none, ref none, ref none, ref none);
@@ -220,7 +177,7 @@ namespace Tests
 			{
 				IPlugin plugin = Load("monitoringoptions.dll", "options");
 				bool filled = false;
-				Driving(delegate { plugin.ToolbarActions.Find("properties").DoAction(); }, delegate(Form f)
+				Answering(DialogResult.OK, delegate { plugin.ToolbarActions.Find("properties").DoAction(); }, delegate(Form f)
 				{
 					AddUserDialog add = f as AddUserDialog;
 					if (add != null)
@@ -283,7 +240,7 @@ namespace Tests
 			long users = new RemoteMonitoringOptions().UsersCount;
 			PropertiesDialog dlg = new PropertiesDialog();
 			int step = 0;
-			ArrayList texts = Driving(delegate { dlg.ShowDialog(); }, delegate(Form f)
+			ArrayList texts = Answering(DialogResult.OK, delegate { dlg.ShowDialog(); }, delegate(Form f)
 			{
 				AddUserDialog add = f as AddUserDialog;
 				if (add != null)

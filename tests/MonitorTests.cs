@@ -2,14 +2,13 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.ServiceProcess;
 using System.Text;
 using System.Windows.Forms;
 using CommInterface;
-using Mono.Data.Sqlite;
 using nsmcrmi;
 using Xunit;
+using static Tests.Helpers;
 using static Tests.Hidden;
 
 namespace Tests
@@ -110,27 +109,16 @@ namespace Tests
 		static string MakeDatabase()
 		{
 			string home = Path.Combine(Path.GetTempPath(), "montests" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(Path.Combine(home, "Db"));
 			AppDomain.CurrentDomain.SetData("DataDirectory", home);
-			Sql(File.ReadAllText(Path.Combine(Bin, "Db/rulestat.sql")) +
-				"INSERT INTO COMPUTERS (COMPUTERID, NAME) VALUES (1, '" + Environment.MachineName + "');" +
-				"INSERT INTO FOLDERS VALUES (1, 'Servers', 0, 1); INSERT INTO FOLDERS VALUES (2, 'Web', 1, 1);" +
-				"INSERT INTO CHECKS VALUES (1, 'Disk C', 1, 1, 3, " + DateTime.Now.ToOADate() + ", 'Free space 40%');" +
-				"INSERT INTO CHECKS VALUES (2, 'CPU', 1, 1, 5, " + DateTime.Now.ToOADate() + ", 'CPU at 85%');" +
-				"INSERT INTO CHECKS VALUES (3, 'HTTP www', 2, 1, 7, " + DateTime.Now.ToOADate() + ", 'No answer');");
+			string db = Path.Combine(home, "Db");
+			Helpers.MakeDatabase(db);
+			Sql(db, "INSERT INTO COMPUTERS (COMPUTERID, NAME) VALUES (@p0, @p1)", 1, Environment.MachineName);
+			Sql(db, "INSERT INTO FOLDERS VALUES (@p0, @p1, @p2, @p3)", 1, "Servers", 0, 1);
+			Sql(db, "INSERT INTO FOLDERS VALUES (@p0, @p1, @p2, @p3)", 2, "Web", 1, 1);
+			Sql(db, "INSERT INTO CHECKS VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)", 1, "Disk C", 1, 1, 3, DateTime.Now.ToOADate(), "Free space 40%");
+			Sql(db, "INSERT INTO CHECKS VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)", 2, "CPU", 1, 1, 5, DateTime.Now.ToOADate(), "CPU at 85%");
+			Sql(db, "INSERT INTO CHECKS VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)", 3, "HTTP www", 2, 1, 7, DateTime.Now.ToOADate(), "No answer");
 			return home;
-		}
-
-		static void Sql(string sql)
-		{
-			string home = (string)AppDomain.CurrentDomain.GetData("DataDirectory");
-			using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(home, "Db/rulestat.mdb")))
-			{
-				db.Open();
-				SqliteCommand command = db.CreateCommand();
-				command.CommandText = sql;
-				command.ExecuteNonQuery();
-			}
 		}
 
 		static void WaitFor(Func<bool> done, int seconds)
@@ -172,10 +160,9 @@ namespace Tests
 					Assert.Equal(Color.FromArgb(244, 244, 244).ToArgb(), list.Items[0].BackColor.ToArgb());
 					Assert.Equal(Color.FromArgb(255, 240, 240).ToArgb(), list.Items[2].BackColor.ToArgb());
 
-					MethodInfo columnClick = typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
-					columnClick.Invoke(list, new object[] { new ColumnClickEventArgs(1) });
+					Call(list, "OnColumnClick", new ColumnClickEventArgs(1));
 					Assert.Equal("HTTP www|Critical|2", Row(list, 0));
-					columnClick.Invoke(list, new object[] { new ColumnClickEventArgs(1) });
+					Call(list, "OnColumnClick", new ColumnClickEventArgs(1));
 					Assert.Equal("CPU|Warning|1", Row(list, 0));
 
 					chkstatusmon.ComboTree folders = Field<chkstatusmon.ComboTree>(control, "cbFolders");
@@ -183,12 +170,11 @@ namespace Tests
 					Assert.Equal(1, list.VirtualListSize);
 					Assert.Equal("HTTP www|Critical|2", Row(list, 0));
 
-					Sql("UPDATE CHECKS SET STATID = 9, EXPLANATION = 'Unreachable' WHERE CHECKID = 3");
+					Sql(Path.Combine(home, "Db"), "UPDATE CHECKS SET STATID = @p0, EXPLANATION = @p1 WHERE CHECKID = @p2", 9, "Unreachable", 3);
 					// the refresh timer's tick, run as the timer runs it, until the change shows
-					MethodInfo tick = control.GetType().GetMethod("timerRefresh_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
 					WaitFor(() =>
 					{
-						tick.Invoke(control, new object[] { null, EventArgs.Empty });
+						Call(control, "timerRefresh_Tick", null, EventArgs.Empty);
 						return list.VirtualListSize == 1 && list.Items[0].SubItems[1].Text == "Unavailable";
 					}, 15);
 					Assert.Equal("HTTP www|Unavailable|11", Row(list, 0));
@@ -224,7 +210,7 @@ namespace Tests
 					Assert.Equal("CPU|Queued|8", Row(list, 0));
 					Assert.Equal(SystemColors.Window.ToArgb(), list.Items[0].BackColor.ToArgb());
 
-					Sql("UPDATE CHECKS SET [DATETIME] = " + DateTime.Now.AddSeconds(1).ToOADate() + " WHERE CHECKID = 2");
+					Sql(Path.Combine(home, "Db"), "UPDATE CHECKS SET [DATETIME] = @p0 WHERE CHECKID = @p1", DateTime.Now.AddSeconds(1).ToOADate(), 2);
 					control.FillChecksList();
 					Assert.Equal("CPU|Warning|1", Row(list, 0));
 					Assert.Equal("Disk C|Queued|8", Row(list, 1));

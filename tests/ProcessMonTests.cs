@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ProcessMonOP;
 using ProcessMonUI;
 using Xunit;
+using static Tests.Hidden;
 
 namespace Tests
 {
@@ -84,14 +84,11 @@ namespace Tests
 		{
 			using (ProcessMonUI.ProcessMonUI ui = new ProcessMonUI.ProcessMonUI())
 			{
-				Type t = typeof(ProcessMonUI.ProcessMonUI);
-				BindingFlags f = BindingFlags.NonPublic | BindingFlags.Instance;
-				((TextBox)t.GetField("txtWhiteList", f).GetValue(ui)).Text = "bash\r\n Xvfb ";
-				((TextBox)t.GetField("txtBlackList", f).GetValue(ui)).Text = "bash";
-				MethodInfo hide = t.GetMethod("CheckHideProcessesList", f);
-				Assert.True((bool)hide.Invoke(ui, new object[] { "xvfb" }));
-				Assert.False((bool)hide.Invoke(ui, new object[] { "bash" }));
-				Assert.False((bool)hide.Invoke(ui, new object[] { "sleep" }));
+				Field<TextBox>(ui, "txtWhiteList").Text = "bash\r\n Xvfb ";
+				Field<TextBox>(ui, "txtBlackList").Text = "bash";
+				Assert.True((bool)Call(ui, "CheckHideProcessesList", "xvfb"));
+				Assert.False((bool)Call(ui, "CheckHideProcessesList", "bash"));
+				Assert.False((bool)Call(ui, "CheckHideProcessesList", "sleep"));
 			}
 		}
 

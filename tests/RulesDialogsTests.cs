@@ -1,12 +1,11 @@
 using System;
 using System.Collections;
-using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using CommInterface;
 using monitoringRules;
 using nsmcrmi;
 using Xunit;
+using static Tests.Helpers;
 using static Tests.Hidden;
 
 namespace Tests
@@ -17,15 +16,6 @@ namespace Tests
 	/// </summary>
 	public class RulesDialogsTests : IDisposable
 	{
-		class Host : IFramework
-		{
-			public int SendRequest(IPlugin sender, string recipient, string method, bool bringToFront, params object[] list) { return 0; }
-			public void SetStatuBarText(IPlugin sender, int nPanelIndex, string status) { }
-			public void AddSubnodes(IPlugin sender, string parentPluginId, string pluginName, string pluginId, Bitmap icon, Bitmap selectedIcon) { }
-			public void RenameNode(string pluginId, string newName) { }
-			public void DeleteNode(string pluginId) { }
-		}
-
 		readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
 		readonly IPlugin plugin;
 		readonly MonitoringRulesControl control;
@@ -53,7 +43,7 @@ namespace Tests
 			rules.SaveUpdates();
 
 			plugin = new MonitoringRulesPlugin();
-			plugin.Framework = new Host();
+			plugin.Framework = new Recorder();
 			plugin.PluginID = "monChecks";
 			control = (MonitoringRulesControl)plugin.PluginControl;
 			// the dialogs' owner is the form three parents up, as in the console
@@ -93,22 +83,6 @@ namespace Tests
 			return id;
 		}
 
-		static object Field(object o, string name)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				if (f != null)
-					return f.GetValue(o);
-			}
-			throw new MissingFieldException(name);
-		}
-
-		static void SetField(object o, string name, object value)
-		{
-			o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
-		}
-
 		static TextBox Box(Form dlg, string name)
 		{
 			return (TextBox)Field(dlg, name);
@@ -124,57 +98,6 @@ namespace Tests
 			ResStrings strings = new ResStrings();
 			strings.SetModule("monChecks");
 			return strings.GetString(id);
-		}
-
-		/// <summary>
-		/// Runs job; each time a dialog of type T shows, the next step is run on it (a step ends by
-		/// pressing a button; when none is left the dialog is cancelled). Message boxes are answered
-		/// OK; their texts are returned.
-		/// </summary>
-		static ArrayList Driving<T>(Action job, params Action<T>[] steps) where T : Form
-		{
-			ArrayList texts = new ArrayList();
-			Queue pending = new Queue(steps);
-			bool busy = false;
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				foreach (Form f in new ArrayList(Application.OpenForms))
-				{
-					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-					if (text != null && f.Visible)
-					{
-						texts.Add(text.GetValue(f));
-						f.DialogResult = DialogResult.OK;
-					}
-					else if (f is T && f.Visible && !busy)
-					{
-						// run outside the tick, so the timer keeps answering the boxes the step shows
-						busy = true;
-						T dlg = (T)f;
-						Action<T> step = pending.Count > 0 ? (Action<T>)pending.Dequeue() : null;
-						dlg.BeginInvoke((MethodInvoker)delegate
-						{
-							if (step != null)
-								step(dlg);
-							else
-								dlg.DialogResult = DialogResult.Cancel;
-							busy = false;
-						});
-					}
-				}
-			};
-			timer.Start();
-			try
-			{
-				job();
-			}
-			finally
-			{
-				timer.Dispose();
-			}
-			return texts;
 		}
 
 		void Select(params long[] checkIds)

@@ -3,12 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using CommInterface;
 using monitoringRules;
 using nsmcrmi;
 using Xunit;
+using static Tests.Helpers;
 using static Tests.Hidden;
 
 namespace Tests
@@ -20,27 +20,6 @@ namespace Tests
 	/// </summary>
 	public class RulesListTests : IDisposable
 	{
-		/// <summary>
-		/// What the plug-in asks of the console.
-		/// </summary>
-		class Recorder : IFramework
-		{
-			public List<string> Nodes = new List<string>(), Deleted = new List<string>(), Renamed = new List<string>(), Selected = new List<string>();
-			public string[] Panes = new string[3];
-			public int SendRequest(IPlugin sender, string recipient, string method, bool bringToFront, params object[] list)
-			{
-				if (method == "select") Selected.Add(recipient);
-				return 0;
-			}
-			public void SetStatuBarText(IPlugin sender, int nPanelIndex, string status) { Panes[nPanelIndex] = status; }
-			public void AddSubnodes(IPlugin sender, string parentPluginId, string pluginName, string pluginId, Bitmap icon, Bitmap selectedIcon)
-			{
-				Nodes.Add(parentPluginId + "/" + pluginId + "/" + pluginName);
-			}
-			public void RenameNode(string pluginId, string newName) { Renamed.Add(pluginId + "/" + newName); }
-			public void DeleteNode(string pluginId) { Deleted.Add(pluginId); }
-		}
-
 		readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
 		readonly Recorder console = new Recorder();
 		readonly IPlugin plugin;
@@ -99,38 +78,6 @@ namespace Tests
 			rules.SetRuleProperty("TargetComputerGroup", "TargetComputer", host);
 			rules.SetGroupProperty("TargetComputerGroup", "inherited", "0");
 			return id;
-		}
-
-		/// <summary>
-		/// Runs job, answering each message box it shows with answer; returns the boxes' texts.
-		/// </summary>
-		static ArrayList Answering(DialogResult answer, Action job)
-		{
-			ArrayList texts = new ArrayList();
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				foreach (Form f in new ArrayList(Application.OpenForms))
-				{
-					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-					if (text != null && f.Visible)
-					{
-						texts.Add(text.GetValue(f));
-						f.DialogResult = answer;
-					}
-				}
-			};
-			timer.Start();
-			try
-			{
-				job();
-			}
-			finally
-			{
-				timer.Dispose();
-			}
-			return texts;
 		}
 
 		static string Text(string id)
@@ -374,7 +321,7 @@ namespace Tests
 			// No checks at the top, no folder into itself or below itself.
 			Assert.Equal((int)DragDropEffects.None, plugin.OnRequest(null, "DragOver", "monChecks", checks));
 			// Folders are pasted in the consultant edition only: the rules behind that check.
-			control.GetType().GetField("_ConsultantEdition", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, true);
+			SetField(control, "_ConsultantEdition", true);
 			Assert.Equal((int)DragDropEffects.None, control.QueryDrag(sub.ToString(), Dragged(false, new long[0], new long[] { top })));
 			Assert.Equal((int)DragDropEffects.None, control.QueryDrag(top.ToString(), Dragged(false, new long[0], new long[] { top })));
 
@@ -451,7 +398,7 @@ namespace Tests
 			Call(control, "RemoveHost", "srv1" + tag);
 			Call(control, "RemoveHost", "srv1" + tag);
 			Assert.False(hosts.Contains("srv1" + tag));
-			control.GetType().GetField("_MaxHosts", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, hosts.Count);
+			SetField(control, "_MaxHosts", hosts.Count);
 			Assert.True((bool)Call(control, "IsHostAllowed", "web1" + tag));
 			Assert.False((bool)Call(control, "IsHostAllowed", "new" + tag));
 		}

@@ -1,13 +1,12 @@
 using System;
 using System.Collections;
-using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using CommInterface;
 using monitoringRules;
 using nsmcrmi;
 using Xunit;
+using static Tests.Helpers;
 using static Tests.Hidden;
 
 namespace Tests
@@ -19,22 +18,8 @@ namespace Tests
 	/// </summary>
 	public class RulesWizardsTests : IDisposable
 	{
-		class Shell : IFramework
-		{
-			public ArrayList Selected = new ArrayList();
-			public int SendRequest(IPlugin sender, string recipient, string method, bool bringToFront, params object[] list)
-			{
-				if (method == "select") Selected.Add(recipient);
-				return 0;
-			}
-			public void SetStatuBarText(IPlugin sender, int nPanelIndex, string status) { }
-			public void AddSubnodes(IPlugin sender, string parentPluginId, string pluginName, string pluginId, Bitmap icon, Bitmap selectedIcon) { }
-			public void RenameNode(string pluginId, string newName) { }
-			public void DeleteNode(string pluginId) { }
-		}
-
 		readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
-		readonly Shell console = new Shell();
+		readonly Recorder console = new Recorder();
 		readonly IPlugin plugin;
 		readonly MonitoringRulesControl control;
 		readonly Form form = new Form();
@@ -48,98 +33,13 @@ namespace Tests
 			form.Controls.Add(control);
 			form.Show();
 			Application.DoEvents();
-			SetField("_Expired", false);
-			SetField("_MaxHosts", 100);
+			SetField(control, "_Expired", false);
+			SetField(control, "_MaxHosts", 100);
 		}
 
 		public void Dispose()
 		{
 			form.Dispose();
-		}
-
-		void SetField(string name, object value)
-		{
-			control.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, value);
-		}
-
-		static T C<T>(Control parent, string name) where T : Control
-		{
-			return (T)parent.Controls.Find(name, true)[0];
-		}
-
-		/// <summary>
-		/// Runs job; when the dialog T opens, drive works it once; message boxes are answered OK and
-		/// their texts returned.
-		/// </summary>
-		static ArrayList Driving<T>(Action job, Action<T> drive) where T : Form
-		{
-			ArrayList texts = new ArrayList();
-			DateTime driven = DateTime.MinValue;
-			bool running = false;
-			int drives = 0;
-			ArrayList answered = new ArrayList();
-			// A thread timer posts each look to the open forms' own thread: it goes on ticking
-			// inside every modal loop.
-			EventHandler tick = delegate
-			{
-				foreach (Form f in new ArrayList(Application.OpenForms))
-				{
-					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-					if (text != null && f.Visible && !answered.Contains(f))
-					{
-						answered.Add(f);
-						texts.Add(text.GetValue(f));
-						f.DialogResult = DialogResult.OK;
-					}
-					else if (f is T && f.Visible && !running && drives == 3)
-					{
-						// Worked three times and still open: closed, so that the test fails and
-						// does not hang.
-						f.DialogResult = DialogResult.Cancel;
-					}
-					else if (f is T && f.Visible && !running && DateTime.Now - driven > TimeSpan.FromSeconds(3))
-					{
-						drives++;
-						// Worked again if it is still open 3 s after a drive ended: under Mono a
-						// first drive can come before the dialog's Load and be lost.
-						running = true;
-						// Worked after this look, so that later looks answer its message boxes.
-						T dlg = (T)f;
-						f.BeginInvoke((MethodInvoker)delegate
-						{
-							try { drive(dlg); }
-							finally { running = false; driven = DateTime.Now; }
-						});
-					}
-				}
-			};
-			System.Threading.Timer timer = new System.Threading.Timer(delegate
-			{
-				try
-				{
-					foreach (Form f in new ArrayList(Application.OpenForms))
-					{
-						if (f.IsHandleCreated)
-						{
-							f.BeginInvoke(tick, f, EventArgs.Empty);
-							break;
-						}
-					}
-				}
-				catch (Exception)
-				{
-				}
-			}, null, 50, 50);
-			try
-			{
-				job();
-			}
-			finally
-			{
-				timer.Dispose();
-			}
-			Assert.NotEqual(DateTime.MinValue, driven);
-			return texts;
 		}
 
 		static void AddComputer(Form dlg, string computer)

@@ -1,14 +1,13 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using SNMPWALKOPLib;
 using SNMPWalkUI;
 using Xunit;
+using static Tests.Hidden;
 
 namespace Tests
 {
@@ -140,13 +139,11 @@ namespace Tests
 			SNMPWalkUIPluginControl control = new SNMPWalkUIPluginControl();
 			foreach (string s in new[] { "b 2", "a 3", "c 1" })
 				control.thObjectThread_Data(s.Split(' ')[0], s.Split(' ')[1], false);
-			BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
-			MethodInfo click = typeof(SNMPWalkUIPluginControl).GetMethod("lstResults_ColumnClick", hidden);
-			ArrayList results = (ArrayList)typeof(SNMPWalkUIPluginControl).GetField("_resultsList", hidden).GetValue(control);
-			Func<int, string> name = i => (string)results[i].GetType().GetProperty("Name").GetValue(results[i], null);
-			click.Invoke(control, new object[] { null, new ColumnClickEventArgs(1) });
+			ListView list = Field<ListView>(control, "lstResults");
+			Func<int, string> name = i => list.Items[i].Text;
+			Call(list, "OnColumnClick", new ColumnClickEventArgs(1));
 			Assert.Equal("c,b,a", name(0) + "," + name(1) + "," + name(2));
-			click.Invoke(control, new object[] { null, new ColumnClickEventArgs(1) });
+			Call(list, "OnColumnClick", new ColumnClickEventArgs(1));
 			Assert.Equal("a,b,c", name(0) + "," + name(1) + "," + name(2));
 		}
 
