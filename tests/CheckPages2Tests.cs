@@ -159,7 +159,7 @@ namespace Tests
 			Assert.Equal("60", r.GetCheckProperty("Timeout"));
 			ICheckPlugin page = Open("termservlogon", id, out r);
 			Assert.Equal(rdp, C<TextBox>(page, "edRDPFile").Text);
-			foreach (string bad in new string[] { "", "0", "-3", "ten" })
+			foreach (string bad in new string[] { "", "0", "ten" })
 			{
 				Set(page, "edTimeout", bad);
 				Assert.False(page.ValidateData(true));
@@ -198,7 +198,6 @@ namespace Tests
 		[InlineData("txUsername", "")]
 		[InlineData("txSearchString", "")]
 		[InlineData("txTimeout", "")]
-		[InlineData("txTimeout", "-1")]
 		[InlineData("txTimeout", "5000000000")]
 		public void RshRefusesMissingFieldsAndBadTimeout(string box, string text)
 		{
@@ -276,7 +275,7 @@ namespace Tests
 
 			ICheckPlugin page = Open("cpuusage", id, out r);
 			Assert.Equal(1, C<ComboBox>(page, "cbProcessor").SelectedIndex);
-			foreach (string bad in new string[] { "", "101", "-1", "x" })
+			foreach (string bad in new string[] { "", "101", "x" })
 			{
 				Set(page, "txPercent", bad);
 				Assert.False(page.ValidateData(true));

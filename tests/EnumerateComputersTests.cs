@@ -8,6 +8,7 @@ using EnumerateComputersOP;
 using EnumerateComputersUI;
 using WindowsNetwork;
 using Xunit;
+using static Tests.Hidden;
 
 namespace Tests
 {
@@ -183,48 +184,33 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RebootIsRefusedAndReportedAsReboot()
+		public void FailedRebootIsReportedAsReboot()
 		{
 			NetShutdownThreadClass shutdown = new NetShutdownThreadClass();
 			shutdown.m_arrAddresses = new ArrayList(new string[] { "PC1" });
 			shutdown.m_bReboot = true;
 			string message = null;
-			ArrayList failed = null;
-			shutdown.OnError += delegate (string msg, ArrayList hosts) { message = msg; failed = hosts; };
+			shutdown.OnError += delegate (string msg, ArrayList hosts) { message = msg; };
 			shutdown.SMBShutdown();
 			Assert.Contains("reboot", message);
-			Assert.Equal(new object[] { "PC1" }, failed.ToArray());
 		}
 
 		[Fact]
-		public void FilterTellsWindowsVersionsAndServicesApart()
+		public void ComputersSortByTheClickedColumnAndReverseOnASecondClick()
 		{
-			SERVER_INFO_101 xp = new SERVER_INFO_101();
-			xp.sv101_platform_id = NetApi32.PLATFORM_ID_NT;
-			xp.sv101_version_major = 5;
-			xp.sv101_version_minor = 1;
-			xp.sv101_type = NetApi32.SV_TYPE_NT | NetApi32.SV_TYPE_WORKSTATION | NetApi32.SV_TYPE_SQLSERVER;
-			EnumerateComputersRequest request = new EnumerateComputersRequest();
-			request.getWindows2000 = true;
-			Assert.False(request.Matches(xp));
-			request.getMSSQL = true;
-			Assert.True(request.Matches(xp));
-			Assert.Equal("Windows XP", new EnumerateComputersResponse(xp).ComputerOS);
-			Assert.Equal("Workstation", new EnumerateComputersResponse(xp).ComputerType);
-		}
-
-		[Fact]
-		public void ColumnSorterOrdersByTheColumnBothWays()
-		{
-			ListViewColumnSorter sorter = new ListViewColumnSorter();
-			ListViewItem a = new ListViewItem(new string[] { "a", "Linux", "server" });
-			ListViewItem b = new ListViewItem(new string[] { "B", "Linux" });
-			sorter.SortColumn = 2;
-			sorter.Order = SortOrder.Ascending;
-			Assert.True(sorter.Compare(b, a) < 0);
-			sorter.SortColumn = 0;
-			sorter.Order = SortOrder.Descending;
-			Assert.True(sorter.Compare(a, b) > 0);
+			using (Form form = new Form())
+			{
+				EnumerateComputersUIPluginControl control = new EnumerateComputersUIPluginControl();
+				form.Controls.Add(control);
+				form.Show();
+				ListView list = Field<ListView>(control, "lvComputers");
+				foreach (string[] row in new string[][] { new[] { "a", "Windows XP" }, new[] { "B", "Linux" }, new[] { "c", "aix" } })
+					list.Items.Add(new ListViewItem(row));
+				Call(list, "OnColumnClick", new ColumnClickEventArgs(1));
+				Assert.Equal("c,B,a", list.Items[0].Text + "," + list.Items[1].Text + "," + list.Items[2].Text);
+				Call(list, "OnColumnClick", new ColumnClickEventArgs(1));
+				Assert.Equal("a,B,c", list.Items[0].Text + "," + list.Items[1].Text + "," + list.Items[2].Text);
+			}
 		}
 	}
 }

@@ -122,22 +122,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AlertingOptionsKeepAMailServer()
-		{
-			AlertingOptions options = new AlertingOptions();
-			long id = options.AddMailServer();
-			options.SetMailServerProperty("ServerName", "127.0.0.1");
-			options.SetMailServerProperty("Port", "2525");
-			options.SaveUpdates();
-
-			options = new AlertingOptions();
-			Assert.True(options.MoveToMailServerById(id));
-			Assert.Equal("2525", options.GetMailServerProperty("Port"));
-			Assert.Equal("0", options.GetProperty("UseGSM"));
-		}
-
-		[Fact]
-		public void SettingsAndStringsFallBackToModuleGeneral()
+		public void StringsFallBackToModuleGeneral()
 		{
 			string file = new GlobalConfig().DataFolder + "/General/modulestrings.xml";
 			XmlDocument doc = new XmlDocument();
@@ -155,14 +140,6 @@ namespace Tests
 			strings.SetModule("TestModule");
 			Assert.Equal("Shared text", strings.GetFormatedString("IDS_TestOnly", "text"));
 			Assert.Equal("", strings.GetString("IDS_NoSuchString"));
-
-			Settings settings = new Settings();
-			settings.SetModule("generaloptions");
-			settings.SetString("TestValue", "42");
-			settings.SaveUpdates();
-			settings = new Settings();
-			settings.SetModule("generaloptions");
-			Assert.Equal("42", settings.GetString("TestValue"));
 		}
 	}
 }

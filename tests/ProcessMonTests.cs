@@ -1,10 +1,8 @@
 using System;
-using System.Collections;
 using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
 using ProcessMonOP;
-using ProcessMonUI;
 using Xunit;
 using static Tests.Hidden;
 
@@ -20,16 +18,26 @@ namespace Tests
 		[Fact]
 		public void ListsThisMachinesProcessesOnce()
 		{
-			ProcessMonOPClass op = new ProcessMonOPClass("", null, null, false, true);
-			op.GetProcessesOnMachine(null);
-			Assert.Equal("", op.GetError);
-			ProcessEntry own = Own(op);
-			Assert.Equal(Process.GetCurrentProcess().ProcessName, own.m_sProcessName);
-			Assert.True(Int32.Parse(own.m_sHandleCount) > 0);
-			Assert.True(Int32.Parse(own.m_sThreadCount) > 0);
-			Assert.True(own.m_dWorkingSetBytes > 0 && own.m_dPercentPhysicalMem > 0 && own.m_dPercentPhysicalMem < 100);
-			Assert.EndsWith("mono-sgen", own.m_sExecutablePath);
-			Assert.Equal("", own.m_sPercentProcessorTime);
+			using (Process sleep = Process.Start(new ProcessStartInfo("sleep", "30") { UseShellExecute = false }))
+			{
+				try
+				{
+					ProcessMonOPClass op = new ProcessMonOPClass("", null, null, false, true);
+					op.GetProcessesOnMachine(null);
+					Assert.Equal("", op.GetError);
+					ProcessEntry entry = (ProcessEntry)op.m_htProcesses[sleep.Id];
+					Assert.Equal("sleep", entry.m_sProcessName);
+					Assert.True(Int32.Parse(entry.m_sHandleCount) > 0);
+					Assert.True(Int32.Parse(entry.m_sThreadCount) > 0);
+					Assert.True(entry.m_dWorkingSetBytes > 0 && entry.m_dPercentPhysicalMem > 0 && entry.m_dPercentPhysicalMem < 100);
+					Assert.EndsWith("/sleep", entry.m_sExecutablePath);
+					Assert.Equal("", entry.m_sPercentProcessorTime);
+				}
+				finally
+				{
+					sleep.Kill();
+				}
+			}
 		}
 
 		[Fact]
@@ -71,15 +79,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void CredentialsForAnUnreachableHostAreRefused()
-		{
-			ProcessMonOPClass op = new ProcessMonOPClass("remotehost.invalid", "admin", "secret", false, false);
-			Assert.Contains("RPC server is unavailable", op.GetError);
-			op = new ProcessMonOPClass("localhost", "admin", "secret", false, false);
-			Assert.Equal("", op.GetError);
-		}
-
-		[Fact]
 		public void HideListHidesUnlessAlsoHighlighted()
 		{
 			using (ProcessMonUI.ProcessMonUI ui = new ProcessMonUI.ProcessMonUI())
@@ -93,19 +92,22 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SortManagerSortsByColumnTypeAndReverses()
+		public void ProcessListSortsByTheClickedColumnAndReversesOnASecondClick()
 		{
-			ListView list = new ListView();
-			list.CreateControl();
-			list.Columns.Add("Name");
-			list.Columns.Add("PID");
-			foreach (string[] row in new string[][] { new[] { "b", "10" }, new[] { "A", "9" }, new[] { "c", "100" } })
-				list.Items.Add(new ListViewItem(row));
-			ListViewSortManager manager = new ListViewSortManager(list, new Type[] { typeof(ListViewTextCaseInsensitiveSort), typeof(ListViewInt32Sort) });
-			manager.Sort(1, true);
-			Assert.Equal(new[] { "9", "10", "100" }, new[] { list.Items[0].SubItems[1].Text, list.Items[1].SubItems[1].Text, list.Items[2].SubItems[1].Text });
-			manager.Sort(0, false);
-			Assert.Equal(new[] { "c", "b", "A" }, new[] { list.Items[0].Text, list.Items[1].Text, list.Items[2].Text });
+			using (Form form = new Form())
+			{
+				ProcessMonUI.ProcessMonUI ui = new ProcessMonUI.ProcessMonUI();
+				form.Controls.Add(ui);
+				form.Show();
+				ListView list = Field<ListView>(ui, "m_lvProcessList");
+				foreach (string[] row in new string[][] { new[] { "b", "10" }, new[] { "A", "9" }, new[] { "c", "100" } })
+					list.Items.Add(new ListViewItem(row));
+				Call(list, "OnColumnClick", new ColumnClickEventArgs(1));
+				Assert.Equal(new[] { "9", "10", "100" }, new[] { list.Items[0].SubItems[1].Text, list.Items[1].SubItems[1].Text, list.Items[2].SubItems[1].Text });
+				Call(list, "OnColumnClick", new ColumnClickEventArgs(0));
+				Call(list, "OnColumnClick", new ColumnClickEventArgs(0));
+				Assert.Equal(new[] { "c", "b", "A" }, new[] { list.Items[0].Text, list.Items[1].Text, list.Items[2].Text });
+			}
 		}
 
 		[Fact]

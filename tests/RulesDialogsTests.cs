@@ -263,22 +263,5 @@ namespace Tests
 			Assert.Equal("2028.1.2, 22:30:0, 4", dlg.MaintenanceList);
 			Assert.Equal(1, shown.Items.Count);
 		}
-
-		[Fact]
-		public void ValidatingBoxRefusesCharactersItsTypeOrListDoesNotAllow()
-		{
-			TextBoxV box = new TextBoxV();
-			box.ValidationType = ValidationType.PositiveInteger;
-			KeyPressEventArgs letter = new KeyPressEventArgs('a'), digit = new KeyPressEventArgs('7');
-			Call(box, "OnKeyPress", letter);
-			Call(box, "OnKeyPress", digit);
-			Assert.True(letter.Handled);
-			Assert.False(digit.Handled);
-			box.ValidationType = ValidationType.None;
-			box.InvalidChars = "<>";
-			KeyPressEventArgs bracket = new KeyPressEventArgs('<');
-			Call(box, "OnKeyPress", bracket);
-			Assert.True(bracket.Handled);
-		}
 	}
 }

@@ -183,14 +183,20 @@ namespace Tests
 		}
 
 		[Fact]
-		public void NewComputersMustFitWithinTheLicensedNumber()
+		public void NewComputersBeyondTheLicensedNumberAreRefused()
 		{
-			Hashtable hosts = new Hashtable(new CaseInsensitiveHashCodeProvider(), new CaseInsensitiveComparer());
-			hosts["srv1"] = 3;
-			Assert.True(DataUtils.HostsAllowed(hosts, 2, new string[] { "SRV1", "srv2", "SRV2" }));
-			Assert.False(DataUtils.HostsAllowed(hosts, 2, new string[] { "srv2", "srv3" }));
-			Assert.True(DataUtils.HostsAllowed(hosts, 0, new string[] { "srv1" }));
-			Assert.False(DataUtils.HostsAllowed(hosts, 0, new string[] { "srv2" }));
+			int max = Field<Hashtable>(control, "_HostsList").Count;
+			SetField(control, "_MaxHosts", max);
+			ArrayList boxes = Driving<monitoringRules.SamplesWizard.SamplesWizardDialog>(() => plugin.OnRequest(null, "select", "samplesWizard"), dlg =>
+			{
+				AddComputer(dlg, "f" + tag);
+				C<CheckedListBox>(dlg, "lstChecks").SetItemChecked(0, true);
+				C<Button>(dlg, "btnCreate").PerformClick();
+			});
+			ResStrings strings = new ResStrings();
+			strings.SetModule("monChecks");
+			Assert.Equal(new object[] { strings.GetFormatedString("IDS_LICENSE_EXCEEDED", max) }, boxes.ToArray());
+			Assert.Equal(0, new Folders().MoveToFolderByNameInFolder("f" + tag, 0));
 		}
 	}
 }

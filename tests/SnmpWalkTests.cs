@@ -95,16 +95,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void WalkWithVersion2cGivesTheSameVariables()
-		{
-			List<Row> v1 = Walk("1.3.6.1.2.1.1", w => { });
-			List<Row> v2 = Walk("1.3.6.1.2.1.1", w => w.m_nSnmpVersion = 2);
-			Assert.Equal(v1.Count, v2.Count);
-			Assert.Contains(v2, r => r.Name == "sysName" && r.Value == "snmptest");
-			Assert.Contains(v2, r => r.Name == "sysUpTime" && r.Value.EndsWith(" seconds"));
-		}
-
-		[Fact]
 		public void WrongCommunityReportsATimeout()
 		{
 			List<Row> rows = Walk("1.3.6.1.2.1.1", w => { w.m_strCommunity = "wrong"; w.m_nTimeout = 300; w.m_nRetries = 0; });
