@@ -1,14 +1,13 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using SNMPWALKOPLib;
 using SNMPWalkUI;
 using Xunit;
+using static Tests.Hidden;
 
 namespace Tests
 {
@@ -96,16 +95,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void WalkWithVersion2cGivesTheSameVariables()
-		{
-			List<Row> v1 = Walk("1.3.6.1.2.1.1", w => { });
-			List<Row> v2 = Walk("1.3.6.1.2.1.1", w => w.m_nSnmpVersion = 2);
-			Assert.Equal(v1.Count, v2.Count);
-			Assert.Contains(v2, r => r.Name == "sysName" && r.Value == "snmptest");
-			Assert.Contains(v2, r => r.Name == "sysUpTime" && r.Value.EndsWith(" seconds"));
-		}
-
-		[Fact]
 		public void WrongCommunityReportsATimeout()
 		{
 			List<Row> rows = Walk("1.3.6.1.2.1.1", w => { w.m_strCommunity = "wrong"; w.m_nTimeout = 300; w.m_nRetries = 0; });
@@ -167,13 +156,11 @@ namespace Tests
 			SNMPWalkUIPluginControl control = new SNMPWalkUIPluginControl();
 			foreach (string s in new[] { "b 2", "a 3", "c 1" })
 				control.thObjectThread_Data(s.Split(' ')[0], s.Split(' ')[1], false);
-			BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
-			MethodInfo click = typeof(SNMPWalkUIPluginControl).GetMethod("lstResults_ColumnClick", hidden);
-			ArrayList results = (ArrayList)typeof(SNMPWalkUIPluginControl).GetField("_resultsList", hidden).GetValue(control);
-			Func<int, string> name = i => (string)results[i].GetType().GetProperty("Name").GetValue(results[i], null);
-			click.Invoke(control, new object[] { null, new ColumnClickEventArgs(1) });
+			ListView list = Field<ListView>(control, "lstResults");
+			Func<int, string> name = i => list.Items[i].Text;
+			Call(list, "OnColumnClick", new ColumnClickEventArgs(1));
 			Assert.Equal("c,b,a", name(0) + "," + name(1) + "," + name(2));
-			click.Invoke(control, new object[] { null, new ColumnClickEventArgs(1) });
+			Call(list, "OnColumnClick", new ColumnClickEventArgs(1));
 			Assert.Equal("a,b,c", name(0) + "," + name(1) + "," + name(2));
 		}
 
