@@ -31,6 +31,10 @@ namespace Tests
 			nsmmon.MainForm form = new nsmmon.MainForm(instance);
 			form.Show();
 			Application.DoEvents();
+			// The status tab's wait for the database ends, through Invoke, before a test closes
+			// the window (an Invoke on a closed window ends the run).
+			Control status = Field<TabControl>(form, "tbMain").TabPages[1].Controls[0];
+			WaitFor(() => Field<System.Threading.Thread>(status, "_DbDownThread") == null || !Field<System.Threading.Thread>(status, "_DbDownThread").IsAlive, 10);
 			// Mono keeps a tray icon shown through Dispose and fails to remove it at exit.
 			form.Disposed += delegate { Field<NotifyIcon>(form, "notifyIcon").Visible = false; };
 			return form;
