@@ -345,7 +345,12 @@ namespace Framework
 			if (plugin != null)
 				plugin.Instance.OnRequest(null, "refreshInfo", plugin.PluginID);
 
-			// The actions of the new selection replace those of the old one.
+			ReadActions(plugin);
+		}
+
+		/// <summary>The actions of the selected tool replace those shown before.</summary>
+		private void ReadActions(FrameworkPlugin plugin)
+		{
 			if (_ToolbarActions != null)
 				_ToolbarActions.OnUpdate -= new EventOnUpdate(actions_OnUpdate);
 			if (_ContextMenuActions != null)
@@ -362,15 +367,7 @@ namespace Framework
 		private void contextMenuTree_Popup(object sender, System.EventArgs e)
 		{
 			// A tool's menu follows its state (Show/Hide options area): it is read when it opens.
-			FrameworkPlugin plugin = toolsTree.SelectedNode == null ? null : toolsTree.SelectedNode.Tag as FrameworkPlugin;
-			if (_ContextMenuActions != null)
-				_ContextMenuActions.OnUpdate -= new EventOnUpdate(actions_OnUpdate);
-			_ContextMenuActions = plugin == null ? null : plugin.Instance.ContextMenuActions;
-			if (_ContextMenuActions != null)
-				_ContextMenuActions.OnUpdate += new EventOnUpdate(actions_OnUpdate);
-			contextMenuTree.MenuItems.Clear();
-			if (_ContextMenuActions != null)
-				AddMenuItems(contextMenuTree.MenuItems, _ContextMenuActions);
+			ReadActions(toolsTree.SelectedNode == null ? null : toolsTree.SelectedNode.Tag as FrameworkPlugin);
 		}
 
 		private void toolsTree_MouseDown(object sender, MouseEventArgs e)
