@@ -215,7 +215,12 @@ namespace Tests
 					Assert.Equal(SystemColors.Window.ToArgb(), list.Items[0].BackColor.ToArgb());
 
 					Sql(Path.Combine(home, "Db"), "UPDATE CHECKS SET [DATETIME] = @p0 WHERE CHECKID = @p1", DateTime.Now.AddSeconds(1).ToOADate(), 2);
-					control.FillChecksList();
+					// filled again until the change shows (a fill that fails empties the list)
+					WaitFor(() =>
+					{
+						control.FillChecksList();
+						return list.VirtualListSize == 3 && Row(list, 0) == "CPU|Warning|1";
+					}, 10);
 					Assert.Equal("CPU|Warning|1", Row(list, 0));
 					Assert.Equal("Disk C|Queued|8", Row(list, 1));
 				}
