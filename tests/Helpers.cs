@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.ServiceProcess;
 using System.Windows.Forms;
 using CommInterface;
 using Mono.Data.Sqlite;
@@ -201,6 +203,30 @@ namespace Tests
 			Rules saved = new Rules();
 			Assert.True(saved.MoveToRuleById(id));
 			return saved;
+		}
+
+		/// <summary>Runs job while the engine stand-in (stubs/nsmengine) runs.</summary>
+		public static void WithEngine(Action job)
+		{
+			string bin = Path.GetDirectoryName(typeof(Helpers).Assembly.Location);
+			Process engine = Process.Start(new ProcessStartInfo("mono", Path.Combine(bin, "nsmengine.exe")) { UseShellExecute = false });
+			try
+			{
+				ServiceController service = new ServiceController(new Branding().GetProperty("NsmServiceInternal"));
+				DateTime end = DateTime.Now.AddSeconds(20);
+				while (service.Status != ServiceControllerStatus.Running && DateTime.Now < end)
+				{
+					System.Threading.Thread.Sleep(100);
+					service.Refresh();
+				}
+				System.Threading.Thread.Sleep(2000);
+				job();
+			}
+			finally
+			{
+				Process.Start(new ProcessStartInfo("mono", Path.Combine(bin, "nsmengine.exe") + " /stop") { UseShellExecute = false }).WaitForExit(15000);
+				engine.WaitForExit(10000);
+			}
 		}
 
 		/// <summary>The folder's rulestat.mdb made from the shipped schema (Db/rulestat.sql).</summary>

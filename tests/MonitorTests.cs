@@ -270,12 +270,8 @@ namespace Tests
 			string stopped = MonitorNow(rule);
 			Assert.Contains("Cannot connect to the monitoring engine (Network Server Monitor Engine)", stopped);
 
-			Process engine = Process.Start(new ProcessStartInfo("mono", Path.Combine(Bin, "nsmengine.exe")) { UseShellExecute = false });
-			try
+			WithEngine(delegate
 			{
-				ServiceController service = new ServiceController(Engine);
-				WaitFor(() => { service.Refresh(); return service.Status == ServiceControllerStatus.Running; }, 20);
-				WaitFor(() => false, 2);
 				string answer = MonitorNow(rule);
 				Assert.Contains("Monitoring check \"HTTP www\" (id " + rule + ", type HTTP)...", answer);
 				Assert.Contains("No check was run", answer);
@@ -283,12 +279,7 @@ namespace Tests
 				Assert.Contains("E-mail notifications\n   Web admins", answer);
 				Assert.Contains("SMS notifications\n<no notification>", answer);
 				Assert.Contains("Monitor Now request", File.ReadAllText(EngineLog));
-			}
-			finally
-			{
-				Process.Start(new ProcessStartInfo("mono", Path.Combine(Bin, "nsmengine.exe") + " /stop") { UseShellExecute = false }).WaitForExit(15000);
-				engine.WaitForExit(10000);
-			}
+			});
 		}
 			static Process Mono(string arguments)
 		{

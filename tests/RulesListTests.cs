@@ -283,6 +283,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void MonitorNowShowsItsOwnLinesThenTheEngineRepliesInOrderAndEndsWithOK()
+		{
+			Show(top);
+			Select(Row("Disk C"));
+			WithEngine(delegate
+			{
+				// Opened again and again: the replies come on the pipe's own thread, after Load's lines.
+				for (int run = 0; run < 5; run++)
+				{
+					string shown = null;
+					DateTime end = DateTime.Now.AddSeconds(10);
+					Answering(DialogResult.OK, () => Field<MenuItem>(control, "menuMonitorNow").PerformClick(), delegate (Form dialog)
+					{
+						Button button = Field<Button>(dialog, "btnOK");
+						if (button.Text != "OK" && DateTime.Now < end)
+							return;
+						shown = button.Text + "\n" + Field<RichTextBox>(dialog, "edStatus").Text;
+						dialog.DialogResult = DialogResult.Cancel;
+					});
+					Assert.StartsWith("OK\n" + Text("IDS_PROCESSING") + "\n\nMonitoring check \"Disk C\" (id " + disk
+						+ ", type dirsize)...\nNo check was run: ", shown);
+					Assert.Contains(".\nStatus written: Unknown.\n\n" + Text("IDS_MONITOR_NOW_INFO") + "\n", shown);
+				}
+			});
+		}
+
+		[Fact]
 		public void CopyAndCutPutTheSelectionOnTheClipboardAndPasteLandsItInTheFolder()
 		{
 			Show(top);

@@ -178,8 +178,9 @@ namespace monitoringRules
 			_Pipe = new CommPipesLib.NamedPipe("nsmMonitorNowPipe");
 			_Pipe.OnData += new CommPipesLib.OnPipeDataDelegate(OnPipeData);
 
-			// Any failure in connecting, writing or starting to listen lands in the catch, which
-			// logs it and shows a red bold error instead of the processing line.
+			// Any failure in connecting or writing lands in the catch, which logs it and shows a red
+			// bold error instead of the processing line. Listening starts only after the processing
+			// lines, so the replies follow them.
 			try
 			{
 				// connect to pipe
@@ -188,13 +189,13 @@ namespace monitoringRules
 				// send the check XML
 				_Pipe.Write(BuildRequestXML());
 				
-				// start listenning for data
-				_Pipe.StartListen();
-
 				// processing
 				AddStatusLineThr(_Strings.GetString("IDS_PROCESSING"));
 				// The blank line separates the processing notice from the replies that follow.
 				AddStatusLineThr("");
+
+				// start listenning for data
+				_Pipe.StartListen();
 			}
 
 			catch(Exception eConnect)
