@@ -60,6 +60,12 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ActionWithoutHandlerDoesNothingWhenClicked()
+		{
+			new ActionsCollection().Add("group", "Group", true).DoAction();
+		}
+
+		[Fact]
 		public void SubnodesGoSortedUnderTheirToolInTheMainFormAndLeaveWithIt()
 		{
 			using (mainForm form = new mainForm())

@@ -84,12 +84,14 @@ namespace CommInterface
 		}
 
 		/// <summary>
-		/// Throws NullReferenceException when no OnAction handler is subscribed, for example an
+		/// Does nothing when no OnAction handler is subscribed, for example an
 		/// item added with a null OnClick or through Add().
 		/// </summary>
 		public void DoAction()
 		{
-			OnEvent(this);
+			EventOnAction handler = OnEvent;
+			if (handler != null)
+				handler(this);
 		}
 	}
 }
