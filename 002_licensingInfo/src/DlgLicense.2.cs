@@ -364,7 +364,7 @@ namespace licensingInfo
 
 		private void DlgLicense_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			e.Cancel = !m_bCanClose;
+			e.Cancel = !m_bCanClose && this.DialogResult == DialogResult.OK;
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)

@@ -389,9 +389,8 @@ namespace licensingInfo
 
 		private void DlgLicense_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			// While the last OK attempt failed, this cancels any close, including one from the OK
-			// button.
-			e.Cancel = !m_bCanClose;
+			// While the last OK attempt failed, this cancels a close from the OK button.
+			e.Cancel = !m_bCanClose && this.DialogResult == DialogResult.OK;
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
