@@ -180,6 +180,7 @@ namespace licensingInfo
 			Byte[]					sourceArray = new Byte[iStream.Length];
 			iStream.Read(sourceArray, 0,(int)iStream.Length);
 			String					htmlContents = Encoding.UTF8.GetString(sourceArray,0,(int) iStream.Length);
+			iStream.Close();
 			htmlContents					= htmlContents.Replace("StringInformation", "Licensing");
 			htmlContents					= htmlContents.Replace("String0", Branding.GetProperty("ProductNameLong"));
 			htmlContents					= htmlContents.Replace("String1", Branding.GetProperty("Copyright"));
@@ -198,10 +199,15 @@ namespace licensingInfo
 
 		
 			FileStream				myFileStream			= new FileStream (TempFolder + @"licensingInfo.html", FileMode.Create,FileAccess.Write);
-			sourceArray				= Encoding.UTF8.GetBytes (htmlContents);
-			myFileStream.Write(Encoding.UTF8.GetBytes (htmlContents), 0, sourceArray.Length);	
-			myFileStream.Close();
-			iStream.Close();
+			try
+			{
+				sourceArray				= Encoding.UTF8.GetBytes (htmlContents);
+				myFileStream.Write(Encoding.UTF8.GetBytes (htmlContents), 0, sourceArray.Length);	
+			}
+			finally
+			{
+				myFileStream.Close();
+			}
 		
 			object					nullObj = null;
 			webBrowser.Navigate (TempFolder + @"licensingInfoSummary.html", ref nullObj, ref nullObj, ref nullObj, ref nullObj);

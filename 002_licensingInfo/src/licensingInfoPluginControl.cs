@@ -194,6 +194,7 @@ namespace licensingInfo
 			s.Read(m_ByteArray,0,(int)(s.Length));
 			// Decoded as UTF-8 here and encoded as UTF-8 again when written.
 			string m_String = System.Text.Encoding.UTF8.GetString(m_ByteArray,0,(int)(s.Length));
+			s.Close();
 
 			// Each Replace changes every occurrence of its token and inserts the values without
 			// any escaping.
@@ -222,7 +223,6 @@ namespace licensingInfo
 			m_ByteArray = System.Text.Encoding.UTF8.GetBytes(m_String);
 			myStream.Write(System.Text.Encoding.UTF8.GetBytes(m_String), 0, m_ByteArray.Length);
 			myStream.Close();
-			s.Close();
 			
 			object a = null;
 			webBrowser.Navigate(filepath+"licensingInfoSummary.html",ref a,ref a,ref a,ref a);
