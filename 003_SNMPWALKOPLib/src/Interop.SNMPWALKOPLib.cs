@@ -173,6 +173,10 @@ namespace SNMPWALKOPLib
             try
             {
                 int count;
+                if ((this.m_aEventSinkHelpers == null))
+                {
+                    return;
+                }
                 count = this.m_aEventSinkHelpers.Count;
                 int i;
                 i = 0;
