@@ -109,7 +109,7 @@ namespace InetProtocols.Protocols.POP3
 			m_sExplanation 			= "";
 			m_APOPHashKey 			= "";
 			
-			if (m_bAuthenticate && m_sUsername.Length == 0)
+			if (m_bAuthenticate && (m_sUsername == null || m_sUsername.Length == 0))
 			{
 				m_sExplanation = m_Res.GetString("IDS_NOUSERNAME");
 				return -14;
@@ -200,7 +200,7 @@ namespace InetProtocols.Protocols.POP3
 				
 				m_sExplanation = "";
 				
-				if (m_sUsername.Length == 0)
+				if (m_sUsername == null || m_sUsername.Length == 0)
 				{
 					m_sExplanation = m_Res.GetString("IDS_NOUSERNAME");
 					return -15;
@@ -252,7 +252,10 @@ namespace InetProtocols.Protocols.POP3
 						sLineBuffer = Core.ReadLine(m_Socket);
 					}
 					
-					while (!sLineBuffer.StartsWith("."))
+					if (!sLineBuffer.StartsWith("+OK"))
+						continue;
+					
+					while (sLineBuffer.TrimEnd() != ".")
 					{
 						if (m_bEnableSSL)
 							sLineBuffer = Core.ReadLine(m_SecureSocket);
@@ -311,6 +314,9 @@ namespace InetProtocols.Protocols.POP3
 			catch(Exception ex)
 			{
 				m_sExplanation = ex.Message;
+				
+				string sCloseReason = "";
+				Disconnect(ref sCloseReason);
 				
 				return -17;
 			}
