@@ -120,15 +120,18 @@ namespace monitoringRules
             UpdateMaintenancePageState();
 
 
-            // `int.Parse` throws if the "MaxDependeciesChecks" value is missing or not numeric.
-            // The empty catch swallows the exception, leaves `_MaxDependencies` at its previous
-            // value and skips the HideMaintenance check, because both sit in the same try block.
+            // A missing or non-numeric "MaxDependeciesChecks" value leaves `_MaxDependencies` at
+            // its previous value, and the HideMaintenance check still runs.
             try
             {
                 Settings set = new Settings();
                 set.SetModule("monChecks");
 
-                _MaxDependencies = int.Parse(set.GetString("MaxDependeciesChecks"));
+                int maxDependencies;
+                if ( int.TryParse(set.GetString("MaxDependeciesChecks"), out maxDependencies) )
+                {
+                    _MaxDependencies = maxDependencies;
+                }
 
                 // A value of exactly "1" hides only the out-of-schedule maintenance list and its
                 // add and remove buttons; the calendar is not affected.
@@ -401,7 +404,7 @@ namespace monitoringRules
             _NotificationData.FailSMSGroup = dlgSettings.lvCheckFails.Items[2].Tag as string;
 
             _NotificationData.FrequencyMode = dlgSettings.rbEvery.Checked ?
-                CheckState.Checked : CheckState.Unchecked;
+                CheckState.Checked : (dlgSettings.rbOnlyOnce.Checked ? CheckState.Unchecked : CheckState.Indeterminate);
 
             // The frequency is stored as the trimmed text, so " 10 " is saved as "10".
             _NotificationData.NotifyFrequency = dlgSettings.edEveryMinutes.Text.Trim();
