@@ -324,7 +324,7 @@ namespace monitoringRules
                             // The limit compares the size of the old list plus the ids added so
                             // far against _MaxDependencies. The first id that exceeds it shows the
                             // warning and ends the loop; ids already appended stay in the list.
-                            if(m_IdsArray.Length+j>_MaxDependencies)
+                            if((m_IdsArray.Length==1 && m_IdsArray[0].Trim().Length==0 ? 0 : m_IdsArray.Length)+j>=_MaxDependencies)
                             {
                                 MessageBox.Show(_Strings.GetFormatedString("IDS_ERR_MAX_DEPENDENCIES",_MaxDependencies),_Strings.GetString("IDS_MsgBox_Title"),MessageBoxButtons.OK, MessageBoxIcon.Warning  );
                                 break;
