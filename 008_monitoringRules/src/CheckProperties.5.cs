@@ -77,9 +77,10 @@ namespace monitoringRules
             {
                 s = new Settings();
                 s.SetModule("monChecks");
-                // Missing or non-numeric settings throw here, and the empty catch keeps the
-                // defaults. HideMaintenance is then never read, because it comes after the parse.
-                _MaxDependencies = (int)Int32.Parse(s.GetString("MaxDependeciesChecks"));
+                // A missing or non-numeric value keeps the default, and HideMaintenance is still read.
+                int maxDependencies;
+                if (Int32.TryParse(s.GetString("MaxDependeciesChecks"), out maxDependencies))
+                    _MaxDependencies = maxDependencies;
                 if (s.GetString("HideMaintenance") == "1")
                 {
                     lblSepartorMaintenanceBottom.Visible = false;
@@ -285,7 +286,7 @@ namespace monitoringRules
             _NotificationData.FailNetMsgGroup = dlgSettings.lvCheckFails.Items[1].Tag as string;
             _NotificationData.FailSMSGroup = dlgSettings.lvCheckFails.Items[2].Tag as string;
 
-            _NotificationData.FrequencyMode = (dlgSettings.rbEvery.Checked)?CheckState.Checked:CheckState.Unchecked;           // send periodatically     
+            _NotificationData.FrequencyMode = (dlgSettings.rbEvery.Checked)?CheckState.Checked:((dlgSettings.rbOnlyOnce.Checked)?CheckState.Unchecked:CheckState.Indeterminate);           // send periodatically     
             // The interval is saved as trimmed text and is not checked as a number here.
             _NotificationData.NotifyFrequency = dlgSettings.edEveryMinutes.Text.Trim();
 
