@@ -204,7 +204,7 @@ namespace monitoringRules
 			{
 				// _DependenciesList holds check ids joined by ';'. New ids are compared against
 				// this snapshot taken before the loop.
-				string[] ChecksIdsList = _DependenciesList.Split(";".ToCharArray());
+				string[] ChecksIdsList = _DependenciesList.Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 				int ids = 0;
 				foreach (long id in dlg.SelectedIds)
 				{
@@ -224,9 +224,9 @@ namespace monitoringRules
 					{
 						// This caps the list at _MaxDependencies. For example, with "12;15"
 						// (Length 2) and a maximum of 3: the first new id gives 2+0 = 2 and is
-						// added, the second gives 2+1 = 3 and is added, and the third gives 2+2 =
-						// 4, so the warning shows and the loop stops.
-						if (ChecksIdsList.Length + ids > _MaxDependencies)
+						// added, and the second gives 2+1 = 3, so the warning shows and the
+						// loop stops.
+						if (ChecksIdsList.Length + ids >= _MaxDependencies)
 						{
 							MessageBox.Show(_Strings.GetFormatedString("IDS_ERR_MAX_DEPENDENCIES", _MaxDependencies),
 												_Strings.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK,
