@@ -40,7 +40,7 @@ namespace monitoringRules
                 {
                     existingFolder = crmiFolder.AddFolder();
 
-                    SetFoldersDefaultValues(folderName, "", crmiFolder, crmiFolderDefaults, existingFolder);
+                    SetFoldersDefaultValues(folderName, targetHost, crmiFolder, crmiFolderDefaults, existingFolder);
 
                     crmiFolder.SetFolderAttribute("parentid", "0");
                 }
@@ -50,6 +50,7 @@ namespace monitoringRules
             catch (Exception e)
             {
                 LANDETROLog.LogEntry(LANDETROLogType.ERROR, e.Message);
+                existingFolder = 0;
             }
 
             LANDETROLog.LogEntry(LANDETROLogType.CRITICAL, "<<");
@@ -116,6 +117,7 @@ namespace monitoringRules
             catch (Exception e)
             {
                 LANDETROLog.LogEntry(LANDETROLogType.ERROR, e.Message);
+                throw;
             }
 
             LANDETROLog.LogEntry(LANDETROLogType.CRITICAL, "<<");
@@ -185,6 +187,7 @@ namespace monitoringRules
             catch (Exception e)
             {
                 LANDETROLog.LogEntry(LANDETROLogType.ERROR, e.Message);
+                throw;
             }
 
             //Actions and notifications

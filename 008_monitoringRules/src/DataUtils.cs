@@ -106,9 +106,10 @@ namespace monitoringRules
 			}
 			catch (Exception ex)
 			{
-				// Any failure is only logged and SaveUpdates is skipped. The returned id may then
-				// be 0, or the id of a folder whose changes were not saved here.
+				// Any failure is logged, SaveUpdates is skipped and 0 is returned, so the caller
+				// sees that no folder was made.
 				LANDETROLog.LogEntry(LANDETROLogType.Error, ex.Message);
+				newFolderId = 0;
 			}
             LANDETROLog.LogEntry(LANDETROLogType.Level3, "<<");
 			// The caller receives either an existing folder's id, a newly created one, or 0.
@@ -126,9 +127,9 @@ namespace monitoringRules
 		{
 			LANDETROLog.LogEntry(LANDETROLogType.Level3, ">>");
 
-			// Holds one slot per computer, in input order. If an exception ends the loop, the
-			// slots for computers not reached stay 0. A null array throws here, outside the try,
-			// straight to the caller.
+			// Holds one slot per computer, in input order. An exception in the loop is logged
+			// and passed on to the caller. A null array throws here, outside the try, straight to
+			// the caller.
 			long[] newFolderIds = new long[computers.Length];
 
 			//	Checking if there is just one computer and there is a folder for it already
@@ -211,15 +212,14 @@ namespace monitoringRules
 			}
 			catch (Exception ex)
 			{
-				// Errors are logged, not thrown, and SaveUpdates is skipped. Ids of folders
-				// created before the failure are still returned in the array, but those folders
-				// were not committed here.
+				// Errors are logged and passed on, and SaveUpdates is skipped, so no partly
+				// filled array reaches the caller.
 				LANDETROLog.LogEntry(LANDETROLogType.Error, ex.Message);
+				throw;
 			}
 
 			LANDETROLog.LogEntry(LANDETROLogType.Level3, "<<");
-			// Callers read the folder ids from this array. A 0 slot means that computer was not
-			// handled.
+			// Callers read the folder ids from this array, one per computer.
 			return newFolderIds;
 		}
 
@@ -293,9 +293,10 @@ namespace monitoringRules
 			}
 			catch(Exception ex)
 			{
-				// Only the password step is guarded here. A failure is logged and the remaining
-				// groups are still filled.
+				// Only the password step is guarded here. A failure is logged and passed on, so
+				// the folder is not kept with a password key that points nowhere.
 				LANDETROLog.LogEntry(LANDETROLogType.Error, ex.Message);
+				throw;
 			}
 
 			//	Actions & Notifications tab
