@@ -99,16 +99,17 @@ namespace monitoringRules
             applyButton.Enabled = (_Type == EditState.New);
 
 
-			// Any failure reading these settings (missing module, missing value, non-numeric text
-			// for int.Parse) is swallowed. _MaxDependencies then keeps the default of 10 set
-			// above, and the maintenance controls stay visible.
+			// A missing or non-numeric MaxDependeciesChecks keeps the default of 10 set above, and
+			// HideMaintenance is still read.
 			try
 			{
 				nsmcrmi.Settings	clSettings	= new nsmcrmi.Settings();
 				clSettings.SetModule("monChecks");
 				// read from regirty max dependencies per check
 				string	sData	= clSettings.GetString("MaxDependeciesChecks");
-				_MaxDependencies = int.Parse(sData);
+				int nMax;
+				if (int.TryParse(sData, out nMax))
+					_MaxDependencies = nMax;
 				sData = clSettings.GetString("HideMaintenance");
 				// check if maintenance tab sould be hidden
 				if(sData == "1")
@@ -270,7 +271,7 @@ namespace monitoringRules
             _NotificationData.FailNetMsgGroup = dlgSettings.lvCheckFails.Items[1].Tag as String;
             _NotificationData.FailSMSGroup = dlgSettings.lvCheckFails.Items[2].Tag as String;
 
-            _NotificationData.FrequencyMode              = dlgSettings.rbEvery.Checked ? CheckState.Checked : CheckState.Unchecked;
+            _NotificationData.FrequencyMode              = dlgSettings.rbEvery.Checked ? CheckState.Checked : (dlgSettings.rbOnlyOnce.Checked ? CheckState.Unchecked : CheckState.Indeterminate);
             _NotificationData.NotifyFrequency            = dlgSettings.edEveryMinutes.Text.Trim();
 
             // check successes
@@ -495,7 +496,7 @@ namespace monitoringRules
             {
                 // _DependenciesList is a ';'-separated list of check ids, for example "12;40;7".
                 String [] pszCurrentDeps = _DependenciesList.Split(";".ToCharArray());
-                
+                int nCurrentCount = ( _DependenciesList.Trim().Length > 0 ) ? pszCurrentDeps.Length : 0;
                 int nNewlyAdded = 0;
                 // add dependencies
                 foreach(long SelectedId in dlgSettings.SelectedIds)
@@ -520,7 +521,7 @@ namespace monitoringRules
 						// The list is capped at _MaxDependencies, counting existing entries plus
 						// those added in this pass. Reaching the limit stops adding the remaining
 						// selections but keeps the ones already added.
-						if( pszCurrentDeps.Length + nNewlyAdded > _MaxDependencies )
+						if( nCurrentCount + nNewlyAdded >= _MaxDependencies )
 						{
 							MessageBox.Show(    _Strings.GetFormatedString("IDS_ERR_MAX_DEPENDENCIES", _MaxDependencies ),
                                                 _Strings.GetString("IDS_MsgBox_Title"),
