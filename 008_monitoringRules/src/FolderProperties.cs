@@ -102,14 +102,15 @@ namespace monitoringRules
             // enabled for a new folder, whatever change events fired before it.
             applyButton.Enabled = (_Type == EditState.New);
 
-            // A missing or non-numeric setting throws into the empty catch. In that case the
-            // dependency limit stays at 10, and since the hide flag is read after the parse, the
-            // maintenance controls also stay visible.
+            // A missing or non-numeric "MaxDependeciesChecks" value keeps the limit of 10, and the
+            // HideMaintenance flag is still read.
             try
             {
                 nsmcrmi.Settings settings = new nsmcrmi.Settings();
                 settings.SetModule("monChecks");
-                _MaxDependencies = Int32.Parse(settings.GetString("MaxDependeciesChecks"));
+                int maxDependencies;
+                if (Int32.TryParse(settings.GetString("MaxDependeciesChecks"), out maxDependencies))
+                    _MaxDependencies = maxDependencies;
                 if (settings.GetString("HideMaintenance") == "1")
                 {
                     lblSepartorMaintenanceBottom.Visible = false;
@@ -306,7 +307,7 @@ namespace monitoringRules
             _NotificationData.FailSMSGroup = dlgSettings.lvCheckFails.Items[2].Tag as string;
 
 
-            _NotificationData.FrequencyMode = dlgSettings.rbEvery.Checked ? CheckState.Checked : CheckState.Unchecked;
+            _NotificationData.FrequencyMode = dlgSettings.rbEvery.Checked ? CheckState.Checked : (dlgSettings.rbOnlyOnce.Checked ? CheckState.Unchecked : CheckState.Indeterminate);
             // The repeat interval is stored as trimmed text and is not parsed here.
             _NotificationData.NotifyFrequency = dlgSettings.edEveryMinutes.Text.Trim();
 
@@ -619,6 +620,7 @@ namespace monitoringRules
 				// The list is split once, before the loop, so the duplicate test below compares
 				// only against ids that were present when the dialog closed.
 				string[] ids = _DependenciesList.Split(";".ToCharArray());
+				int existingItems = (_DependenciesList.Trim().Length > 0) ? ids.Length : 0;
 				int newItems = 0;
 				foreach(long id in dlg.SelectedIds)
 				{
@@ -642,7 +644,7 @@ namespace monitoringRules
 						// The limit compares the existing entries plus those added in this pass
 						// with _MaxDependencies. After the warning, the loop stops, but ids
 						// already appended in this pass are kept.
-						if((ids.Length + newItems) > _MaxDependencies)
+						if((existingItems + newItems) >= _MaxDependencies)
 						{
 							MessageBox.Show(_Strings.GetFormatedString("IDS_ERR_MAX_DEPENDENCIES", _MaxDependencies), 
                                 _Strings.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
