@@ -282,6 +282,12 @@ namespace monitoringRules
 		{
 		}
 
+		private void SetFinishedButton()
+		{
+			btnOK.Text = "OK";
+			AcceptButton = btnOK;
+		}
+
 		private void OnPipeData( string data )
 		{
 			XmlDocument doc = new XmlDocument() ;
@@ -324,8 +330,7 @@ namespace monitoringRules
 					AddEndingInformation();
 					// Once the last message arrives, the Cancel button becomes OK and Enter closes
 					// the dialog.
-					btnOK.Text = "OK";
-					AcceptButton = btnOK;
+					Invoke( new MethodInvoker( this.SetFinishedButton ) ) ;
 					_Pipe.Disconnect();
 
 				}
