@@ -168,9 +168,9 @@ namespace monitoringRules
                 dlg._MaxHosts = _MaxHosts;
                 dlg._CrmiFolders = _CrmiFolders;
 
-                // On the consultant edition, _FolderId must parse as a number here. Otherwise the
-                // wizard starts at the root (0).
-                dlg.SelectedParentFolder = (_ConsultantEdition ? Int64.Parse( _FolderId) : 0);
+                // On the consultant edition with a folder open, the wizard starts in that folder.
+                // Otherwise the wizard starts at the root (0).
+                dlg.SelectedParentFolder = (_ConsultantEdition && _FolderId.Length > 0 ? Int64.Parse( _FolderId) : 0);
                 dlg.NestedFoldersEnabled = _ConsultantEdition;
 
                 // If a folder is open, its target computer is the default. Otherwise the defaults
@@ -754,7 +754,7 @@ namespace monitoringRules
                     string name = _CrmiRules.GetRuleProperty( "Name");
                     string finalName = name;
                     if( checksData.IsCopy)
-                        finalName = BuildCheckName( Convert.ToInt64( _FolderId), _CrmiRules, name);
+                        finalName = BuildCheckName( destinationFolderID, _CrmiRules, name);
 
                     _CrmiRules.MoveToRuleById( retryId);
                     if( name != finalName)
