@@ -126,6 +126,7 @@ namespace monitoringRules
             catch (Exception e)
             {
                 GFILog.LogEntry(GFILogType.gfiLogError, e.Message);
+                throw;
             }
 
             GFILog.LogEntry(GFILogType.gfiLogHeader, "<<");

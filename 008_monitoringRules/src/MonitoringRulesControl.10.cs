@@ -483,6 +483,7 @@ namespace monitoringRules
 			catch(Exception genExc)
 			{
 				GFILog.LogEntry(GFILogType.Error, genExc.Message);
+				MessageBox.Show(this, genExc.Message, _Strings.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			GFILog.LogEntry(GFILogType.Enter, "<<");
 		}

@@ -150,6 +150,7 @@ namespace monitoringRules
 				catch(Exception exc)
 				{
 					GFILog.LogEntry(GFILogType.gfiltFatal, exc.Message);
+					throw;
 				}
 				GFILog.LogEntry(GFILogType.gfiltDetailed, "<<");
 			}
