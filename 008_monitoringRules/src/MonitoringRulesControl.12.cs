@@ -408,7 +408,7 @@ namespace monitoringRules
       samples._MaxHosts = _MaxHosts;
       samples._CrmiFolders = _CrmiFolders;
       samples.SelectedParentFolder = _ConsultantEdition
-          ? long.Parse(_FolderId) : (long)0;
+          && _FolderId.Length != 0 ? long.Parse(_FolderId) : (long)0;
       samples.NestedFoldersEnabled = _ConsultantEdition;
 
       //Set defaults folders
