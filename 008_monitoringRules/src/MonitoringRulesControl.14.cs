@@ -124,6 +124,9 @@ namespace monitoringRules
 
 			string homeFolder = config.HomeFolder + "\\Process\\";
 
+			if (!Directory.Exists(homeFolder))
+				return;
+
 			// Every .res and .qry file in the Process folder is removed, not only those this
 			// control created, so another console still in use may lose its files.
 			string[] filePaths = Directory.GetFiles(homeFolder);
@@ -135,7 +138,18 @@ namespace monitoringRules
 				// The comparison ignores case, so ".RES" and ".Qry" are deleted as well.
 				if (string.Compare(ext, ".res", true) == 0 || 
 					string.Compare(ext, ".qry", true) == 0)
-					File.Delete(strFile);
+				{
+					try
+					{
+						File.Delete(strFile);
+					}
+					catch (IOException)
+					{
+					}
+					catch (UnauthorizedAccessException)
+					{
+					}
+				}
 			}
 		}
 		
@@ -200,8 +214,8 @@ namespace monitoringRules
 		}
 
 		/// <summary>
-		/// Only designer components are disposed here; the temporary file cleanup is left to the
-		/// finalizer.
+		/// Designer components and both property dialogs are disposed here; the temporary file
+		/// cleanup is left to the finalizer.
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
@@ -209,6 +223,10 @@ namespace monitoringRules
 			{
 				if(components != null)
 					components.Dispose();
+				if(_dlgCheckProperties != null)
+					_dlgCheckProperties.Dispose();
+				if(_dlgFolderProperties != null)
+					_dlgFolderProperties.Dispose();
 			}
 			base.Dispose( disposing );
 		}

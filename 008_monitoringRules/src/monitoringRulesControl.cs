@@ -150,7 +150,13 @@ namespace monitoringRules
 				// match as well.
 				if(string.Compare(strExt,".res",true)==0 || 
 					string.Compare(strExt,".qry",true)==0){
-					System.IO.File.Delete(file);
+					try{
+						System.IO.File.Delete(file);
+					}
+					catch(System.IO.IOException){
+					}
+					catch(System.UnauthorizedAccessException){
+					}
 				}
 			}
 		}
@@ -253,6 +259,10 @@ namespace monitoringRules
 				{
 					components.Dispose();
 				}
+				if(_dlgCheckProperties != null)
+					_dlgCheckProperties.Dispose();
+				if(_dlgFolderProperties != null)
+					_dlgFolderProperties.Dispose();
 			}
 			base.Dispose( disposing );
 		}
