@@ -295,8 +295,8 @@ namespace monitoringRules
 				{
 					ItemData itemData = (ItemData)_Data[rulesList.SelectedIndices[0]];
 					// Selected rows are children of _FolderId, so they are top-level exactly when
-					// the current folder is "0".
-					_dlgFolderProperties.IsTopLevelFolder = (_FolderId == "0" ? true : false);
+					// the current folder is empty or "0".
+					_dlgFolderProperties.IsTopLevelFolder = ((_FolderId.Length == 0 || _FolderId == "0") ? true : false);
 
 					InitializeEditFolderDialog(itemData.Id, _dlgFolderProperties);
 				}
@@ -306,7 +306,7 @@ namespace monitoringRules
 					long count = 0;
 					foreach(int indx in rulesList.SelectedIndices)
 						folderIds[count++] = ((ItemData)_Data[indx]).Id;
-					_dlgFolderProperties.IsTopLevelFolder = (_FolderId == "0" ? true : false);
+					_dlgFolderProperties.IsTopLevelFolder = ((_FolderId.Length == 0 || _FolderId == "0") ? true : false);
 
 					InitializeMultipleEditFolderDialog( folderIds, _dlgFolderProperties);
 				}
@@ -320,11 +320,12 @@ namespace monitoringRules
 			catch(Exception oexc)
 			{
 				GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Error,oexc.Message);
+				return;
 			}
 
 			GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Debug, "Before Show");
-			// The dialog is shown even when setting it up threw, because the exception is only
-			// logged.
+			// The dialog is shown only when setting it up succeeded; otherwise the exception is
+			// logged and nothing is shown.
 			_dlgFolderProperties.ShowDialog(this);
 		}
 
@@ -344,9 +345,9 @@ namespace monitoringRules
 				_dlgFolderProperties._MaxHosts = _MaxHosts;
 				// The new folder becomes a child of the current folder; FoldersIds of {-1} marks
 				// that there is no existing folder yet.
-				_dlgFolderProperties.ParentFolderId = long.Parse(_FolderId);
+				_dlgFolderProperties.ParentFolderId = (_FolderId.Length == 0) ? 0 : long.Parse(_FolderId);
 				_dlgFolderProperties.FoldersIds = new long[]{-1};
-				_dlgFolderProperties.IsTopLevelFolder = (_FolderId == "0" ? true : false);
+				_dlgFolderProperties.IsTopLevelFolder = ((_FolderId.Length == 0 || _FolderId == "0") ? true : false);
 
 				_dlgFolderProperties.Strings = _Strings;
 
