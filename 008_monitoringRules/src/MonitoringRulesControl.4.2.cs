@@ -33,7 +33,11 @@ namespace monitoringRules
 							itemData.Name = e.Label;
 							_CrmiRules.SaveUpdates();
 						}
+						else
+							e.CancelEdit = true;
 					}
+					else
+						e.CancelEdit = true;
 				}
 				else
 				{
@@ -104,6 +108,8 @@ namespace monitoringRules
 			}
 		}
 
+		private int _DeleteFoldersDepth = 0;
+
 		private void DeleteFolders( long[] foldersIds )
 		{
 			try
@@ -123,7 +129,15 @@ namespace monitoringRules
 						subFolderId = crmiFoldersTmp.MoveNextFolder();
 					}
 					
-					DeleteFolders((long[])subFolders.ToArray(typeof(long)));
+					_DeleteFoldersDepth++;
+					try
+					{
+						DeleteFolders((long[])subFolders.ToArray(typeof(long)));
+					}
+					finally
+					{
+						_DeleteFoldersDepth--;
+					}
 					_CrmiRules.FilterFolderId = folderId;
 					long ruleId = _CrmiRules.MoveFirstRule();
 					while(ruleId > 0)
@@ -150,6 +164,8 @@ namespace monitoringRules
 			catch (Exception exc) 
 			{
 				LANDETROLog.LogEntry((LANDETROLogType) LANDETROLogType.gfierror, exc.Message);
+				if (_DeleteFoldersDepth > 0)
+					throw;
 			}
 		}
 

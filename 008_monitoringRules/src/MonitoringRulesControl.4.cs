@@ -878,7 +878,11 @@ namespace monitoringRules
                             data.Name = e.Label;
                             _CrmiRules.SaveUpdates();
                         }
+                        else
+                            e.CancelEdit = true;
                     }
+                    else
+                        e.CancelEdit = true;
                 }
                 else
                 {
