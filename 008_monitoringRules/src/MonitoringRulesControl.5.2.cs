@@ -217,6 +217,7 @@ public partial class MonitoringRulesControl : System.Windows.Forms.UserControl
         string[] scriptArgs   = strParams1.Split(";".ToCharArray());
         string[] scriptNames2 = strFiles2.Split(";".ToCharArray());
         string[] scriptArgs2  = strParams2.Split(";".ToCharArray());
+        if (scriptNames.Length != scriptNames2.Length) return false;
         for(int i = 0; i < scriptNames.Length; i++)
         {
             bool bFound = false;

@@ -70,6 +70,7 @@ namespace monitoringRules
             catch (System.Exception e)
             {
                 GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.Fatal, e.Message);
+                throw;
             }
         }// end DeleteFolders
 
@@ -388,6 +389,7 @@ namespace monitoringRules
             string[] aFile1Params = strParams1.Split(";".ToCharArray());
             string[] aFile2Path = strFiles2.Split(";".ToCharArray());
             string[] aFile2Params = strParams2.Split(";".ToCharArray());
+            if (aFile1Path.Length != aFile2Path.Length) return false;
 
             for (int i = 0; i < aFile1Path.Length; i++)
             {
