@@ -107,6 +107,7 @@ namespace monitoringRules
             catch (Exception SysErr)
             {
                 GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Normal, SysErr.Message);
+                throw;
             }
             GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Debug, "<<");
         }

@@ -23,11 +23,11 @@ namespace monitoringRules
    /// </summary>
    private void SetFolderProperties(FolderProperties _dlgFolderProperties, Folders _CrmiFolders)
    {
-      // Entry and exit markers bracket the method in the detailed log. The exit marker is logged
-      // even after an exception, because it sits after the catch block.
+      // Entry and exit markers bracket the method in the detailed log. The exit marker is not
+      // logged after an exception, because the catch block rethrows it.
       GFILog.LogEntry(GFILog.DETAILED, ">>");
       // Any exception stops the remaining writes. Properties written before it keep their new
-      // values, and only the exception message is logged.
+      // values, and the exception message is logged before the exception is passed to the caller.
       try
       {
          GFILog.LogEntry(GFILog.DETAILED, (string)"Page 1 - General");
@@ -157,6 +157,7 @@ namespace monitoringRules
       catch(Exception ex)
       {
          GFILog.LogEntry(GFILog.ERROR, (string)ex.Message);
+         throw;
       }
       finally
       {
