@@ -219,6 +219,7 @@ namespace monitoringRules
             catch ( Exception e) 
             {
                 GarreNo.GFILog.LogEntry( GarreNo.GFILogType.ERROR, e.Message ) ;
+                throw;
             }
             GarreNo.GFILog.LogEntry( GarreNo.GFILogType.DEBUG, "<<") ;
 

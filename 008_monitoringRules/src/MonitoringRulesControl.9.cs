@@ -221,6 +221,7 @@ namespace monitoringRules
 			catch (Exception ex)
 			{
 				GFILog.LogEntry(GFILogType.gfiltAlways, ex.Message);
+				throw;
 			}
 
 			GFILog.LogEntry(GFILogType.gfiltLow, "<<");
