@@ -622,6 +622,7 @@ namespace monitoringRules
 			catch (Exception e)
 			{
 				GFILog.LogEntry(GFILogType.gltError, e.Message);
+				MessageBox.Show(this, e.Message, _Strings.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			GFILog.LogEntry(GFILogType.gltStackTrace, "<<");
 		}
