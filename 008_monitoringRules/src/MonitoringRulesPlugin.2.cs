@@ -151,10 +151,14 @@ namespace monitoringRules
 							// ToFileTime gives a tick count, so each backup gets a new file name,
 							// e.g. DataBackup_130000000000000000.xml, and earlier backups are not
 							// overwritten.
-							export.ExportData(gcrmi.DataFolder, gcrmi.DataFolder + @"\DataBackup_" + 
-								System.DateTime.Now.ToFileTime().ToString() + ".xml");
+							if (export.ExportData(gcrmi.DataFolder, gcrmi.DataFolder + @"\DataBackup_" + 
+								System.DateTime.Now.ToFileTime().ToString() + ".xml") != 0)
+								GFILog.LogEntry( GFILogType.Error , "Data backup failed" ) ;
 						}
-						catch{}	// Do nothing with the exception
+						catch(Exception ex)	// Record the failure in the log
+						{
+							GFILog.LogEntry( GFILogType.Error , "Data backup failed: {0}" , ex.ToString() ) ;
+						}
 						break;
 					}
 				}

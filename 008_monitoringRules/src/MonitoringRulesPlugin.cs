@@ -228,11 +228,15 @@ namespace monitoringRules
 							//backup all scripts
 							ImportExp.Export exporter = new Export();
 							// The backup file name ends in the current time in file-time ticks, so
-							// each backup gets a new file in the data folder; any failure is
-							// discarded and the request still returns 0.
-							exporter.ExportData(nsmConfig.DataFolder, nsmConfig.DataFolder + "\\DataBackup_" + System.DateTime.Now.ToFileTime().ToString() + ".xml");
+							// each backup gets a new file in the data folder; a failure is logged
+							// and the request still returns 0.
+							if (exporter.ExportData(nsmConfig.DataFolder, nsmConfig.DataFolder + "\\DataBackup_" + System.DateTime.Now.ToFileTime().ToString() + ".xml") != 0)
+								GFILog.LogEntry(GFILogType.Error, "Data backup failed");
 						}
-						catch{}
+						catch(Exception ex)
+						{
+							GFILog.LogEntry(GFILogType.Error, "Data backup failed: {0}", ex.ToString());
+						}
 						break;
 				}
 			}
