@@ -164,11 +164,13 @@ namespace monitoringRules
 								// nothing that needs refreshing.
 								_PluginControl.FullRefresh();
 							}
+							importDlg.Dispose();
 						}
 						else if (action == "OnExport")
 						{
 							ImportChecksDialog importDlg = new ImportChecksDialog(true);
 							importDlg.ShowDialog(_PluginControl);
+							importDlg.Dispose();
 						}
 						break;
 
