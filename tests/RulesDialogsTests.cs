@@ -253,6 +253,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void NotificationGroupsAreTheSameOnlyWithTheSameIds()
+		{
+			NotificationSettingsData data = new NotificationSettingsData();
+			data.FailEmailGroup = "1;";
+			Assert.False(data.CompareFailedEmail("11;"));
+			data.FailEmailGroup = "1,1;";
+			Assert.False(data.CompareFailedEmail("1,2;"));
+			Assert.True(data.CompareFailedEmail("1, 1;"));
+		}
+
+		[Fact]
 		public void MaintenanceWindowsAreAddedRemovedAndReadBackFromTheirText()
 		{
 			CheckProperties dlg = new CheckProperties(EditState.Edit);

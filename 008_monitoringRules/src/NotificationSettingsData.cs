@@ -40,24 +40,22 @@ namespace monitoringRules
 				// since both have equal lengths, we only need to check
 				// for orig entries in result entries but not vice versa
 			
-				realResult[0] += ",";
-				// Each id must appear in the other list followed by a comma; the trailing comma
-				// added above lets the last id match too.
+				bool[] usedGlobal = new bool[realGlobal.Length];
+				// Each id must match its own entry of the other list, both sides trimmed.
 				foreach (string origID in origGlobal)
 				{
 					// Blank entries, as from "a,,b" or a trailing comma, are skipped but still
 					// count toward the length check.
 					if (origID.Trim().Length == 0) continue;
-					// This is a substring match, so "1" matches inside "11,"; ids are trimmed here
-					// but the searched list is not.
-					if (realResult[0].IndexOf(origID.Trim() + ",") == -1) return false;
+					// Whole ids are compared, so "1" does not match "11".
+					if (!TakeId(realGlobal, usedGlobal, origID.Trim())) return false;
 				}
 
-				realResult[1] += ",";
+				bool[] usedDist = new bool[realDist.Length];
 				foreach (string origID in origDist)
 				{
 					if (origID.Trim().Length == 0) continue;
-					if (realResult[1].IndexOf(origID.Trim() + ",") == -1) return false;
+					if (!TakeId(realDist, usedDist, origID.Trim())) return false;
 				}
 			}
 			catch
@@ -67,6 +65,22 @@ namespace monitoringRules
 			}
 
 			return true;
+		}
+
+		/// <summary>
+		/// Marks the first unmarked entry of ids equal to id after trimming; false if none.
+		/// </summary>
+		private static bool TakeId(string[] ids, bool[] used, string id)
+		{
+			for (int i = 0; i < ids.Length; i++)
+			{
+				if (!used[i] && ids[i].Trim() == id)
+				{
+					used[i] = true;
+					return true;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>
