@@ -37,16 +37,14 @@ namespace monitoringRules
                 if (strTabEm1.Length != strTabEm2.Length || strTabPh1.Length != strTabPh2.Length)
                     return false;
 
-                // Each id is searched for with a trailing comma, so one is added here to let the
-                // last entry match. For example, "1,2" becomes "1,2,", where "2," is found.
-                strTab2[0] = strTab2[0] + ",";
+                // Each id is compared with the trimmed entries of the matching list, so "1" is
+                // found in "2, 1" but not in "11".
                 foreach (string strIdEm1 in strTabEm1)
-                    if (strIdEm1.Trim().Length != 0 && strTab2[0].IndexOf(strIdEm1.Trim() + ",") == -1)
+                    if (strIdEm1.Trim().Length != 0 && !TakeId(strTabEm2, strIdEm1.Trim()))
                         return false;
 
-                strTab2[1] = strTab2[1] + ",";
                 foreach (string strIdPh1 in strTabPh1)
-                    if (strIdPh1.Trim().Length != 0 && strTab2[1].IndexOf(strIdPh1.Trim() + ",") == -1)
+                    if (strIdPh1.Trim().Length != 0 && !TakeId(strTabPh2, strIdPh1.Trim()))
                         return false;
             }
             catch
@@ -55,6 +53,15 @@ namespace monitoringRules
                 // passed to the caller.
                 return false;
             }
+            return true;
+        }
+
+        // Clears the first entry of ids equal to id after trimming, so each entry matches once.
+        private static bool TakeId(string[] ids, string id)
+        {
+            int i = Array.FindIndex(ids, s => s != null && s.Trim() == id);
+            if (i < 0) return false;
+            ids[i] = null;
             return true;
         }
 
