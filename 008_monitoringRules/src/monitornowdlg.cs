@@ -418,8 +418,7 @@ namespace monitoringRules
 					// The summary comes after the final message. Relabelling the button and making
 					// it AcceptButton lets Enter close the dialog too.
 					AddEndingInformation();
-					btnOK.Text = "OK";
-					AcceptButton = btnOK;
+					Invoke(new MethodInvoker(SetOkButton));
 					_Pipe.Disconnect();
 				}
 			}
@@ -428,6 +427,12 @@ namespace monitoringRules
 				GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Error, eShowData.Message);
 				_Pipe.Disconnect();
 			}
+		}
+
+		private void SetOkButton()
+		{
+			btnOK.Text = "OK";
+			AcceptButton = btnOK;
 		}
 
 		/// <summary>
