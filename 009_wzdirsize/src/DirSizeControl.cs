@@ -946,7 +946,7 @@ namespace wzdirsize
 			string	CheckNameTemplate;
 			string	CheckName;
 
-			int		nCompareSize;
+			uint	nCompareSize;
 			int		n;
 
 			try
@@ -959,7 +959,7 @@ namespace wzdirsize
 				}
 				
 				CheckNameTemplate=CheckNameTemplate.Replace("%check_target%", computerName);
-				nCompareSize=int.Parse(txSize.Text.Trim());
+				nCompareSize=Convert.ToUInt32(txSize.Text.Trim());
 				// The condition text uses the unit as shown in the combo box, not the byte value
 				// that is stored.
 				CheckNameTemplate=CheckNameTemplate.Replace("%condition%", txDir.Text.Trim()  + " < " + nCompareSize.ToString() + " " + cbUnits.Text.Trim());
