@@ -29,7 +29,7 @@ namespace nsmmon
 			// An item lacking the sort column sorts before the other item, and this check runs
 			// before the direction is applied, so a descending sort still puts it first.
 			if ( lix.SubItems.Count <= col)
-				return -1;
+				return liy.SubItems.Count <= col ? 0 : -1;
 			
 			if ( liy.SubItems.Count <= col)
 				return 1;

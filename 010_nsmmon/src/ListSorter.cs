@@ -46,7 +46,7 @@ namespace nsmmon
             // These checks run before the direction is applied, so an item that lacks the column
             // sorts before one that has it in both directions.
             if (itemX.SubItems.Count <= col)
-                return -1;
+                return itemY.SubItems.Count <= col ? 0 : -1;
             if (itemY.SubItems.Count <= col)
                 return 1;
 
