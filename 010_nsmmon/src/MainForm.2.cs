@@ -509,6 +509,7 @@ namespace nsmmon
 			else if (command == "show")
 			{
 				base.Show();
+				base.WindowState = FormWindowState.Normal;
 				// Flashing continues until the window reaches the foreground, because Show alone
 				// may not activate it.
 				WindowFlasher.FlashWindow(this.Handle, true);

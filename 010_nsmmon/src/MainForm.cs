@@ -600,6 +600,7 @@ namespace nsmmon
             if (command == "show")
             {
                 this.Show();
+                WindowState = FormWindowState.Normal;
                 // Passing true gives flags 15 to FlashWindowEx, so the caption and taskbar button
                 // flash until the window comes to the foreground.
                 WindowFlasher.FlashWindow(this.Handle, true);
