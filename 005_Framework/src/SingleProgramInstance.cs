@@ -123,7 +123,14 @@ namespace Framework
 			//is the first instance of the application
 			if ( _owned )
 			{
-				_processSync.ReleaseMutex();
+				try
+				{
+					_processSync.ReleaseMutex();
+				}
+				catch ( ApplicationException )
+				{
+					// The finalizer thread does not own the mutex; it is freed when its owner ends.
+				}
 				ChannelServices.UnregisterChannel( _channel );
 				_owned = false;
 			}

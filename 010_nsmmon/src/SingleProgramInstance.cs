@@ -92,7 +92,15 @@ namespace nsmmon
 			// second call do nothing.
 			if (_owned)
 			{
-				_processSync.ReleaseMutex();
+				try
+				{
+					_processSync.ReleaseMutex();
+				}
+				catch (ApplicationException)
+				{
+					// The calling thread (such as the finalizer thread) does not own the mutex;
+					// the system frees it when the owning thread ends.
+				}
 				ChannelServices.UnregisterChannel(_ipcChannel);				
 				_owned = false;
 			}
@@ -157,6 +165,12 @@ namespace nsmmon
         public void Run(string command)
         {
             OnCommandFromAnotherInstance(this, command );
+        }
+
+        // The published object stays connected for the life of the owning process.
+        public override object InitializeLifetimeService()
+        {
+            return null;
         }
 
         protected virtual void OnCommandFromAnotherInstance(object sender, string command)
