@@ -60,11 +60,25 @@ namespace nsmmon
 			catch (Exception ex)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.Error, ex.Message);
+				if (_owned)
+				{
+					_processSync.ReleaseMutex();
+					_owned = false;
+				}
 			}
 		}
 		~SingleProgramInstance()
 		{
-			Release();
+			// The finalizer thread does not own the mutex, so only the channel is released here.
+			if (_owned)
+			{
+				ChannelServices.UnregisterChannel(_channel);
+				_owned = false;
+			}
+		}
+		public override object InitializeLifetimeService()
+		{
+			return null;
 		}
 		/// <summary>
 		/// Is true if the caller is first instance.
