@@ -59,7 +59,7 @@ namespace axcalendar
 			Monitor.Enter(this);
 			try
 			{
-				int count = m_aEventSinkHelpers.Count;
+				int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				for (int i = 0; i < count; i++)
 				{
 					_DCalendarActiveXControlEvents_SinkHelper sinkHelper = (_DCalendarActiveXControlEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -113,7 +113,7 @@ namespace axcalendar
 			{
 				// Same teardown rule as OnChanged: the list holds sinks of both events, so
 				// releasing happens only when neither has any left.
-				int count = m_aEventSinkHelpers.Count;
+				int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				for (int i = 0; i < count; i++)
 				{
 					_DCalendarActiveXControlEvents_SinkHelper sinkHelper = (_DCalendarActiveXControlEvents_SinkHelper)m_aEventSinkHelpers[i];
