@@ -48,7 +48,7 @@ namespace nsmcrmi
         public IGfiCommsTemplates Templates => this._Templates;
 
         /// <summary>
-        /// Always returns 0, even when saving fails; failures show only in the log.
+        /// Returns 0 on success; when saving fails the error is logged and its HResult is returned.
         /// </summary>
         public long SaveUpdates()
         {
@@ -59,6 +59,7 @@ namespace nsmcrmi
             catch (Exception ex)
             {
                 GFILog.LogEntry(GFILogType.error, "Exception caught: " + ex.Message);
+                return ex.HResult;
             }
             return 0;
         }

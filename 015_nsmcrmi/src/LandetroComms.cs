@@ -75,13 +75,11 @@ namespace nsmcrmi
 		/// <summary>
 		/// Save all updates to LANDETRO Comms data
 		/// </summary>
-		/// <returns>0</returns>
+		/// <returns>0, or the HResult of the logged error when saving fails</returns>
 		public long	SaveUpdates()
 		{
 			try
 			{
-				// Returns 0 whether or not the save succeeded; a failure shows only as a log
-				// entry.
 				_xmlDoc.Save(_xmlFile);
 
 				return 0;
@@ -89,8 +87,8 @@ namespace nsmcrmi
 			catch (Exception ex)
 			{				
 				LANDETROLog.LogEntry(LANDETROLogType.error, "Exception caught: " + ex.Message);
+				return ex.HResult;
 			}
-			return 0;
 		}
 		
 		/// <summary>
