@@ -42,9 +42,10 @@ namespace nsmcrmi
             {
                 if (this._xmlCurrentOptionNode == null)
                     return false;
-                // NextSibling can also be a comment or text node, not only another option, since
-                // no element filter is applied.
-                this._xmlCurrentOptionNode = this._xmlCurrentOptionNode.NextSibling;
+                // Sibling nodes that are not elements, such as comments or text, are skipped.
+                do
+                    this._xmlCurrentOptionNode = this._xmlCurrentOptionNode.NextSibling;
+                while (this._xmlCurrentOptionNode != null && this._xmlCurrentOptionNode.NodeType != XmlNodeType.Element);
                 if (this._xmlCurrentOptionNode == null)
                     return false;
             }

@@ -58,9 +58,10 @@ namespace nsmcrmi
 				if (null == _xmlCurrentOptionNode)
 					return false;
 				
-				// Stepping past the last sibling sets the cursor to null, so later get and set
-				// calls do nothing until a Move method repositions it.
-				_xmlCurrentOptionNode	= _xmlCurrentOptionNode.NextSibling;
+				// Sibling nodes that are not elements are skipped. Stepping past the last one sets
+				// the cursor to null, so later get and set calls do nothing until a Move method
+				// repositions it.
+				_xmlCurrentOptionNode	= _xmlCurrentOptionNode.SelectSingleNode("following-sibling::*[1]");
 				if (null == _xmlCurrentOptionNode)
 					return false;
 			}
