@@ -19,6 +19,17 @@ namespace nsmcrmi
 
         public GfiCommsTemplates(XmlDocument xmlDoc) => this._xmlDoc = xmlDoc;
 
+        private static string XPathLiteral(string s)
+        {
+            if (s == null)
+                s = "";
+            if (s.IndexOf('"') < 0)
+                return "\"" + s + "\"";
+            if (s.IndexOf('\'') < 0)
+                return "'" + s + "'";
+            return "concat(\"" + s.Replace("\"", "\", '\"', \"") + "\")";
+        }
+
         public bool MoveFirstTemplate()
         {
             try
@@ -43,8 +54,12 @@ namespace nsmcrmi
             {
                 if (this._xmlCurrentTemplateNode == null)
                     return false;
-                // Siblings that are not elements also become current.
-                this._xmlCurrentTemplateNode = this._xmlCurrentTemplateNode.NextSibling;
+                // Siblings that are not template elements are skipped.
+                do
+                {
+                    this._xmlCurrentTemplateNode = this._xmlCurrentTemplateNode.NextSibling;
+                }
+                while (this._xmlCurrentTemplateNode != null && (this._xmlCurrentTemplateNode.NodeType != XmlNodeType.Element || this._xmlCurrentTemplateNode.Name != "template"));
                 if (this._xmlCurrentTemplateNode == null)
                     return false;
             }
@@ -60,8 +75,7 @@ namespace nsmcrmi
         {
             try
             {
-                // A name containing a double quote breaks the XPath; the catch then returns false.
-                this._xmlCurrentTemplateNode = this._xmlDoc.SelectSingleNode(string.Format("gficomms/templates/template[@name=\"{0}\"]", (object)templateName));
+                this._xmlCurrentTemplateNode = this._xmlDoc.SelectSingleNode(string.Format("gficomms/templates/template[@name={0}]", (object)XPathLiteral(templateName)));
                 if (this._xmlCurrentTemplateNode == null)
                     return false;
             }
@@ -126,8 +140,10 @@ namespace nsmcrmi
                     xmlNode.AppendChild((XmlNode)cdataSection);
                     this._xmlCurrentTemplateNode.AppendChild(xmlNode);
                 }
-                // Only the first child node is set; an existing element without children throws,
-                // and the error is only logged.
+                // Only the first child node is set; an existing element without children gets
+                // an empty CDATA child first.
+                if (xmlNode.ChildNodes.Count == 0)
+                    xmlNode.AppendChild((XmlNode)this._xmlDoc.CreateCDataSection(""));
                 xmlNode.ChildNodes[0].InnerText = val;
             }
             catch (Exception ex)
