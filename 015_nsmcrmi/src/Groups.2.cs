@@ -135,20 +135,22 @@ namespace nsmcrmi
 				string strQuery;
 
 				// For a named group, the name is resolved to its id, then users whose Group child
-				// holds that id are selected. If no group has that name, groupNode is null and the
-				// cast throws.
+				// holds that id are selected. If no group has that name, no user is selected.
 				if("*" == filterGroup)
 					strQuery = "NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Users/User";
 				else
 				{
-					string strGroupQuery = "NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Groups/Group[Name=\"" +
-						filterGroup +
-						"\"]";
+					string strGroupQuery = "NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Groups/Group[Name=" +
+						XPathLiteral(filterGroup) +
+						"]";
 					XmlNode groupNode = doc.SelectSingleNode(strGroupQuery);
 	
-					strQuery = "NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Users/User[Group=\"" +
-						((XmlElement)groupNode).Attributes["id"].InnerText +
-						"\"]";
+					if(groupNode == null)
+						strQuery = "NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Users/User[false()]";
+					else
+						strQuery = "NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Users/User[Group=\"" +
+							((XmlElement)groupNode).Attributes["id"].InnerText +
+							"\"]";
 				}
 				nodesUsers = doc.SelectNodes(strQuery);
 				// Resetting the cursor means MoveFirstUser must be called before using curUser.
@@ -157,11 +159,22 @@ namespace nsmcrmi
 			}
 		}
 
+		private static string XPathLiteral(string s)
+		{
+			if(s == null)
+				s = "";
+			if(s.IndexOf('"') < 0)
+				return "\"" + s + "\"";
+			if(s.IndexOf('\'') < 0)
+				return "'" + s + "'";
+			return "concat(\"" + s.Replace("\"", "\",'\"',\"") + "\")";
+		}
+
 		public long UsersCount
 		{
 			get
 			{
-				return nodesUsers.Count;
+				return nodesUsers == null ? 0 : nodesUsers.Count;
 			}
 		}
 
@@ -175,7 +188,7 @@ namespace nsmcrmi
 		
 		/// <summary>
 		/// A missing property is created as an element holding one empty CDATA section, then
-		/// filled. An existing element is expected to have a text or CDATA child at index 0.
+		/// filled. An existing empty element first gets an empty CDATA child the same way.
 		/// </summary>
 		public void SetUserProperty(string name, string val)
 		{
@@ -187,6 +200,8 @@ namespace nsmcrmi
 				node.AppendChild(cdata);
 				curUser.AppendChild(node);
 			}
+			if(node.ChildNodes.Count == 0)
+				node.AppendChild(doc.CreateCDataSection(""));
 			node.ChildNodes[0].InnerText = val;
 		}
 
@@ -230,6 +245,8 @@ namespace nsmcrmi
 				node.AppendChild(cdata);
 				curGroup.AppendChild(node);
 			}
+			if(node.ChildNodes.Count == 0)
+				node.AppendChild(doc.CreateCDataSection(""));
 			node.ChildNodes[0].InnerText = val;
 		}
 
@@ -285,7 +302,7 @@ namespace nsmcrmi
 		{
 			get
 			{
-				return nodesGroups.Count;
+				return nodesGroups == null ? 0 : nodesGroups.Count;
 			}
 		}
 
@@ -306,6 +323,7 @@ namespace nsmcrmi
 			nodeU.Attributes.Append(attr);
 			nodeConf.AppendChild(nodeU);
 			((XmlElement)nodeConf).Attributes["nextid"].InnerText = Convert.ToString(nextUserId);
+			UsersFilterByGroup = filterGroup;
 			curUser = nodeU;
 			return nextUserId-1;
 		}
@@ -319,21 +337,27 @@ namespace nsmcrmi
 			nodeG.Attributes.Append(attr);
 			nodeBlocks.AppendChild(nodeG);
 			((XmlElement)nodeBlocks).Attributes["nextid"].InnerText = Convert.ToString(nextGroupId);
+			nodesGroups = doc.SelectNodes("NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Groups/Group");
 			curGroup = nodeG;
 			return nextGroupId-1;
 		}
 		
 		/// <summary>
-		/// Removal does not touch the group references held by users, or nextid.
+		/// Removal does not touch the group references held by users, or nextid. The user or group
+		/// list is selected again; the cursor still refers to the removed node.
 		/// </summary>
 		public void RemoveCurrentUser()
 		{
+			XmlNode removedUser = curUser;
 			curUser.ParentNode.RemoveChild(curUser);
+			UsersFilterByGroup = filterGroup;
+			curUser = removedUser;
 		}
 
 		public void RemoveCurrentGroup()
 		{
 			curGroup.ParentNode.RemoveChild(curGroup);
+			nodesGroups = doc.SelectNodes("NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Groups/Group");
 		}
 
 		/// <summary>
