@@ -20,8 +20,8 @@ namespace nsmcrmi
 		// cache the user's nodes; the name says it;)
 		protected XmlNodeList nodesUsers;
 		/// <summary>
-		/// Group list selected once in the constructor; unlike the user list, no filter selects it
-		/// again.
+		/// Group list selected in the constructor and again when a group is added or removed; unlike
+		/// the user list, no filter applies to it.
 		/// </summary>
 		protected XmlNodeList nodesGroups;
 		
@@ -187,11 +187,16 @@ namespace nsmcrmi
 					// Users refer to groups by id in their Group children, so the group's id is
 					// looked up by name first; for example the filter "Ops" on a group with id 3
 					// selects the users that have a Group child with text 3.
-					string groupQuery = "NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Groups/Group[Name=\"" + 
-						filterGroup + "\"]";
+					string groupQuery = "NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Groups/Group[Name=" + 
+						XPathLiteral( filterGroup ) + "]";
 					XmlNode groupNode = doc.SelectSingleNode( groupQuery );
-					query = "NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Users/User[Group=\"" +
-						groupNode.Attributes["id"].InnerText + "\"]";
+					if( null == groupNode ) {
+						query = "NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Users/User[false()]";
+					}
+					else {
+						query = "NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Users/User[Group=\"" +
+							groupNode.Attributes["id"].InnerText + "\"]";
+					}
 				}
 
 				nodesUsers = doc.SelectNodes( query );
@@ -201,6 +206,19 @@ namespace nsmcrmi
 				indexUser = 0;
 				curUser = null;
 			}
+		}
+
+		// Quotes a name as an XPath string literal; a name holding both quote kinds becomes a
+		// concat() of its parts.
+		private static string XPathLiteral( string s )
+		{
+			if( null == s )
+				s = "";
+			if( s.IndexOf('"') < 0 )
+				return "\"" + s + "\"";
+			if( s.IndexOf('\'') < 0 )
+				return "'" + s + "'";
+			return "concat(\"" + s.Replace("\"", "\",'\"',\"") + "\")";
 		}
 
 		public long UsersCount { 
@@ -238,12 +256,16 @@ namespace nsmcrmi
 				node.AppendChild( tmpCData );
 				curUser.AppendChild( node );
 			}
+			if( 0 == node.ChildNodes.Count )
+			{
+				node.AppendChild( doc.CreateCDataSection("") );
+			}
 			node.ChildNodes[0].InnerText = val;
 		}
 
 		public string GetUserAttribute( string name )
 		{
-			return curUser.Attributes["name"].InnerText;
+			return curUser.Attributes[name].InnerText;
 		}
 
 		
@@ -299,12 +321,16 @@ namespace nsmcrmi
 				node.AppendChild( tmpCData );
 				curGroup.AppendChild( node );
 			}
+			if( 0 == node.ChildNodes.Count )
+			{
+				node.AppendChild( doc.CreateCDataSection("") );
+			}
 			node.ChildNodes[0].InnerText = val;
 		}
 
 		public string GetGroupAttribute( string name )
 		{
-			return curGroup.Attributes["name"].InnerText;
+			return curGroup.Attributes[name].InnerText;
 		}
 
 		public long MoveToGroupByName( string name )
@@ -386,6 +412,7 @@ namespace nsmcrmi
 
 			usersNode.AppendChild( userNode );
 			usersNode.Attributes["nextid"].InnerText = Convert.ToString( nextUserId );
+			UsersFilterByGroup = filterGroup;
 
 			// The new, empty user becomes the cursor, so SetUserProperty can fill it in straight
 			// away.
@@ -407,6 +434,7 @@ namespace nsmcrmi
 
 			groupsNode.AppendChild( groupNode );
 			groupsNode.Attributes["nextid"].InnerText = Convert.ToString( nextGroupId );
+			nodesGroups = doc.SelectNodes("NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Groups/Group");
 
 			curGroup = groupNode;
 
@@ -415,14 +443,19 @@ namespace nsmcrmi
 
 		public void RemoveCurrentUser()
 		{
-			// Only detaches the node from the document; curUser still refers to it afterwards.
+			// Detaches the node from the document and reselects the user list; curUser still refers
+			// to it afterwards.
+			XmlNode removedUser = curUser;
 			curUser.ParentNode.RemoveChild( curUser );
+			UsersFilterByGroup = filterGroup;
+			curUser = removedUser;
 			
 		}
 
 		public void RemoveCurrentGroup()
 		{
 			curGroup.ParentNode.RemoveChild( curGroup );
+			nodesGroups = doc.SelectNodes("NSMConfiguration/Configuration[@Section=\"UsersAndGroups\"]/Groups/Group");
 		}
 
 		public void AddCurrentUserToGroup( long groupId )
