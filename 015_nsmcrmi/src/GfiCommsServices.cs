@@ -41,9 +41,10 @@ namespace nsmcrmi
             {
                 if (this._xmlCurrentServiceNode == null)
                     return false;
-                // NextSibling is not limited to service elements, so comments or whitespace nodes
-                // can become the current node.
-                this._xmlCurrentServiceNode = this._xmlCurrentServiceNode.NextSibling;
+                // Sibling nodes that are not elements, such as comments, are skipped.
+                do
+                    this._xmlCurrentServiceNode = this._xmlCurrentServiceNode.NextSibling;
+                while (this._xmlCurrentServiceNode != null && this._xmlCurrentServiceNode.NodeType != XmlNodeType.Element);
                 if (this._xmlCurrentServiceNode == null)
                     return false;
             }
@@ -139,9 +140,10 @@ namespace nsmcrmi
             {
                 if (this._xmlCurrentPropertyNode == null)
                     return false;
-                // Like the service cursor, this steps to any sibling node, not just property
-                // elements.
-                this._xmlCurrentPropertyNode = this._xmlCurrentPropertyNode.NextSibling;
+                // Like the service cursor, this skips sibling nodes that are not elements.
+                do
+                    this._xmlCurrentPropertyNode = this._xmlCurrentPropertyNode.NextSibling;
+                while (this._xmlCurrentPropertyNode != null && this._xmlCurrentPropertyNode.NodeType != XmlNodeType.Element);
                 if (this._xmlCurrentPropertyNode == null)
                     return false;
             }
@@ -251,8 +253,10 @@ namespace nsmcrmi
                     xmlNode.AppendChild((XmlNode)cdataSection);
                     this._xmlCurrentPropertyNode.AppendChild(xmlNode);
                 }
-                // Writes into the first child node; an existing element with no children throws
-                // and is only logged.
+                // Writes into the first child node; an existing element with no children gets an
+                // empty CDATA child first.
+                if (xmlNode.ChildNodes.Count == 0)
+                    xmlNode.AppendChild((XmlNode)this._xmlDoc.CreateCDataSection(""));
                 xmlNode.ChildNodes[0].InnerText = val;
             }
             catch (Exception ex)

@@ -353,9 +353,11 @@ namespace nsmcrmi
 					// Append to the current node
 					 _xmlCurrentPropertyNode.AppendChild(propNode);
 				}
-				// The value goes into the first child node. For a newly created element that is
-				// the CDATA section made above; for an existing one it is whatever node comes
-				// first.
+				if (null == propNode.FirstChild)
+					propNode.AppendChild(_xmlDoc.CreateCDataSection(""));
+				// The value goes into the first child node. For a newly created or empty element
+				// that is the CDATA section made above; for an existing one it is whatever node
+				// comes first.
 				propNode.ChildNodes[0].InnerText = val;
 			}
 			catch (Exception ex)
