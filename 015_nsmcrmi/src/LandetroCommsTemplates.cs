@@ -27,6 +27,17 @@ namespace nsmcrmi
 			_xmlDoc = xmlDoc;
 		}
 
+		private static string XPathLiteral(string s)
+		{
+			if (null == s)
+				s = "";
+			if (s.IndexOf('"') < 0)
+				return "\"" + s + "\"";
+			if (s.IndexOf('\'') < 0)
+				return "'" + s + "'";
+			return "concat(\"" + s.Replace("\"", "\", '\"', \"") + "\")";
+		}
+
 		/// <summary>
 		/// Move to first template node until the moment
 		/// </summary>
@@ -62,7 +73,7 @@ namespace nsmcrmi
 				
 				// Once no following sibling remains, the cursor becomes null and the set methods
 				// silently do nothing until a Move call repositions it.
-				_xmlCurrentTemplateNode	= _xmlCurrentTemplateNode.NextSibling;
+				_xmlCurrentTemplateNode	= _xmlCurrentTemplateNode.SelectSingleNode("following-sibling::template[1]");
 				if (null == _xmlCurrentTemplateNode)
 					return false;
 			}
@@ -85,7 +96,7 @@ namespace nsmcrmi
 			{
 				// Only the first template with a matching name attribute is reachable here;
 				// duplicates after it are found only by walking.
-				_xmlCurrentTemplateNode = _xmlDoc.SelectSingleNode(string.Format("gficomms/templates/template[@name=\"{0}\"]", templateName));
+				_xmlCurrentTemplateNode = _xmlDoc.SelectSingleNode(string.Format("gficomms/templates/template[@name={0}]", XPathLiteral(templateName)));
 				if (null == _xmlCurrentTemplateNode)
 					return false;
 			}
@@ -183,6 +194,8 @@ namespace nsmcrmi
 				}
 				// For an element that already existed, the value goes into its first child node,
 				// whatever kind that is.
+				if (0 == propNode.ChildNodes.Count)
+					propNode.AppendChild(_xmlDoc.CreateCDataSection(""));
 				propNode.ChildNodes[0].InnerText = val;
 			}
 			catch (Exception ex)
