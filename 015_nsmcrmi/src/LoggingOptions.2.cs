@@ -66,6 +66,8 @@ namespace nsmcrmi
 					node.AppendChild(cdata);
 					confNode.AppendChild(node);
 				}
+				if(node.FirstChild == null)
+					node.AppendChild(doc.CreateCDataSection(""));
 				node.ChildNodes[0].InnerText = val;
 			}
 			catch(System.Exception e)
