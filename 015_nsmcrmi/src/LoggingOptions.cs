@@ -78,6 +78,10 @@ namespace nsmcrmi
 					returnNode.AppendChild( tmpCData );
 					confNode.AppendChild( returnNode );
 				}
+				if( null == returnNode.FirstChild )
+				{
+					returnNode.AppendChild( doc.CreateCDataSection("") );
+				}
 				returnNode.ChildNodes[0].InnerText = val;
 			}catch( Exception e )
 			{
