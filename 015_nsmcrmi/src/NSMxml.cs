@@ -304,6 +304,7 @@ namespace nsmcrmi
 
 				// Append node to appropriate place
 				nodeConf.AppendChild(nodeProvider);
+				nodes=doc.SelectNodes("NSMConfiguration/Configuration[@Section=\"SmsProviders\"]/Provider");
 
 				((XmlNode)nodeConf.Attributes["nextid"]).InnerText=Convert.ToString(nextId);
 
@@ -324,6 +325,7 @@ namespace nsmcrmi
 			{
 				// We will leave some id-s empty on removal
 				curNode.ParentNode.RemoveChild(curNode);
+				nodes=doc.SelectNodes("NSMConfiguration/Configuration[@Section=\"SmsProviders\"]/Provider");
 			}
 			catch(Exception ex)
 			{
@@ -414,17 +416,19 @@ namespace nsmcrmi
 		{
 			try
 			{
-				FileStream fs=new FileStream( storageFile, FileMode.Open, FileAccess.Read);
-				DES cryptic=new DESCryptoServiceProvider();
-				ICryptoTransform to=cryptic.CreateDecryptor(param1, param2);
+				using(FileStream fs=new FileStream( storageFile, FileMode.Open, FileAccess.Read))
+				{
+					DES cryptic=new DESCryptoServiceProvider();
+					ICryptoTransform to=cryptic.CreateDecryptor(param1, param2);
 
-				CryptoStream cs=new CryptoStream(fs, to, CryptoStreamMode.Read);
+					CryptoStream cs=new CryptoStream(fs, to, CryptoStreamMode.Read);
 
-				doc.Load(cs);
-				nodeConf=doc.SelectSingleNode("NSMConfiguration/Configuration[@Section=\"Storage\"]");
+					doc.Load(cs);
+					nodeConf=doc.SelectSingleNode("NSMConfiguration/Configuration[@Section=\"Storage\"]");
 
-				cs.Close();
-				fs.Close();
+					cs.Close();
+					fs.Close();
+				}
 			}
 			catch(Exception e)
 			{
@@ -439,18 +443,23 @@ namespace nsmcrmi
 			try
 			{
 				MemoryStream ms=new MemoryStream();
-				FileStream fs=new FileStream( storageFile, FileMode.Create, FileAccess.Write);
+				MemoryStream encrypted=new MemoryStream();
 				DES cryptic=new DESCryptoServiceProvider();
 				ICryptoTransform to=cryptic.CreateEncryptor(param1, param2);
 
-				CryptoStream cs=new CryptoStream(fs, to, CryptoStreamMode.Write);
+				CryptoStream cs=new CryptoStream(encrypted, to, CryptoStreamMode.Write);
 
 				doc.Save(ms);
 
 				ms.WriteTo(cs);
 				cs.Close();
 				ms.Close();
-				fs.Close();
+				byte[] data=encrypted.ToArray();
+				using(FileStream fs=new FileStream( storageFile, FileMode.Create, FileAccess.Write))
+				{
+					fs.Write(data, 0, data.Length);
+					fs.Close();
+				}
 			}
 			catch(Exception e)
 			{
