@@ -93,7 +93,7 @@ namespace nsmcrmi
 		}
 		/// <summary>
 		/// Walks every user of the group and adds each one whose flag allows sending at this hour.
-		/// Unlike the by-id path, any trailing ';' on a value is kept.
+		/// As in the by-id path, a trailing ';' on a value is removed.
 		/// </summary>
 		protected void GetNotificationListByGroupId( string groupId , string field , ref System.Collections.ArrayList array ) 
 		{
@@ -127,6 +127,10 @@ namespace nsmcrmi
                     if ("1" == GetUserSendFlag(group, field, bIsInWorkingHours))
                     {
                         string toAdd = group.GetUserProperty(field) ;
+
+                        // Remove the last ';'
+                        if( toAdd.EndsWith( ";" ) )
+                            toAdd = toAdd.Remove( toAdd.Length-1 , 1 ) ;
 
                         if( false == array.Contains( toAdd ) )
                             array.Add(toAdd);
