@@ -552,14 +552,14 @@ namespace nsmcrmi
 					else
 					{
 						// if value exists, we check if it is inherited, and if so we search the folder values
-						if(node.ParentNode.Attributes["inherited"].InnerText == "1")
+						if((node.ParentNode.Attributes["inherited"] != null) && (node.ParentNode.Attributes["inherited"].InnerText == "1"))
 						{
 							// inherited, so we get the value from the parent folders if we have
 							folders = this.folders;
 							if(folders == null)
 								folders = new Folders();
 							// we try to find the parent folder from where we should inherit data.
-							if(folders.MoveToFolderById(System.Convert.ToInt64(node.ParentNode.ParentNode.Attributes["parent"].InnerText)))
+							if((node.ParentNode.ParentNode.Attributes["parent"] != null) && folders.MoveToFolderById(System.Convert.ToInt64(node.ParentNode.ParentNode.Attributes["parent"].InnerText)))
 							{
 								// from this folder we get the data specified in name
 								string ret = folders.GetFolderProperty(name);
@@ -572,6 +572,10 @@ namespace nsmcrmi
 									else
 										return ret;
 								}
+								else if(name == "ErrorFrequencyUnit")
+									return this.GetErrorFrequencyUnit("0");
+								else if(name == "ErrorFrequencyNumber")
+									return this.GetErrorFrequencyNumber("0");
 								else
 									return ret;
 							}
