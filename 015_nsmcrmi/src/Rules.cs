@@ -655,7 +655,7 @@ namespace nsmcrmi
 							return GetErrorFrequencyNumber("0");
 						}
 					}
-					else if (node.ParentNode.Attributes["inherited"].InnerText == "1")
+					else if (node.ParentNode.Attributes["inherited"] != null && node.ParentNode.Attributes["inherited"].InnerText == "1")
 					{
 						Folders curFolders;
 						curFolders = folders;
@@ -663,7 +663,7 @@ namespace nsmcrmi
 						{
 							curFolders = new Folders();
 						}
-						if (curFolders.MoveToFolderById(Convert.ToInt64(node.ParentNode.ParentNode.Attributes["parent"].InnerText)))
+						if (node.ParentNode.ParentNode.Attributes["parent"] != null && curFolders.MoveToFolderById(Convert.ToInt64(node.ParentNode.ParentNode.Attributes["parent"].InnerText)))
 						{
 							string val;
 							val = curFolders.GetFolderProperty(name);
@@ -671,11 +671,11 @@ namespace nsmcrmi
 							{
 								if (name == "ErrorFrequencyUnit")
 								{
-									return GetErrorFrequencyUnit(val);
+									return GetErrorFrequencyUnit("0");
 								}
 								else if (name == "ErrorFrequencyNumber")
 								{
-									return GetErrorFrequencyNumber(val);
+									return GetErrorFrequencyNumber("0");
 								}
 								else
 								{
