@@ -96,6 +96,8 @@ namespace nsmcrmi
 					stringNode.Attributes.Append(attr);
 					moduleNode.AppendChild(stringNode);
 				}
+				if(stringNode.ChildNodes.Count==0)
+					stringNode.AppendChild(doc.CreateCDataSection(""));
 				stringNode.ChildNodes[0].InnerText=val;
 			}
 			catch(Exception ex)

@@ -120,6 +120,8 @@ namespace nsmcrmi
 					node.Attributes.Append(attr);
 					moduleNode.AppendChild(node);
 				}
+				if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
 				node.ChildNodes[0].InnerText = val;
 			}
 			catch (Exception e)
