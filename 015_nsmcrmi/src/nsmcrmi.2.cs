@@ -92,10 +92,10 @@ namespace nsmcrmi
                     node.AppendChild(data);
                     confNode.AppendChild(node);
                 }
-                // A new element gets one empty CDATA child so this line has something to write
-                // into, and the value is then stored as CDATA. An existing element must already
-                // hold a child node. If it holds none, ChildNodes[0] is null, the exception is
-                // only logged and the value is not stored.
+                else if (node.ChildNodes.Count == 0)
+                    node.AppendChild(doc.CreateCDataSection(""));
+                // A new or empty element gets one empty CDATA child so this line has something to
+                // write into, and the value is then stored as CDATA.
                 node.ChildNodes[0].InnerText = val;
             }
             catch (Exception e)
@@ -706,9 +706,11 @@ namespace nsmcrmi
                     Debug = true;
                 else
                     Debug = false;
+                key.Close();
 
                 key = Registry.LocalMachine.OpenSubKey(RegistryHome);
                 Build = key.GetValue("Build").ToString();
+                key.Close();
 
 
                 GeneralFolder = DataFolder + "\\General";
@@ -837,6 +839,7 @@ namespace nsmcrmi
         private bool DbOperation(bool folderOperation, int operation, long Id, long parentId, string name)
         {
             GFILog.LogEntry(GFILogType.gltDetail, ">>");
+            bool initialized = false;
             try
             {
                 if (name == null) name = "";
@@ -844,6 +847,7 @@ namespace nsmcrmi
                 // The native module is set up and torn down around every single call, so each
                 // operation stands alone.
                 Initialize(new IntPtr(0));
+                initialized = true;
 
                 Encoding encoding = Encoding.GetEncoding("iso8859-1");
                 // The name goes into a fixed, zero-filled 512-byte field as ISO-8859-1, one byte
@@ -877,6 +881,7 @@ namespace nsmcrmi
                 }
 
                 GFILog.LogEntry(GFILogType.gltDetail, "UnInitialize");
+                initialized = false;
                 Uninitialize();
                 GFILog.LogEntry(GFILogType.gltDetail, "<< {0}", ret);
                 return ret == 1;
@@ -885,6 +890,7 @@ namespace nsmcrmi
             {
                 GFILog.LogEntry(GFILogType.gltError, " (folderOp {0}, operation {1}, id {2}, parentId {3}, name {4}) Error {5}",
                     folderOperation, operation, Id, parentId, name, e.Message);
+                if (initialized) Uninitialize();
                 MessageBox.Show(null, "An error occurred while saving to the database!\n\n Please check that the database is properly configured.", "Northwind Network Server Monitor - Configuration", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 GFILog.LogEntry(GFILogType.gltDetail, "<< false");
                 return false;

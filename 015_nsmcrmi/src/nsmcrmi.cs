@@ -823,9 +823,11 @@ namespace nsmcrmi
 					Debug = true;
 				else
 					Debug = false;
+				regConfig.Close();
 
 				Microsoft.Win32.RegistryKey regHome = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(RegistryHome);
 				Build = regHome.GetValue("Build").ToString();
+				regHome.Close();
 
 				//	
 				// compose inherited settings
