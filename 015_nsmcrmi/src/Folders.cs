@@ -215,6 +215,8 @@ namespace nsmcrmi
 					node.AppendChild(doc.CreateCDataSection(""));
 					parent.AppendChild(node);
 				}
+				else if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
 				node.ChildNodes[0].InnerText = val;
 				if (group == "" && name == "Name")
 				{

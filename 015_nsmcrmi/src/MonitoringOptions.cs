@@ -79,6 +79,10 @@ namespace nsmcrmi
 					returnNode.AppendChild( tmpCData );
 					nodeConf.AppendChild( returnNode );
 				}
+				if( null == returnNode.FirstChild )
+				{
+					returnNode.AppendChild( doc.CreateCDataSection("") );
+				}
 				returnNode.ChildNodes[0].InnerText = val;
 			}catch( Exception e )
 			{

@@ -216,6 +216,8 @@ namespace nsmcrmi
 					valNode.AppendChild(cdata);
 					curNode.AppendChild(valNode);
 				}
+				if(valNode.ChildNodes.Count==0)
+					valNode.AppendChild(doc.CreateCDataSection(""));
 				valNode.ChildNodes[0].InnerText=val;
 			}
 			catch(Exception ex)
@@ -509,6 +511,8 @@ namespace nsmcrmi
 					nodeConf.AppendChild(stringNode);
 				}
 
+				if(stringNode.ChildNodes.Count==0)
+					stringNode.AppendChild(doc.CreateCDataSection(""));
 				stringNode.ChildNodes[0].InnerText=val;
 			}
 			catch(Exception ex)

@@ -104,6 +104,8 @@ namespace nsmcrmi
 					node.AppendChild(c);
 					nodeConf.AppendChild(node);
 				}
+				if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
 				
 				node.ChildNodes[0].InnerText = val;
 			}
@@ -262,6 +264,8 @@ namespace nsmcrmi
 					node.AppendChild(c);
 					curUser.AppendChild(node);
 				}
+				if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
 				
 				node.ChildNodes[0].InnerText = val;
 			}

@@ -110,8 +110,10 @@ namespace nsmcrmi
 					node2.AppendChild(node);
 				}
 			}
-			// The element's first child takes the value; new elements get an empty CDATA section
-			// for this.
+			else if (node.ChildNodes.Count == 0)
+				node.AppendChild(doc.CreateCDataSection(""));
+			// The element's first child takes the value; new and empty elements get an empty CDATA
+			// section for this.
 			node.ChildNodes[0].InnerText = val;
 		}
 

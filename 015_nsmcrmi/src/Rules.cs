@@ -222,6 +222,8 @@ namespace nsmcrmi
 					}                        
 					node1.AppendChild(node);
 				}
+				else if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
 				// Writing through the first child keeps the value inside the CDATA section.
 				node.ChildNodes[0].InnerText = val;
 			}
@@ -797,6 +799,8 @@ namespace nsmcrmi
 						group1.AppendChild(node);
 					}
 				}
+				else if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
 				node.ChildNodes[0].InnerText = val;
 			}
 			catch (Exception e)

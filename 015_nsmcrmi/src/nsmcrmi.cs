@@ -127,9 +127,10 @@ namespace nsmcrmi
 					node.AppendChild(cdata);
 					confNode.AppendChild(node);
 				}
-				// An element that already exists must have a child node, because val goes into its
-				// first child; an existing empty element leaves ChildNodes[0] null and the call
-				// ends in the catch block with nothing changed. Changes stay in memory until
+				else if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
+				// val goes into the first child; an existing empty element first gets an empty
+				// CDATA child like a new one. Changes stay in memory until
 				// SaveUpdates.
 				node.ChildNodes[0].InnerText = val;
 			}
@@ -279,6 +280,8 @@ namespace nsmcrmi
 					node.AppendChild(cdata);
 					curMailServer.AppendChild(node);
 				}
+				else if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
 				node.ChildNodes[0].InnerText = val;
 			}
 			catch(Exception e)
@@ -988,6 +991,7 @@ namespace nsmcrmi
 		private bool DbOperation(bool folderOperation, Int32 operation, long Id, long parentId, string name)
 		{
 			LANDETROLog.LogEntry(LANDETROLogType.DEBUG, ">>");
+			bool initialized = false;
 			try
 			{
 				// A null name becomes "" so GetBytes below gets a string.
@@ -998,6 +1002,7 @@ namespace nsmcrmi
 				// The native module is initialized and uninitialized around every single
 				// operation; the result of Initialize is not checked.
 				Initialize(new System.IntPtr(0));
+				initialized = true;
 			
 				// The name is written as ISO-8859-1 into a fixed 512-byte array, one byte per
 				// character; "Web" fills three bytes and the other 509 stay zero, while a name
@@ -1033,6 +1038,7 @@ namespace nsmcrmi
 				}
 			
 				LANDETROLog.LogEntry(LANDETROLogType.DEBUG, "UnInitialize");
+				initialized = false;
 				Uninitialize();
 
 				LANDETROLog.LogEntry(LANDETROLogType.DEBUG, "<< {0}", dbRet);
@@ -1041,6 +1047,8 @@ namespace nsmcrmi
 			catch(Exception e)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.ERROR, " (folderOp {0}, operation {1}, id {2}, parentId {3}, name {4}) Error {5}", folderOperation, operation, Id, parentId, name, e.Message);
+				if (initialized)
+					Uninitialize();
 				// Unlike a non-1 result, an exception also shows a modal error box to the user
 				// before false is returned.
 				System.Windows.Forms.MessageBox.Show(null, "An error occurred while saving to the database!\n\n Please check that the database is properly configured.", "LANDETRO Network Server Monitor - Configuration", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1123,8 +1131,10 @@ namespace nsmcrmi
 					node.AppendChild(cdata);
 					nodeConf.AppendChild(node);
 				}
-				// An existing element must already have a child node to receive val; new elements
-				// get an empty CDATA child above.
+				else if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
+				// val goes into the first child; new elements and existing empty elements get an
+				// empty CDATA child above.
 				node.ChildNodes[0].InnerText = val;
 			}
 			catch(Exception e)
