@@ -53,7 +53,8 @@ namespace wzexchange
 		long[] CommInterface.ICheckPlugin.AddCheck(string[] computersList, long[] foldersId)
 		{
 			// foldersId must have at least as many entries as computersList. If an exception stops
-			// the loop, the remaining ids stay 0.
+			// the loop, the remaining ids stay 0; a rule that could not be configured is removed
+			// again and its id is 0.
 			long[] newCheckIDs = new long[computersList.Length];
 
 			try
@@ -74,7 +75,16 @@ namespace wzexchange
 					rule.SetRuleProperty("", "Name", ruleName);
 					rule.SetRuleAttribute("parent", foldersId[i].ToString());
 					rule.SetRuleAttribute("internaltype", "vbscript");					
-					SetCheckProperties(ref rule, computersList[i]);								
+					try
+					{
+						SetCheckProperties(ref rule, computersList[i]);
+					}
+					catch
+					{
+						rule.DeleteCheck(newCheckIDs[i]);
+						newCheckIDs[i] = 0;
+						throw;
+					}
 				}//for
 			}
 			catch (Exception ex)
@@ -196,6 +206,7 @@ namespace wzexchange
 			catch (Exception ex)
 			{
 				GarreNo.GFILog.LogEntry(GarreNo.GFILogType.FL_EXCEPTION, "Exception: {0}", ex.Message);
+				throw;
 			}	
 		}
 
@@ -229,9 +240,7 @@ namespace wzexchange
 			catch (Exception ex)
 			{
 				GarreNo.GFILog.LogEntry(GarreNo.GFILogType.FL_EXCEPTION, "Exception: {0}", ex.Message);
-				// An empty name goes back to AddCheck, which still creates the rule and names it
-				// with this value.
-				return "";
+				throw;
 			}			
 		}
 

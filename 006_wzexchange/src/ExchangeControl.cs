@@ -374,13 +374,23 @@ namespace wzexchange
 					rule.SetRuleProperty("", "Name", checkName);
 					rule.SetRuleAttribute("parent", foldersId[i].ToString());
 					rule.SetRuleAttribute("internaltype", "vbscript");
-					SetCheckProperties(ref rule, computersList[i]);
+					try
+					{
+						SetCheckProperties(ref rule, computersList[i]);
+					}
+					catch
+					{
+						rule.DeleteCheck(checkIds[i]);
+						checkIds[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch(Exception ex)
 			{
 				// The loop stops at the first exception, and entries it has not reached are
-				// returned as 0.
+				// returned as 0. A rule that could not be configured is removed again and its
+				// entry is 0.
 				GFILog.LogEntry(GFILogType.Error, "Exception: {0}", ex.Message);
 			}
 
@@ -487,6 +497,7 @@ namespace wzexchange
 			catch(Exception ex)
 			{
 				GFILog.LogEntry(GFILogType.Error, "Exception: {0}", ex.Message);
+				throw;
 			}
 		}
 
@@ -504,7 +515,7 @@ namespace wzexchange
 					nameTemplate = types.GetCheckTypeProperty("RuleNameTemplate");
 				}
 				// If the check type is not found, nameTemplate stays null, Replace throws, and the
-				// catch returns an empty name.
+				// catch logs the error and rethrows it.
 				nameTemplate = nameTemplate.Replace("%check_target%", computerName);
 				
 				if (rb2000.Checked == true)
@@ -528,7 +539,7 @@ namespace wzexchange
 			catch(Exception ex)
 			{
 				GFILog.LogEntry(GFILogType.Error, "Exception: {0}", ex.Message);
-				return "";
+				throw;
 			}
 		}
 

@@ -525,7 +525,7 @@ namespace wzdirsize
 		/// <summary>
 		/// Each computer gets its own rule in foldersId[i], so foldersId must be at least as long
 		/// as computersList. If an exception stops the loop, the remaining entries in the returned
-		/// array stay 0.
+		/// array stay 0; a rule that could not be configured is removed again and its entry is 0.
 		/// </summary>
 		long[] CommInterface.ICheckPlugin.AddCheck(string[] computersList, long[] foldersId)
 		{
@@ -553,7 +553,16 @@ namespace wzdirsize
 					{
 						rule.SetRuleAttribute("internaltype", "vbscript");
 					}
-					SetCheckProperties(ref rule, computersList[i]);
+					try
+					{
+						SetCheckProperties(ref rule, computersList[i]);
+					}
+					catch
+					{
+						rule.DeleteCheck(rulesIDs[i]);
+						rulesIDs[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch(Exception ex)
@@ -841,8 +850,8 @@ namespace wzdirsize
 		/// <summary>
 		/// The entered number is multiplied by the chosen unit. For example, 3 in the MB position
 		/// gives 3 * 1024 * 1024 = 3145728 bytes. Because the arithmetic is done in ulong, the
-		/// largest uint times 1048576 still fits. Any exception is logged, and the properties
-		/// written before it stay on the rule.
+		/// largest uint times 1048576 still fits. Any exception is logged and rethrown, and the
+		/// properties written before it stay on the rule.
 		/// </summary>
 		private void SetCheckProperties(ref nsmcrmi.Rules rule, string strCompName)
 		{
@@ -932,14 +941,14 @@ namespace wzdirsize
 			catch(Exception ex)
 			{
 				GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.Serious , "Exception: {0}", ex.Message);
+				throw;
 			}
 		}
 
 		/// <summary>
 		/// The name template's placeholders are filled in. If the name already exists in the
 		/// folder, " (1)", " (2)" and so on are appended until the name is free. For example, if
-		/// "X" and "X (1)" exist, the result is "X (2)". On any exception, an empty name is
-		/// returned.
+		/// "X" and "X (1)" exist, the result is "X (2)". Any exception is logged and rethrown.
 		/// </summary>
 		private string BuildCheckName(string computerName, nsmcrmi.Rules rules, long folderID)
 		{
@@ -976,7 +985,7 @@ namespace wzdirsize
 			catch(Exception ex)
 			{
 				GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.Serious , "Exception: {0}", ex.Message);
-				CheckName="";			
+				throw;
 			}
 
 			return CheckName;

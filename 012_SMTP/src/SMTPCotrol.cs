@@ -767,7 +767,16 @@ namespace SMTP
                     rule.SetRuleAttribute("internaltype", _CheckType);
 
                     // Set the check properties
-                    SetCheckProperties(ref rule);
+                    try
+                    {
+                        SetCheckProperties(ref rule);
+                    }
+                    catch
+                    {
+                        rule.DeleteCheck(newChecks[i]);
+                        newChecks[i] = 0;
+                        throw;
+                    }
                 }
             }
             catch (Exception ex)
@@ -825,6 +834,7 @@ namespace SMTP
             catch (Exception ex)
             {
                 LANDETROLog.LogEntry(LANDETROLogType.ErrorLog, ex.Message);
+                throw;
             }
         }
 
@@ -993,9 +1003,7 @@ namespace SMTP
             catch (Exception ex)
             {
                 LANDETROLog.LogEntry(LANDETROLogType.ErrorLog, ex.Message);
-                // On error the name is an empty string, and AddCheck still creates the rule with
-                // that name.
-                return ("");
+                throw;
             }
         }
 
@@ -1051,6 +1059,7 @@ namespace SMTP
             catch (Exception ex)
             {
                 LANDETROLog.LogEntry(LANDETROLogType.ErrorLog, ex.Message);
+                throw;
             }
         }
 

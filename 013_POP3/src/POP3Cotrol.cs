@@ -772,7 +772,8 @@ namespace POP3
 			long[] ids = new long[computersNames.Length];
 			// The ids array is sized from computersNames, and foldersId is indexed in step with
 			// it, so both arrays need at least that many entries. If a rule fails part-way, the
-			// exception is only logged and the remaining ids stay 0.
+			// exception is only logged and the remaining ids stay 0; a rule that could not be
+			// configured is removed again and its id is 0.
 			try
 			{
 				rule.FilterType = this._CheckType;
@@ -787,7 +788,16 @@ namespace POP3
 					rule.SetRuleProperty("", "Name", ruleName);
 					rule.SetRuleAttribute("parent", foldersId[i].ToString());
 					rule.SetRuleAttribute("internaltype", this._CheckType);
-					SetCheckProperties(ref rule);
+					try
+					{
+						SetCheckProperties(ref rule);
+					}
+					catch
+					{
+						rule.DeleteCheck(ids[i]);
+						ids[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch(Exception generalException)
@@ -840,6 +850,7 @@ namespace POP3
 			catch(Exception generalException)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.gfiltDebugInfo,generalException.Message);
+				throw;
 			}
 			finally
 			{
@@ -968,7 +979,7 @@ namespace POP3
 					formattedName = this.types.GetCheckTypeProperty("RuleNameTemplate");
 				}
 				// If the check type is not found, formattedName is still null here. Replace then
-				// throws, the exception is logged, and the name becomes "".
+				// throws, and the exception is logged and rethrown.
 				formattedName = formattedName.Replace("%check_target%",computerName);
 				formattedName = formattedName.Replace("%port%",this.edPort.Text.Trim());
 				formattedName = formattedName.Replace("%timeout%",this.edTimeout.Text.Trim());
@@ -989,7 +1000,7 @@ namespace POP3
 			catch(Exception generalException)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.gfiltDebugInfo,generalException.Message);
-				checkName = "";
+				throw;
 			}
 			finally
 			{
@@ -1039,12 +1050,13 @@ namespace POP3
 				rule.SetCheckProperty("MailCount", edMailCount.Text.Trim());
 				// The operator is stored by combo index, so the six cbOperator items must stay in
 				// the same order as _OperatorsList. With no selection, SelectedIndex is -1, the
-				// lookup throws, the exception is only logged, and Operator is not written.
+				// lookup throws, the exception is logged and rethrown, and Operator is not written.
 				rule.SetCheckProperty("Operator", _OperatorsList[this.cbOperator.SelectedIndex]);
 			}
 			catch(Exception generalException)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.gfiltDebugInfo,generalException.Message);
+				throw;
 			}
 			finally
 			{

@@ -249,7 +249,8 @@ namespace wzunixdiskchecks
 		long[] CommInterface.ICheckPlugin.AddCheck( string[] computersList , long[] foldersId ) 
 		{
 			// One id per computer, in the same order. If an exception stops the loop, the
-			// remaining entries stay 0 and the caller still gets the array.
+			// remaining entries stay 0 and the caller still gets the array; a rule that could not
+			// be configured is removed again and its entry is 0.
 			long[] returnRet = new long[computersList.Length];
 			
 			try 
@@ -275,7 +276,16 @@ namespace wzunixdiskchecks
 					
 					rule.SetRuleAttribute("internaltype", "unixssh");
 
-					SetCheckProperties(ref rule , computersList[i]);
+					try
+					{
+						SetCheckProperties(ref rule , computersList[i]);
+					}
+					catch
+					{
+						rule.DeleteCheck(returnRet[i]);
+						returnRet[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch(Exception e) 
@@ -400,6 +410,7 @@ namespace wzunixdiskchecks
 			catch(Exception e) 
 			{
 				GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Error, "Exception: {0}", e.Message );
+				throw;
 			}
 		}
 
@@ -418,7 +429,7 @@ namespace wzunixdiskchecks
 				}
 			
 				// If the check type has no template, strCheckName is still null and Replace
-				// throws. The catch then returns an empty name.
+				// throws. The catch then logs the error and rethrows it.
 				strCheckName = strCheckName.Replace("%check_target%", computerName );
 				strCheckName = strCheckName.Replace("%partition%", edPartition.Text.Trim() );
 
@@ -432,7 +443,7 @@ namespace wzunixdiskchecks
 			catch(Exception e) 
 			{
 				GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Error,"Exception: {0}", e.Message );
-				strCheckName = "";
+				throw;
 			}
 
 			return strCheckName;

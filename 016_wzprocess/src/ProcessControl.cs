@@ -376,8 +376,8 @@ namespace wzprocess
 		long[] ICheckPlugin.AddCheck(string [] computersList, long[] foldersId)
 		{
 			// foldersId is indexed in step with computersList and must be at least as long. On an
-			// exception the remaining entries stay 0, so a zero ID marks a computer whose rule was
-			// not created.
+			// exception the current and remaining entries stay 0, so a zero ID marks a computer
+			// whose rule was not created; a rule that could not be configured is removed again.
 			long[]	CheckIDs = new long[computersList.Length];
 			try
 			{
@@ -387,7 +387,7 @@ namespace wzprocess
 					// The name is built before AddRule, so the new rule cannot collide with itself
 					// during the uniqueness search.
 					string ruleName = BuildCheckName(computersList[i], rule, foldersId[i]);
-					CheckIDs[i] = rule.AddRule();
+					long newId = rule.AddRule();
 					rule.SetRuleProperty("", "Name", ruleName);
 					rule.SetRuleAttribute("parent", foldersId[i].ToString());
 					if (_CheckType == "unixprocess")
@@ -399,7 +399,16 @@ namespace wzprocess
 						rule.SetRuleAttribute("internaltype", "vbscript");
 					}					
 
-					SetCheckProperties(ref rule, computersList[i]);
+					try
+					{
+						SetCheckProperties(ref rule, computersList[i]);
+					}
+					catch
+					{
+						rule.DeleteCheck(newId);
+						throw;
+					}
+					CheckIDs[i] = newId;
 				}
 
 			}
@@ -568,6 +577,7 @@ namespace wzprocess
 			catch (Exception e)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.landetroErrorMajor, "Exception: {0}", e.Message);
+				throw;
 			}
 		}
 
@@ -582,7 +592,7 @@ namespace wzprocess
 				}
 
 				// If the check type is not found, ruleName is still null and this throws; the
-				// catch then returns an empty name.
+				// catch then logs the error and rethrows it.
 				ruleName = ruleName.Replace("%check_target%", computerName);
 				ruleName = ruleName.Replace("%process%", txProcess.Text.Trim());
 
@@ -601,7 +611,7 @@ namespace wzprocess
 			catch (Exception e)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.landetroErrorMajor, "Exception: {0}", e.Message);
-				return "";
+				throw;
 			}
 		}
 

@@ -372,7 +372,8 @@ namespace wzunxgroupmemship
 		long[] CommInterface.ICheckPlugin.AddCheck(string[] computersList, long[] foldersId)
 		{
 			// foldersId is indexed in step with computersList and must be at least as long. If an
-			// exception stops the loop, the remaining IDs stay 0 and the array is still returned.
+			// exception stops the loop, the remaining IDs stay 0 and the array is still returned;
+			// a rule that could not be configured is removed again and its ID is 0.
 			long[] IDs = new long[computersList.Length];
 
 			try
@@ -389,7 +390,16 @@ namespace wzunxgroupmemship
 					rule.SetRuleProperty("", "Name", ruleName);
 					rule.SetRuleAttribute("parent", foldersId[i].ToString());
 					rule.SetRuleAttribute("internaltype", "unixssh");
-					SetCheckProperties(ref rule, computersList[i]);
+					try
+					{
+						SetCheckProperties(ref rule, computersList[i]);
+					}
+					catch
+					{
+						rule.DeleteCheck(IDs[i]);
+						IDs[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch (Exception err)
@@ -502,6 +512,7 @@ namespace wzunxgroupmemship
 			catch (Exception err)
 			{
 				GFILog.LogEntry(GFILogType.Error, "Exception: {0}", err.Message);
+				throw;
 			}
 		}
 
@@ -531,7 +542,7 @@ namespace wzunxgroupmemship
 			catch (Exception err)
 			{
 				GFILog.LogEntry(GFILogType.Error, "Exception: {0}", err.Message);
-				return "";
+				throw;
 			}
 		}
 

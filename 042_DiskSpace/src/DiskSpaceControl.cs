@@ -660,6 +660,7 @@ namespace DiskSpace
 			catch (Exception ex)
 			{
 				GFILog.LogEntry(GFILogType.ltError,"Exception: " + ex.Message);
+				throw;
 			}
 		}
 
@@ -667,7 +668,8 @@ namespace DiskSpace
 		long[] ICheckPlugin.AddCheck(string[] computersList, long[] foldersId)
 		{
 			// foldersId must have at least as many entries as computersList. If adding fails part
-			// way, the array is still returned and unfilled entries stay 0.
+			// way, the array is still returned and unfilled entries stay 0; a rule that could not
+			// be configured is removed again and its entry is 0.
 			long[] ruleIds = new long[computersList.Length];
 			try
 			{
@@ -688,7 +690,16 @@ namespace DiskSpace
 						rule.SetRuleAttribute("internaltype", "unixssh");
 					else
 						rule.SetRuleAttribute("internaltype", _CheckType);
-					SetCheckProperties(ref rule);
+					try
+					{
+						SetCheckProperties(ref rule);
+					}
+					catch
+					{
+						rule.DeleteCheck(ruleIds[i]);
+						ruleIds[i] = 0;
+						throw;
+					}
 
 				}
 			}
@@ -776,6 +787,7 @@ namespace DiskSpace
 			catch (Exception ex)
 			{
 				GFILog.LogEntry(GFILogType.ltError,"Exception: " + ex.Message);
+				throw;
 			}
 		}
 
@@ -887,7 +899,7 @@ namespace DiskSpace
 			{
 				string oldCheckName = null;
 				// If the check type is not found the template stays null. The Replace below then
-				// throws, and the method logs the error and returns "".
+				// throws, and the method logs the error and rethrows it.
 				if (types.MoveCheckTypeByName(_CheckType) != 0)
 					oldCheckName = types.GetCheckTypeProperty("RuleNameTemplate");
 				
@@ -905,7 +917,7 @@ namespace DiskSpace
 			catch (Exception ex)
 			{
 				GFILog.LogEntry(GFILogType.ltError,"Exception: " + ex.Message);
-				return "";
+				throw;
 			}
 		}
 

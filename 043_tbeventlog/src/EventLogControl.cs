@@ -238,7 +238,14 @@ namespace tbeventlog
 					rule.SetRuleProperty("", "Name", ruleName);
 					rule.SetRuleAttribute("parent", foldersId[i].ToString());
 					rule.SetRuleAttribute("internaltype", _CheckType);
-					SetCheckProperties(ref rule);
+					try {
+						SetCheckProperties(ref rule);
+					}
+					catch {
+						rule.DeleteCheck(CheckIds[i]);
+						CheckIds[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch (Exception e) {
@@ -276,6 +283,7 @@ namespace tbeventlog
 			}
 			catch (Exception e) {
 				GFILog.LogEntry(GFILogType.Error, e.Message);
+				throw;
 			}
 		}
 
@@ -457,7 +465,7 @@ namespace tbeventlog
 				}
 
 				// If the check type lookup failed, CheckName is still null here, and the catch
-				// below returns an empty name.
+				// below logs the error and rethrows it.
 				CheckName = CheckName.Replace("%check_target%", computerName);
 				CheckName = CheckName.Replace("%log_file%", cbEventLog.Text.Trim());
 				CheckName = CheckName.Replace("%event_id%", edEventID.Text.Trim());
@@ -508,7 +516,7 @@ namespace tbeventlog
 			catch (Exception e)
 			{
 				GFILog.LogEntry(GFILogType.Error, e.Message);
-				return "";
+				throw;
 			}
 		}
 
@@ -589,6 +597,7 @@ namespace tbeventlog
 			catch (Exception e)
 			{
 				GFILog.LogEntry(GFILogType.Error, e.Message);
+				throw;
 			}
 		}
 		#endregion

@@ -502,7 +502,8 @@ namespace tbfileexistance
         public long[] AddCheck(string[] computersNames, long[] foldersId)
 		{
 			// One id is returned per computer name, and foldersId must have at least as many
-			// entries. If an exception stops the loop, the ids not yet added stay 0.
+			// entries. If an exception stops the loop, the ids not yet added stay 0; a rule that
+			// could not be configured is removed again and its id is 0.
 			long[] checksId = new long[computersNames.Length];
 
             try
@@ -527,7 +528,16 @@ namespace tbfileexistance
 
                     // Properties are written through the same Rules object, so they apply to the
                     // rule just added.
-                    SetCheckProperties(ref rule);
+                    try
+                    {
+                        SetCheckProperties(ref rule);
+                    }
+                    catch
+                    {
+                        rule.DeleteCheck(checksId[i]);
+                        checksId[i] = 0;
+                        throw;
+                    }
                 }
             }
             catch (Exception e)
@@ -583,6 +593,7 @@ namespace tbfileexistance
             catch (Exception e)
             {
                 LANDETROLog.LogEntry(LANDETROLogType.Error, e.Message);
+                throw;
             }
         }
 		public UserControl PluginControl 
@@ -802,9 +813,9 @@ namespace tbfileexistance
 			catch (Exception x)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.Error, x.Message);
-				// An empty name is returned on any error. For example, when the check type is not
-				// found the template stays null and the first Replace throws.
-				return "";
+				// Any error is passed on. For example, when the check type is not found the
+				// template stays null and the first Replace throws.
+				throw;
 			}
 		}
 
@@ -902,6 +913,7 @@ namespace tbfileexistance
             catch (Exception x)
             {
                 LANDETROLog.LogEntry(LANDETROLogType.Error, x.Message);
+                throw;
             }
         }
 

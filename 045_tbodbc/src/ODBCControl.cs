@@ -107,7 +107,16 @@ namespace tbodbc
 					// Set Check Properties
 					rule.SetRuleAttribute("internaltype", _CheckType);
 					
-					SetCheckProperties(ref rule);
+					try
+					{
+						SetCheckProperties(ref rule);
+					}
+					catch
+					{
+						rule.DeleteCheck(ret[i]);
+						ret[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch(Exception e)
@@ -115,7 +124,8 @@ namespace tbodbc
 				GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.Info, "Exception: {0}", e.Message);
 			}
 			// Each entry of ret lines up with computersList; if an exception ends the loop early,
-			// the entries not yet reached stay 0.
+			// the entries not yet reached stay 0; a rule that could not be configured is removed
+			// again and its entry is 0.
 			return ret;			
 		}
 
@@ -237,6 +247,7 @@ namespace tbodbc
 			catch(Exception e)
 			{
 				GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.Info, "Exception: {0}", e.Message);
+				throw;
 			}
 		}
 
@@ -273,9 +284,7 @@ namespace tbodbc
 			catch(Exception e)
 			{
 				GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.Info, "Exception: {0}", e.Message);
-				// On any failure the check is named with an empty string rather than stopping
-				// AddCheck.
-				return "";
+				throw;
 			}
 		}
 	

@@ -294,7 +294,7 @@ namespace tboracle
 		{
 			// One id slot per computer; foldersId is indexed in step with computersList, so it
 			// must be at least as long. If an exception stops the loop, the remaining slots stay
-			// 0.
+			// 0; a rule that could not be configured is removed again and its slot is 0.
 			long[] checkID = new long[computersList.Length];
 
 			try
@@ -316,7 +316,16 @@ namespace tboracle
 					rule.SetRuleAttribute("internaltype", _CheckType);
 					// Must run after AddRule, since SetCheckProperties writes to the rule the
 					// cursor currently points at.
-					this.SetCheckProperties(ref rule);
+					try
+					{
+						this.SetCheckProperties(ref rule);
+					}
+					catch
+					{
+						rule.DeleteCheck(checkID[i]);
+						checkID[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch (Exception ex)
@@ -437,6 +446,7 @@ namespace tboracle
 			catch (Exception e)
 			{
 				GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Exception, "Exception: {0}", e.Message);
+				throw;
 			}
 		}
 
@@ -450,7 +460,7 @@ namespace tboracle
 
 				resString = null;
 				// If the check type is not found, resString stays null and the Replace below
-				// throws, so the method logs and returns an empty name.
+				// throws, so the method logs the error and rethrows it.
 				if (types.MoveCheckTypeByName(_CheckType) != 0)
 				{
 					resString = types.GetCheckTypeProperty("RuleNameTemplate");
@@ -476,7 +486,7 @@ namespace tboracle
 			catch (Exception e)
 			{
 				GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Exception, "Exception: {0}", e.Message);
-				return "";
+				throw;
 			}
 		}
 

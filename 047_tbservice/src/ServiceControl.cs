@@ -535,7 +535,8 @@ namespace tbservice
 		long[] CommInterface.ICheckPlugin.AddCheck(string[] computersList, long[] foldersId)
 		{
 			// One id per computer. foldersId is read at the same index, so it needs at least as
-			// many entries. If a step throws, the loop stops and the later entries stay 0.
+			// many entries. If a step throws, the loop stops and the later entries stay 0; a rule
+			// that could not be configured is removed again and its entry is 0.
 			long[] ruleIdList = new long[computersList.Length];
 
 			try
@@ -555,7 +556,16 @@ namespace tbservice
 					rule.SetRuleAttribute("parent", foldersId[i].ToString());
 					rule.SetRuleAttribute("internaltype", _CheckType);
 
-					SetCheckProperties(ref rule);
+					try
+					{
+						SetCheckProperties(ref rule);
+					}
+					catch
+					{
+						rule.DeleteCheck(ruleIdList[i]);
+						ruleIdList[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch(System.Exception e)
@@ -690,6 +700,7 @@ namespace tbservice
 			catch(System.Exception e)
 			{
 				GFILog.LogEntry(GFILogType.Error, "Exception: {0}",e.Message);
+				throw;
 			}
 		}
 
@@ -730,9 +741,8 @@ namespace tbservice
 			catch(System.Exception e)
 			{
 				GFILog.LogEntry(GFILogType.Error, "Exception: {0}",e.Message);
-				// Any failure, including a check type with no template found, yields an empty
-				// name.
-				RuleName = "";
+				// Any failure, including a check type with no template found, is passed on.
+				throw;
 			}
 			return RuleName;
 		}

@@ -563,7 +563,16 @@ namespace tbsnmp
 					rule.SetRuleAttribute("parent", foldersId[i].ToString());
 					rule.SetRuleAttribute("internaltype", _CheckType);
 
-					this.SetCheckProperties(ref rule);
+					try
+					{
+						this.SetCheckProperties(ref rule);
+					}
+					catch
+					{
+						rule.DeleteCheck(retArr[i]);
+						retArr[i] = 0;
+						throw;
+					}
 				}
 				
 				return retArr;
@@ -747,7 +756,7 @@ namespace tbsnmp
 				// as "3", and no selection (-1) is saved as "0".
 				rule.SetCheckProperty("Operand",   Convert.ToString(cbCondition.SelectedIndex + 1));
 			}
-			catch(Exception ex) { GFILog.LogEntry(GFILogType.Exception, "Exception: {0}", ex.Message); }
+			catch(Exception ex) { GFILog.LogEntry(GFILogType.Exception, "Exception: {0}", ex.Message); throw; }
 		}
 
 		private string BuildCheckName(string computerName, Rules rules, long folderID)
@@ -760,7 +769,7 @@ namespace tbsnmp
 				if(types.MoveCheckTypeByName(_CheckType) != 0) 
 				{
 					// If the check type is not found, name stays null and the first Replace
-					// throws. The catch then logs and returns an empty string.
+					// throws. The catch then logs and rethrows it.
 					name = types.GetCheckTypeProperty("RuleNameTemplate");
 				}
 
@@ -785,7 +794,7 @@ namespace tbsnmp
 			catch(Exception ex) 
 			{ 
 				GFILog.LogEntry(GFILogType.Exception, "Exception: {0}", ex.Message);
-				return "";
+				throw;
 			}
 		}
 

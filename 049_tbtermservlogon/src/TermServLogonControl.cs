@@ -254,7 +254,8 @@ namespace tbtermservlogon
             long[] chkIds = new long[computersNames.Length];
             
             // One try wraps the whole loop, so a failure stops the remaining computers. Their
-            // slots in chkIds stay 0, and the partly filled array is still returned.
+            // slots in chkIds stay 0, and the partly filled array is still returned. A rule that
+            // could not be configured is removed again and its slot is 0.
             try
             {
                 //set the output type
@@ -280,7 +281,16 @@ namespace tbtermservlogon
                     rule.SetRuleAttribute("internaltype", _CheckType);
 
                     //add new check properties
-                    SetCheckProperties(ref rule);
+                    try
+                    {
+                        SetCheckProperties(ref rule);
+                    }
+                    catch
+                    {
+                        rule.DeleteCheck(chkIds[i]);
+                        chkIds[i] = 0;
+                        throw;
+                    }
                 }
             }
             catch(Exception ex)
@@ -330,6 +340,7 @@ namespace tbtermservlogon
 			catch (Exception ex)
 			{
 				GFILog.LogEntry(GFILogType.Error, ex.Message);
+				throw;
 			}
 		}
 		#endregion
@@ -420,7 +431,7 @@ namespace tbtermservlogon
 				string tmpName = null;
 
 				// If the check type is not found, tmpName stays null and the Replace below throws;
-				// the catch then returns an empty name.
+				// the catch then logs the error and rethrows it.
 				if (types.MoveCheckTypeByName(this._CheckType) != 0)
 					tmpName = types.GetCheckTypeProperty("RuleNameTemplate");
 
@@ -429,7 +440,7 @@ namespace tbtermservlogon
 				// "C:\cfg\srv.rdp" becomes "srv.rdp".
 				tmpName = tmpName.Replace("%rdp_file%", Path.GetFileName(edRDPFile.Text.Trim()));
                 // The timeout goes through int.Parse so it lands in the name in canonical form,
-                // e.g. "0030" becomes "30". Non-numeric text throws and yields an empty name.
+                // e.g. "0030" becomes "30". Non-numeric text throws.
                 tmpName = tmpName.Replace("%timeout%", int.Parse(edTimeout.Text.Trim()).ToString());
 
 				newCheckName = tmpName;
@@ -448,7 +459,7 @@ namespace tbtermservlogon
 			catch(Exception ex)
 			{
 				GFILog.LogEntry(GFILogType.Error, ex.Message);
-				newCheckName="";
+				throw;
 			}
 			
 			return newCheckName;
@@ -489,6 +500,7 @@ namespace tbtermservlogon
 			catch (Exception ex)
 			{
 				GFILog.LogEntry(GFILogType.Error, ex.Message.ToString());
+				throw;
 			}
 		}
 		#endregion

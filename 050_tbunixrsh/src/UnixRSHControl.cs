@@ -636,7 +636,8 @@ namespace tbunixrsh
 		long[] ICheckPlugin.AddCheck ( string[] computersList , long[] foldersId )
 		{
 			// The result keeps one slot per computer; if an exception stops the loop, the slots
-			// not reached stay 0.
+			// not reached stay 0; a rule that could not be configured is removed again and its
+			// slot is 0.
 			long[] checkIdArr = new long[computersList.Length];
 
 			try
@@ -657,7 +658,16 @@ namespace tbunixrsh
 					// many entries.
 					rules.SetRuleAttribute	("parent",foldersId[i].ToString());
 					rules.SetRuleAttribute	( "internaltype" , _CheckType );
-					SetCheckProperties (ref rules);
+					try
+					{
+						SetCheckProperties (ref rules);
+					}
+					catch
+					{
+						rules.DeleteCheck(checkIdArr[i]);
+						checkIdArr[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch (Exception ex)
@@ -842,6 +852,7 @@ namespace tbunixrsh
 			catch (Exception ex)
 			{
 				GFILog.LogEntry ( GFILogType.ErrorLog , "Exception: {0}" , ex.Message );
+				throw;
 			}
 		}
 
@@ -871,8 +882,7 @@ namespace tbunixrsh
 			catch (Exception ex)
 			{
 				GFILog.LogEntry ( GFILogType.ErrorLog , "Exception: {0}" , ex.Message );
-				// On failure the rule gets an empty name.
-				return "";
+				throw;
 			}
 		}
 

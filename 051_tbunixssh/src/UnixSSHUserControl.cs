@@ -654,7 +654,7 @@ namespace tbunixssh
 			{
 				string	ruleName = null;
 				// If the check type is not found, ruleName stays null and the Replace below
-				// throws. The catch then logs it and returns "".
+				// throws. The catch then logs and rethrows it.
 				if (types.MoveCheckTypeByName(_CheckType) != 0)
 					ruleName = types.GetCheckTypeProperty("RuleNameTemplate");
 
@@ -689,7 +689,7 @@ namespace tbunixssh
 			catch(Exception ex)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.Error, ex.Message);
-				return "";
+				throw;
 			}
 		}
 
@@ -749,6 +749,7 @@ namespace tbunixssh
 			catch(Exception ex)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.Error, ex.Message);
+				throw;
 			}
 		}
 
@@ -823,7 +824,7 @@ namespace tbunixssh
 		/// <summary>
 		/// Returns one ID per computer name. foldersId must be at least as long as computersNames.
 		/// If an exception is thrown part way, the rest of the IDs stay 0, and any rules already
-		/// added are kept.
+		/// added are kept; a rule that could not be configured is removed again and its ID is 0.
 		/// </summary>
 		public long[] AddCheck(string[] computersNames, long[] foldersId)
 		{
@@ -848,7 +849,16 @@ namespace tbunixssh
 					rule.SetRuleAttribute("internaltype", _CheckType);
 
 					// Set rule specific check properties
-					SetCheckProperties(ref rule);
+					try
+					{
+						SetCheckProperties(ref rule);
+					}
+					catch
+					{
+						rule.DeleteCheck(newIDs[nIndex]);
+						newIDs[nIndex] = 0;
+						throw;
+					}
 				}
 			}
 			catch(Exception ex)
@@ -909,6 +919,7 @@ namespace tbunixssh
 			catch(Exception ex)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.Error, ex.Message);
+				throw;
 			}
 		}
 		#endregion

@@ -153,7 +153,8 @@ namespace tbvbscript {
 		long[] ICheckPlugin.AddCheck(string[] computersList, long[] foldersId) {
 			// There is one ID per computer, and foldersId is read at the same index, so it must be
 			// at least as long as computersList. If an exception stops the loop, the remaining
-			// entries stay 0.
+			// entries stay 0; a rule that could not be configured is removed again and its
+			// entry is 0.
 			long[]	a_checkId = new long[computersList.Length];
 			try {
 				// FilterType is set once before the loop, so every rule added below belongs to
@@ -173,7 +174,14 @@ namespace tbvbscript {
 					rule.SetRuleAttribute("internaltype", "vbscript");
 
 					// store the parameters in the rule
-					SetCheckProperties(ref rule);
+					try {
+						SetCheckProperties(ref rule);
+					}
+					catch {
+						rule.DeleteCheck(a_checkId[i]);
+						a_checkId[i] = 0;
+						throw;
+					}
 
 				}
 			}
@@ -363,8 +371,9 @@ namespace tbvbscript {
 				rule.SetCheckProperty("Description7",		this.lvParameters.Items[6].SubItems[2].Text);
 			}
 			catch(Exception ex) {
-				// log exception but don't raise
+				// log exception and raise it
 				GFILog.LogEntry(GFILogType.Exception, "Exception: {0}", ex.Message);
+				throw;
 			}
 		}
 
@@ -413,10 +422,10 @@ namespace tbvbscript {
 				return s_checkName;
 			}
 			catch(Exception ex) {
-				// log exception but don't raise
+				// log exception and raise it
 				GFILog.LogEntry(GFILogType.Exception, "Exception: {0}", ex.Message);
+				throw;
 			}
-			return "";
 		}
 		/// <summary>
 		/// Returns true if the check type uses a target machine (a target machine has been specified)

@@ -444,7 +444,8 @@ namespace wzcpuusage
 		{			
 			// One id slot per computer; foldersId is indexed in step with computersList, so it
 			// must be at least as long. If an exception stops the loop, the remaining slots stay 0
-			// and the partial array is still returned.
+			// and the partial array is still returned; a rule that could not be configured is
+			// removed again and its slot is 0.
 			long[] lCheckIds = new Int64[computersList.Length];		
 
 			try
@@ -469,7 +470,16 @@ namespace wzcpuusage
 					else
                         rule.SetRuleAttribute("internaltype", "vbscript");
 
-					this.SetCheckProperties(ref rule);
+					try
+					{
+						this.SetCheckProperties(ref rule);
+					}
+					catch
+					{
+						rule.DeleteCheck(lCheckIds[j]);
+						lCheckIds[j] = 0;
+						throw;
+					}
 				}
 			}
 			catch(Exception e)
@@ -686,8 +696,8 @@ namespace wzcpuusage
                     rule.SetCheckProperty("VBParameter4", "\"" + cbProcessor.SelectedItem.ToString() + "\"");
 					rule.SetCheckProperty("Description4",_Resource.GetString("IDS_DescrCPU"));
 					// txPercent is parsed again here; ValidateData is expected to have run first,
-					// otherwise the parse throws, is logged, and the remaining properties are not
-					// written.
+					// otherwise the parse throws, is logged and rethrown, and the remaining
+					// properties are not written.
 					int iPercent = int.Parse(this.txPercent.Text.Trim());								
 					rule.SetCheckProperty("VBParameter5", iPercent.ToString() );
 					rule.SetCheckProperty("Description5",_Resource.GetString("IDS_DescrPercentage"));
@@ -713,6 +723,7 @@ namespace wzcpuusage
 			catch(Exception e)
 			{
 				GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.gfilogtypeError, "Exception: {0}", e.Message);
+				throw;
 			}
 		}
 
@@ -724,7 +735,7 @@ namespace wzcpuusage
 			{
 				string sCheckName = null;
                 // If the check type is not found, sCheckName stays null, the Replace below throws,
-                // and the method returns an empty name after logging.
+                // and the method logs the error and rethrows it.
                 if (types.MoveCheckTypeByName(_CheckType) != 0)
                     sCheckName = types.GetCheckTypeProperty("RuleNameTemplate");
 
@@ -750,8 +761,7 @@ namespace wzcpuusage
 			catch(Exception e)
 			{
 				GarreNo.LANDETROLog.LogEntry(GarreNo.LANDETROLogType.gfilogtypeError, "Exception: {0}", e.Message);						
-				// An empty string is returned on any failure, so callers can receive a blank name.
-				return "";
+				throw;
 			}
 		}
 

@@ -444,7 +444,7 @@ namespace wzisaserver
 		/// <summary>
 		/// foldersId is indexed in step with computersList, so it must be at least as long. If any
 		/// step throws, the loop stops, and the array comes back with zeros for the computers not
-		/// yet added.
+		/// yet added; a rule that could not be configured is removed again and its entry is 0.
 		/// </summary>
 		long[] ICheckPlugin.AddCheck(string[] computersList, long[] foldersId)
 		{
@@ -463,7 +463,16 @@ namespace wzisaserver
 					rule.SetRuleProperty("", "Name", strRuleName);
 					rule.SetRuleAttribute("parent", foldersId[i].ToString());
 					rule.SetRuleAttribute("internaltype", "vbscript");
-					SetCheckProperties(ref rule, computersList[i]);
+					try
+					{
+						SetCheckProperties(ref rule, computersList[i]);
+					}
+					catch
+					{
+						rule.DeleteCheck(checkIDs[i]);
+						checkIDs[i] = 0;
+						throw;
+					}
 				}	
 			}
 			catch(Exception ex)
@@ -541,9 +550,9 @@ namespace wzisaserver
 
 		/// <summary>
 		/// Writes the script location, function and all five parameters onto whichever rule the
-		/// cursor is on, so the caller must position it first. A failure is logged and the
-		/// remaining properties stay unwritten. Initialize must have run, because the descriptions
-		/// read _Resource.
+		/// cursor is on, so the caller must position it first. A failure is logged and rethrown,
+		/// and the remaining properties stay unwritten. Initialize must have run, because the
+		/// descriptions read _Resource.
 		/// </summary>
 		private void SetCheckProperties(ref Rules rule, string strCompName)
 		{
@@ -583,13 +592,14 @@ namespace wzisaserver
             catch (Exception ex)
             {
                 LANDETROLog.LogEntry(LANDETROLogType.ErrorLogFilter, "Exception: {0}", ex.Message);
+                throw;
             }
 		}
 
 		/// <summary>
 		/// Fills the type's RuleNameTemplate with the target, version and mode. Then it adds " (n)"
 		/// until the name is free in the folder. For example, "X", "X (1)" and "X (2)" taken gives
-		/// "X (3)". Any exception gives an empty name.
+		/// "X (3)". Any exception is logged and rethrown.
 		/// </summary>
 		private string BuildCheckName(string computerName, Rules rules, long folderID)
 		{
@@ -629,7 +639,7 @@ namespace wzisaserver
             catch (Exception ex)
             {
                 LANDETROLog.LogEntry(LANDETROLogType.ErrorLogFilter, "Exception: {0}", ex.Message);
-                return "";
+                throw;
             }
 		}
 

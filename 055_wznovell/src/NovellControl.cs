@@ -554,8 +554,7 @@ namespace wznovell
 		/// <summary>
 		/// Returns the first free name. If "PC1 - VerifyGroupMembers("d","g","m") - VBScript" is
 		/// taken, it tries " (1)", then " (2)", and so on. It uses the untrimmed field text, so it
-		/// can differ from the trimmed script parameters. On an exception it returns an empty
-		/// string.
+		/// can differ from the trimmed script parameters. An exception is logged and rethrown.
 		/// </summary>
 		private string BuildCheckName(string computerName, Rules rules)
 		{
@@ -583,7 +582,7 @@ namespace wznovell
 			catch(Exception ex)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.Error, "Exception: {0}", ex.Message);
-				return "";
+				throw;
 			}
 		}
 		/// <summary>

@@ -296,7 +296,8 @@ namespace wzprinter
 		long[] CommInterface.ICheckPlugin.AddCheck(string[] computersList, long[] foldersId)
 		{
 			// There is one id per computer, and foldersId must be at least as long as
-			// computersList. If an exception stops the loop, the remaining entries stay 0.
+			// computersList. If an exception stops the loop, the remaining entries stay 0; a rule
+			// that could not be configured is removed again and its entry is 0.
 			long[] _checksId = new long[computersList.Length];
 			try
 			{
@@ -317,7 +318,16 @@ namespace wzprinter
 
 					// This writes to the rule that AddRule just made current, so it must stay
 					// after AddRule and the attribute calls for the same computer.
-					SetCheckProperties (ref rule, computersList[i]);
+					try
+					{
+						SetCheckProperties (ref rule, computersList[i]);
+					}
+					catch
+					{
+						rule.DeleteCheck(_checksId[i]);
+						_checksId[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch(Exception ex)
@@ -454,6 +464,7 @@ namespace wzprinter
 			catch(Exception ex)
 			{
 				GFILog.LogEntry(GFILogType.Info, "Exception: {0}",ex.Message); 
+				throw;
 			}
 		}
 
@@ -484,7 +495,7 @@ namespace wzprinter
 			catch(Exception ex)
 			{
 				GFILog.LogEntry(GFILogType.Info, "Exception: {0}",ex.Message);
-				return "";
+				throw;
 			}
 		}
 

@@ -231,6 +231,8 @@ namespace monitoringRules.SamplesWizard
 		private void CreateSamples(string type, Rules rules, RuleDefaults defaults, string[] computers, long[] foldersIds)
 		{
 			long sampleId = Page(type, CheckEnvironment.NewCheckWizzard, 0, rules).AddCheck(new string[] {computers[0]}, new long[] {foldersIds[0]})[0];
+			if (sampleId == 0)
+				throw new Exception(Strings.GetFormatedString("IDS_WIZ_PAGE_NOT_LOADED", type));
 			rules.MoveToRuleById(sampleId);
 			foreach (XmlNode sample in SampleDefaults(type))
 				rules.SetCheckProperty(sample.Name, sample.InnerText);
