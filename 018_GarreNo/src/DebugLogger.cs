@@ -33,7 +33,7 @@ namespace GarreNo
 			    nsmcrmi.GlobalConfig lCodes = new nsmcrmi.GlobalConfig();
 				string logFilename = lCodes.DebugFolder;
 				string ProcessName = System.Diagnostics.Process.GetCurrentProcess().MainModule.ModuleName;
-				int i = ProcessName.IndexOf(".exe");
+				int i = ProcessName.IndexOf(".exe", StringComparison.OrdinalIgnoreCase);
 				// Cuts the four characters of ".exe", so "Server.exe" gives "LogServer.csv". If
 				// ".exe" isn't found, i is -1, Remove throws and the fallback path below is used.
 				ProcessName = ProcessName.Remove(i, 4) ; // Removes the ".Exe" extension
@@ -110,6 +110,7 @@ namespace GarreNo
                         //Reset the log to 3mb there back up file can grow to 6mb
                         if (objFile.Length > 3000000)
                         {
+                            File.Delete(logFilename + ".bak");
                             File.Move(logFilename, logFilename + ".bak"); //move it a backup
                             File.Create(logFilename).Close();
                             StreamWriter objWriter2 = new StreamWriter(logFilename);
@@ -219,10 +220,10 @@ namespace GarreNo
                     Trace.WriteLine("Call Stack listing:");
                     Trace.WriteLine("");
                     loggEntry = oStack.ToString();
-                    // Cuts off everything before the first "\r\n\t" found from index 6 on. If
+                    // Cuts off everything before the first "\r\n" found from index 6 on. If
                     // there is none, IndexOf gives -1 and Remove throws; the outer catch then
                     // drops the stack listing.
-                    loggEntry = loggEntry.Remove(0, loggEntry.IndexOf("\r\n\t", 6));
+                    loggEntry = loggEntry.Remove(0, loggEntry.IndexOf(Environment.NewLine, 6));
                     Trace.WriteLine(loggEntry);
                 }
             }
