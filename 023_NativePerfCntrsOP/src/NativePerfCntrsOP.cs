@@ -178,6 +178,7 @@ namespace NativePerfCntrsOP
 						{
 							objCounters[i] = pcArray[i].CounterName.Clone();
 							saCountersHelp[i] = pcArray[i].CounterHelp;
+							pcArray[i].Dispose();
 						}
 					}
 					else
@@ -209,6 +210,7 @@ namespace NativePerfCntrsOP
 					{
 						objCounters[i] = pcArray[i].CounterName.Clone();
 						saCountersHelp[i] = pcArray[i].CounterHelp;
+						pcArray[i].Dispose();
 					}
 				}
 
@@ -276,8 +278,10 @@ namespace NativePerfCntrsOP
 					objCounters[idx] = s.Clone();
 					saCounters[idx] = s;
 
-					PerformanceCounter pc = new PerformanceCounter( pccObj.CategoryName , s , true );
-					saCountersHelp[idx] = pc.CounterHelp;
+					using ( PerformanceCounter pc = new PerformanceCounter( pccObj.CategoryName , s , "" , pccObj.MachineName ) )
+					{
+						saCountersHelp[idx] = pc.CounterHelp;
+					}
 
 					idx++;
 				}
@@ -320,6 +324,11 @@ namespace NativePerfCntrsOP
 				if ( ( sMachine == null ) || ( sMachine.Equals( "localhost" ) ) || ( sMachine.Length == 0 ) )
 				{
 					sMachine = ".";
+				}
+
+				if ( perfCounter != null )
+				{
+					perfCounter.Dispose();
 				}
 
 				perfCounter = new PerformanceCounter( sCategory , sCounter , sInstance , sMachine );
