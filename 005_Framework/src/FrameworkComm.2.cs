@@ -27,11 +27,12 @@ namespace Framework
 		public void ClosePlugins()
 		{
 			GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Info, ">>");
+			System.Collections.ArrayList disposed = new System.Collections.ArrayList();
 			foreach(Framework.FrameworkPlugin p in frameworkPlugins)
 			{
-				// Only initialized plugins are disposed, but every reference is dropped before the
-				// list is cleared.
-				if(p.Initialized) p.Instance.Dispose();
+				// Only initialized plugins are disposed, each instance once, but every reference
+				// is dropped before the list is cleared.
+				if(p.Initialized && !disposed.Contains(p.Instance)) { p.Instance.Dispose(); disposed.Add(p.Instance); }
 				p.Instance=null;
 			}
 			frameworkPlugins.Clear();

@@ -44,12 +44,17 @@ namespace Framework
         {
             GFILog.LogEntry(GFILogType.Debug, ">>");
             
-            // Only entries flagged Initialized are disposed, but every entry loses its instance
-            // reference before the collection is emptied.
+            // Only entries flagged Initialized are disposed, each instance once (subnodes share
+            // their tool's instance), and every entry loses its instance reference before the
+            // collection is emptied.
+            System.Collections.ArrayList disposed = new System.Collections.ArrayList();
             foreach ( FrameworkPlugin p in frameworkPlugins )
             {
-                if ( p.Initialized == true )
+                if ( p.Initialized == true && !disposed.Contains( p.Instance ) )
+                {
                     p.Instance.Dispose();
+                    disposed.Add( p.Instance );
+                }
                 p.Instance = null;
             }
 

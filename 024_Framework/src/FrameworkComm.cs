@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
@@ -33,12 +34,16 @@ namespace Framework
 		{
 			GFILog.LogEntry( GFILogType.Information, ">>" );
 
+			ArrayList disposedInstances = new ArrayList();
 			foreach (FrameworkPlugin plugin in frameworkPlugins)
 			{
 				// Dispose is called only for plugins that were initialized, but every Instance is
 				// cleared before the list is emptied.
-				if (plugin.Initialized)
+				if (plugin.Initialized && !disposedInstances.Contains(plugin.Instance))
+				{
 					plugin.Instance.Dispose();
+					disposedInstances.Add(plugin.Instance);
+				}
 
 				plugin.Instance = null;
 			}
