@@ -58,6 +58,6 @@ namespace VisualStyle
 		/// Passing empty strings for both names switches off visual styles for that window.
 		/// </summary>
 		[System.Runtime.InteropServices.DllImport ("uxtheme.dll")]
-		public static extern void SetWindowTheme (IntPtr hWnd, string subAppName, string subIdList);
+		public static extern void SetWindowTheme (IntPtr hWnd, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPWStr)] string subAppName, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPWStr)] string subIdList);
 	}
 }
