@@ -50,9 +50,9 @@ namespace chkstatusmon
 		/// </summary>
 		void CommInterface.IPlugin.Dispose()
 		{
-			// Throws if PluginControl was never read, because the control is only created lazily
+			// Skipped if PluginControl was never read, because the control is only created lazily
 			// there.
-			_PluginControl.Dispose();
+			if (_PluginControl != null) _PluginControl.Dispose();
 		}
 
 		/// <summary>
