@@ -82,9 +82,9 @@ namespace chkstatusmon
 			// Detect compatible OS
 			OperatingSystem os = System.Environment.OSVersion;
 			Version vs = os.Version;
-			// Both Major and Minor must pass, so a version such as 6.0 fails the Minor >= 1 test
-			// and themed drawing is off there.
-			_IsCompatibleOS = ((vs.Major >= 5) && (vs.Minor >= 1) && 
+			// Version 5.1 or later is required, so a version such as 6.0 passes
+			// and themed drawing is on there.
+			_IsCompatibleOS = ((vs.Major > 5 || (vs.Major == 5 && vs.Minor >= 1)) && 
 				(os.Platform == PlatformID.Win32NT));
 
 			// Enable optimized painting (CPU, resources)
@@ -128,8 +128,12 @@ namespace chkstatusmon
 		protected override void Dispose(bool disposing)
 		{
 			if(disposing)
+			{
 				if((_hTheme != IntPtr.Zero) == true)
 					VisualStyle.NativeMethods.CloseThemeData(_hTheme);
+				if(_DropDownForm != null)
+					_DropDownForm.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 
@@ -311,6 +315,9 @@ namespace chkstatusmon
 					// Minimal
 					g.DrawString(_TreeControl.SelectedNode.Text, f, br, 2, 4, fmt);
 				}
+				fmt.Dispose();
+				br.Dispose();
+				f.Dispose();
 			}
 		}
 		#endregion
@@ -457,7 +464,7 @@ namespace chkstatusmon
 						break;
 				}
 			}
-			return false;
+			return base.ProcessCmdKey(ref msg, keyData);
 		}
 
 		// Change selected item (wheel button)
