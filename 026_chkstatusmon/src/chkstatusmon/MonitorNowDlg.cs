@@ -366,13 +366,12 @@ namespace chkstatusmon
                 // Add the status line
                 AddStatusLineThr(strMessage, tfFormat);
 				// On the last message, the notification summary is appended and the button is
-				// relabeled. Both run on the pipe thread.
+				// relabeled. The button is relabeled on the UI thread.
 				if(bLast)
 				{
                     AddEndingInformation();
 					// change the cancel button to OK
-					btnOK.Text = "OK";
-					this.AcceptButton = btnOK;
+					this.Invoke(new MethodInvoker(SetButtonToOK));
 					// we are done with the pipe
 					_Pipe.Disconnect();
 				}
@@ -384,6 +383,12 @@ namespace chkstatusmon
 				_Pipe.Disconnect();
 			}
         }
+
+		private void SetButtonToOK()
+		{
+			btnOK.Text = "OK";
+			this.AcceptButton = btnOK;
+		}
 
 		private void ExtractFont(XmlNode xmlMessage, ref TextFormat textFormat)
 		{
