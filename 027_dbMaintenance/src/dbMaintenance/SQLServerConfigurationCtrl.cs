@@ -212,8 +212,14 @@ namespace dbMaintenance
 		}
 
 		private void EnumerateSQLServers(){
-			SQLInfoEnumerator sqlEnumarator = new SQLInfoEnumerator();
-			cbServer.Items.AddRange(sqlEnumarator.EnumerateSQLServers());
+			try{
+				SQLInfoEnumerator sqlEnumarator = new SQLInfoEnumerator();
+				object[] servers = sqlEnumarator.EnumerateSQLServers();
+				if(this.IsHandleCreated && !this.IsDisposed)
+					this.BeginInvoke(new MethodInvoker(delegate { cbServer.Items.AddRange(servers); }));
+			}catch{
+				//do not enumerate
+			}
 		}
 		private void cbServer_TextChanged(object sender, System.EventArgs e){
 			if(OnChange != null)
