@@ -273,13 +273,14 @@ namespace Tests
 				});
 				Assert.Equal(new object[] { Text("IDS_CouldNotRebootPC") + "\n " + Environment.MachineName.ToUpper() }, boxes.ToArray());
 
-				// a timeout that is no number sends nothing
+				// a timeout that is no number sends nothing and says so
 				boxes = Choose<ShutdownDlg>(tool, "mniShoudown", dlg =>
 				{
 					dlg.edTimeout.Text = "soon";
 					dlg.AcceptButton.PerformClick();
 				});
-				Assert.Empty(boxes);
+				Assert.Single(boxes);
+				Assert.DoesNotContain(Text("IDS_CouldNotHaltPC"), (string)boxes[0]);
 			}
 		}
 

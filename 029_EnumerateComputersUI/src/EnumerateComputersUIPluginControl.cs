@@ -21,6 +21,7 @@ namespace EnumerateComputersUI
 		PropertyBag bagForProperties;		
 		private bool m_bDomainsRetreived = false;
 		private bool m_bComputersThreadRunning = false;
+		private Icon m_icoDomain = null;
 
 		public EnumerateComputersThreadClass m_thEnumerateComputersClassObj = null;
 		public EnumerateComputersThreadClass m_thEnumerateDomainsClassObj = null;
@@ -274,6 +275,10 @@ namespace EnumerateComputersUI
 				if(components != null)
 				{
 					components.Dispose();
+				}
+				if (m_icoDomain != null)
+				{
+					m_icoDomain.Dispose();
 				}
 			}
 			base.Dispose( disposing );
@@ -1338,13 +1343,21 @@ namespace EnumerateComputersUI
 
 		private void cmbDomain_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
 		{
-			// The domain icon is loaded from embedded resources on every item draw.
-			Icon icoDomain = new Icon(typeof(EnumerateComputersUIPluginControl), "domain.ico");
+			// The domain icon is loaded from embedded resources once and kept for later draws.
+			if (m_icoDomain == null)
+				m_icoDomain = new Icon(typeof(EnumerateComputersUIPluginControl), "domain.ico");
+			Icon icoDomain = m_icoDomain;
 
 			e.DrawBackground();
 			e.Graphics.DrawIcon(icoDomain, e.Bounds.Left, e.Bounds.Top);
-			e.Graphics.DrawString (cmbDomain.Items[e.Index].ToString(),
-				e.Font, new SolidBrush(e.ForeColor), icoDomain.Size.Width, e.Bounds.Top+2);
+			if (e.Index >= 0)
+			{
+				using (SolidBrush brText = new SolidBrush(e.ForeColor))
+				{
+					e.Graphics.DrawString (cmbDomain.Items[e.Index].ToString(),
+						e.Font, brText, icoDomain.Size.Width, e.Bounds.Top+2);
+				}
+			}
 			e.DrawFocusRectangle();
 		}
 
@@ -1476,12 +1489,10 @@ namespace EnumerateComputersUI
 				foreach (string curDomain in m_arrDomainsList)
 				{
 					string strDomain = curDomain.Trim();
-					// The length and marker checks use the untrimmed string while strDomain is
-					// trimmed; for a name with trailing spaces the untrimmed, untagged form is
-					// what gets added.
-					if ((curDomain.Length > 0) && curDomain.EndsWith("*"))
+					// The length and marker checks use the trimmed string.
+					if ((strDomain.Length > 0) && strDomain.EndsWith("*"))
 					{
-						strDomain = curDomain.Substring(0, curDomain.Length - 1);
+						strDomain = strDomain.Substring(0, strDomain.Length - 1);
 						cmbDomain.Items.Add(strDomain);
 					}
 				}
@@ -1492,15 +1503,15 @@ namespace EnumerateComputersUI
 				foreach (string curDomain in m_arrDomainsList)
 				{
 					string strDomain = curDomain.Trim();
-					if (curDomain.Length > 0)
+					if (strDomain.Length > 0)
 					{
-						if (curDomain.EndsWith("*")) 
+						if (strDomain.EndsWith("*")) 
 						{
-							strDomain = curDomain.Substring(0, curDomain.Length - 1);
+							strDomain = strDomain.Substring(0, strDomain.Length - 1);
 						}
-						else	if (curDomain.EndsWith("#")) 
+						else	if (strDomain.EndsWith("#")) 
 							{
-								strDomain = curDomain.Substring(0, curDomain.Length - 1);
+								strDomain = strDomain.Substring(0, strDomain.Length - 1);
 							}
 					}
 					cmbDomain.Items.Add(strDomain);
@@ -1765,12 +1776,14 @@ namespace EnumerateComputersUI
 
 				try 
 				{
-					// A timeout that is not a valid integer cancels the whole shutdown silently,
-					// before any computer is contacted.
+					// A timeout that is not a valid integer cancels the whole shutdown with a
+					// warning, before any computer is contacted.
 					nTimeoutValue = Convert.ToInt32(shtDlg.edTimeout.Text);
 				}
-				catch
+				catch (Exception ex)
 				{
+					MessageBox.Show(ex.Message, m_resStrings.GetString("IDS_MsgBox_Title"),
+						MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
 				}
 				for (int i = 0; i < lvComputers.Items.Count; i++)
@@ -1905,7 +1918,8 @@ namespace EnumerateComputersUI
 				new Font(this.reStdOut.Font.FontFamily, this.reStdOut.Font.SizeInPoints, FontStyle.Bold));
 
 			UIEnable();
-			m_thEnumerateComputersClassObj.m_bEnumerateComputersThreadStopped = true;
+			if (m_thEnumerateComputersClassObj != null)
+				m_thEnumerateComputersClassObj.m_bEnumerateComputersThreadStopped = true;
 		}
 
 		public void ProcessWithAD()
@@ -1938,9 +1952,9 @@ namespace EnumerateComputersUI
 			{  
 				m_thEnumerateComputersClassObj.m_request = curRequest;
 				m_thEnumerateComputersClassObj.m_strUsername = edUsername.Text.Trim();
-				// The password is trimmed like the username, so leading or trailing spaces in a
-				// password are dropped before it is used.
-				m_thEnumerateComputersClassObj.m_strPassword = edPassword.Text.Trim();
+				// The password is passed as typed, so leading or trailing spaces in a password
+				// are kept.
+				m_thEnumerateComputersClassObj.m_strPassword = edPassword.Text;
 				m_thEnumerateComputersClassObj.OnData +=new EnumerateComputersThreadClass.OnDataDelegate(this.PopulateLvComputersAD); 
 				m_thEnumerateComputersClassObj.OnError += new EnumerateComputersThreadClass.OnErrorDelegate(this.PopulateWithError);
 				m_thEnumerateComputersClassObj.m_bEnumerateComputersThreadStopped = false;
@@ -2028,9 +2042,9 @@ namespace EnumerateComputersUI
 
 				m_lstColumnSorter.SortColumn = e.Column;
 				m_lstColumnSorter.Order = SortOrder.Ascending;
-				// A new sort column is set to ascending while the header shows the descending
+				// A new sort column is set to ascending and the header shows the ascending
 				// image.
-				this.SetHeaderImage(lvComputers.Columns[e.Column], (int) SHDIMAGEIND.SHDII_DESCENDING);
+				this.SetHeaderImage(lvComputers.Columns[e.Column], (int) SHDIMAGEIND.SHDII_ASCENDING);
 			}
 			// Perform the sort with these new sort options.
 			lvComputers.Sort();

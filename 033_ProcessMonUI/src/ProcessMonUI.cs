@@ -1527,7 +1527,7 @@ namespace ProcessMonUI
 
                 if (chkCredentials.Checked)
                     m_ProcessMonOP = new ProcessMonOPClass(sHostname, txtUsername.Text.Trim(),
-                                     txtPassword.Text.Trim(), chkCPUusage.Checked, chkModulePath.Checked);
+                                     txtPassword.Text, chkCPUusage.Checked, chkModulePath.Checked);
                 else
                     m_ProcessMonOP = new ProcessMonOPClass(sHostname, null, null, chkCPUusage.Checked, chkModulePath.Checked);
 
