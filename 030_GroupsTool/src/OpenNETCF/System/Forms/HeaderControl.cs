@@ -57,6 +57,8 @@ namespace OpenNETCF.System.Forms
 
             // The off-screen bitmap is sized here only, so a later change to Width or Height is
             // not reflected in it.
+            if (gxOff != null) gxOff.Dispose();
+            if (bitmapOff != null) bitmapOff.Dispose();
             bitmapOff = new Bitmap(Width, Height);
             gxOff = Graphics.FromImage(bitmapOff);
 
@@ -351,10 +353,9 @@ namespace OpenNETCF.System.Forms
             {
                 SortWrapper strx = (SortWrapper)x;
                 SortWrapper stry = (SortWrapper)y;
-                // An item with fewer subitems than sortColumn + 1 makes the SubItems indexer
-                // throw.
-                string strA = strx.sortItem.SubItems[strx.sortColumn].Text;
-                string strB = stry.sortItem.SubItems[stry.sortColumn].Text;
+                // An item with fewer subitems than sortColumn + 1 compares as an empty string.
+                string strA = strx.sortColumn < strx.sortItem.SubItems.Count ? strx.sortItem.SubItems[strx.sortColumn].Text : "";
+                string strB = stry.sortColumn < stry.sortItem.SubItems.Count ? stry.sortItem.SubItems[stry.sortColumn].Text : "";
                 // Negating the culture-sensitive result reverses the order for descending sorts.
                 return strA.CompareTo(strB) * (ascending ? 1 : -1);
             }
