@@ -156,7 +156,8 @@ namespace monitoringoptions
 				//save file to the templates folder below the application path
 				string m_HtmlPath = Application.StartupPath + "\\Data\\Templates\\";
 				//get the embedded resource stream monitoringoptions.MonitoringOptionsTemplate.htm 
-				Stream stream  = Assembly.GetExecutingAssembly().GetManifestResourceStream("monitoringoptions.MonitoringOptionsTemplate.htm");
+				using (Stream stream  = Assembly.GetExecutingAssembly().GetManifestResourceStream("monitoringoptions.MonitoringOptionsTemplate.htm"))
+				{
 				// Assumes the embedded template exists; a null stream throws here and ends in the
 				// catch below.
 				Byte[] htmFile = new Byte[stream.Length];
@@ -165,7 +166,8 @@ namespace monitoringoptions
 				string htmString = System.Text.Encoding.UTF8.GetString(htmFile,0,(int)stream.Length); 
 				
 				//open the file for writing
-				FileStream fileStream = new FileStream(m_HtmlPath  + "options.html", FileMode.Create, FileAccess.Write);
+				using (FileStream fileStream = new FileStream(m_HtmlPath  + "options.html", FileMode.Create, FileAccess.Write))
+				{
 				
 				//write html template to the file
 				htmFile = Encoding.UTF8.GetBytes(htmString);
@@ -173,8 +175,10 @@ namespace monitoringoptions
 				// bytes.
 				fileStream.Write(Encoding.UTF8.GetBytes(htmString) , 0 ,htmFile.Length);
 				fileStream.Close();
+				}
 				//close input stream
 				stream.Close();
+				}
 
 				// Null is passed for the optional flags, target frame, post data and headers.
 				object vEmpty = null; 
