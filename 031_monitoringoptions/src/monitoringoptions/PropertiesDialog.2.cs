@@ -49,7 +49,7 @@ namespace monitoringoptions
                 else
                     edProxiPassword.BackColor = SystemColors.Control;
 
-                lbUsersAllowed.Enabled = true;
+                lbUsersAllowed.Enabled = rbAllowOnlyUsers.Checked;
             }
             else
             {
