@@ -9,13 +9,13 @@ namespace ProcessManager
 	/// </summary>
 	public class InvokeMethodHandler
 	{
-		private bool isComplete = false;
-		private ManagementBaseObject returnObject;
+		private volatile bool isComplete = false;
+		private volatile ManagementBaseObject returnObject;
 
 		public void Done(Object sender, ObjectReadyEventArgs e)
 		{
-			isComplete = true;
 			returnObject = e.NewObject;
+			isComplete = true;
 		}
 
 		public bool IsComplete
