@@ -31,9 +31,9 @@ namespace ProcessMonUI {
 					obj = Convert.ToInt32(item1.SubItems[ColumnToSort].Text).CompareTo((Int32) Convert.ToInt32(item2.SubItems[ColumnToSort].Text));
 					break;
 				case 2:
-					// Only the first item is checked for "-"; then both are compared as text, so a
+					// If either item is "-", both are compared as text, so a
 					// "-" row compares with numbers as strings.
-					if( item1.SubItems[ColumnToSort].Text.Equals( "-" ) ) {
+					if( item1.SubItems[ColumnToSort].Text.Equals( "-" ) || item2.SubItems[ColumnToSort].Text.Equals( "-" ) ) {
 						obj = ObjectCompare.Compare(item1.SubItems[ColumnToSort].Text, item2.SubItems[ColumnToSort].Text); 
 					} else {
 						// TrimEnd strips any trailing spaces and '%' characters, so "12.5 %"
