@@ -81,9 +81,11 @@ namespace ProcessMonUI
 		protected override int OnCompare(string lhs, string rhs)
 		{
 			// take care of dashes
-			if ( lhs.Trim().Equals( "-" ) || rhs.Trim().Equals( "-" ) )
+			bool lhsDash = lhs.Trim().Equals( "-" ) ;
+			bool rhsDash = rhs.Trim().Equals( "-" ) ;
+			if ( lhsDash || rhsDash )
 			{
-				return 0 ;
+				return ( rhsDash ? 1 : 0 ) - ( lhsDash ? 1 : 0 ) ;
 			}
 
 			// use double comparer
