@@ -216,7 +216,7 @@ namespace plremmonbrowser
 
                 // A location that starts with the target path counts as the same page and is only
                 // refreshed, which keeps the current position instead of loading the page again.
-                if (webBrowser.LocationURL.IndexOf(strURL) != 0)
+                if (webBrowser.LocationURL.IndexOf(new Uri(strURL).AbsoluteUri, StringComparison.OrdinalIgnoreCase) != 0)
                 {
                     webBrowser.Navigate(strURL, ref missing, ref missing, ref missing, ref missing);
                 }
@@ -289,20 +289,24 @@ namespace plremmonbrowser
                 string strFolder = System.Windows.Forms.Application.StartupPath + @"\Data\Templates\";
 
                 System.IO.Stream sourcestream;
-                sourcestream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("plremmonbrowser.VersionInfoTemplate.htm");
-                // Read assumes one call fills the whole buffer; the resource length must fit in an
-                // int.
-                byte[] template = new byte[sourcestream.Length];
-                sourcestream.Read(template, 0, (int)sourcestream.Length);
-                string strTemplate = System.Text.Encoding.UTF8.GetString(template, 0, (int)sourcestream.Length);
+                using (sourcestream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("plremmonbrowser.VersionInfoTemplate.htm"))
+                {
+                    // Read assumes one call fills the whole buffer; the resource length must fit in an
+                    // int.
+                    byte[] template = new byte[sourcestream.Length];
+                    sourcestream.Read(template, 0, (int)sourcestream.Length);
+                    string strTemplate = System.Text.Encoding.UTF8.GetString(template, 0, (int)sourcestream.Length);
 
-                // FileMode.Create overwrites any earlier copy, so each call writes the template
-                // again.
-                FileStream fs = new FileStream(strFolder + @"remmonbrowser.html", FileMode.Create, FileAccess.Write);
-                template = System.Text.Encoding.UTF8.GetBytes(strTemplate);
-                fs.Write(System.Text.Encoding.UTF8.GetBytes(strTemplate), 0, (int)template.Length);
-                fs.Close();
-                sourcestream.Close();
+                    // FileMode.Create overwrites any earlier copy, so each call writes the template
+                    // again.
+                    using (FileStream fs = new FileStream(strFolder + @"remmonbrowser.html", FileMode.Create, FileAccess.Write))
+                    {
+                        template = System.Text.Encoding.UTF8.GetBytes(strTemplate);
+                        fs.Write(System.Text.Encoding.UTF8.GetBytes(strTemplate), 0, (int)template.Length);
+                        fs.Close();
+                    }
+                    sourcestream.Close();
+                }
 
                 Object missing = null;
 
