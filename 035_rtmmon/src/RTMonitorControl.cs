@@ -367,7 +367,7 @@ namespace rtmmon
 				if (_Data.Count > 10000)
 					_Data.RemoveRange(8000, _Data.Count - 8000);
 				
-				_LastRefresh = file.LastWriteTime;
+				DateTime writeTime = file.LastWriteTime;
 				// ISO-8859-1 maps every byte to a character, so no byte in the log makes decoding
 				// fail.
 				Encoding enc16 = Encoding.GetEncoding("iso8859-1");
@@ -425,6 +425,7 @@ namespace rtmmon
 					}
 				}
 
+				_LastRefresh = writeTime;
 				lvStatus.ItemCount = _Data.Count;
 				lvStatus.Refresh();
 				_Plugin.Framework.SetStatuBarText(_Plugin, 0, lvStatus.ItemCount.ToString() + " Items");
