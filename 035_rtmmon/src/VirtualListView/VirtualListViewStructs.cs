@@ -103,7 +103,7 @@ namespace rtmmon.VirtualListView
         /// <summary>
         /// Sets image list.
         /// </summary>
-        HDM_SETIMAGELIST = (HDM_FIRST + 16),
+        HDM_SETIMAGELIST = (HDM_FIRST + 8),
 
         /// <summary>
         /// Sets the attributes of the specified item in a header control.
@@ -302,7 +302,7 @@ namespace rtmmon.VirtualListView
     [StructLayout (LayoutKind.Sequential)] 
     public struct POINT
     {
-        long x, y;
+        int x, y;
     }
 
     public struct NMLISTVIEW
