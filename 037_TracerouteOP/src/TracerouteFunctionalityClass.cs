@@ -241,8 +241,10 @@ GarreNo.GFILog.LogEntry(GarreNo.GFILogType.lTraceAll, "<< Host not found. Could 
 					try
 					{
 						// A raw ICMP socket usually needs administrator rights. If creation fails
-						// here the error is swallowed, and the send below fails and counts as a
-						// timeout.
+						// here the error is reported and the trace ends.
+						// The previous hop's socket is closed before its replacement is created.
+						if (socket != null)
+							socket.Close();
 						socket = new Socket (AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.Icmp);
 						// The TTL equals the hop number, so hop i expires at the i-th router,
 						// which then reports back.
@@ -253,8 +255,13 @@ GarreNo.GFILog.LogEntry(GarreNo.GFILogType.lTraceAll, "<< Host not found. Could 
 						// hop and the stop flag would never be checked.
 						socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, m_nTimeoutMS);
 					}
-					catch
+					catch (Exception ex)
 					{
+						if (socket != null)
+							socket.Close();
+						OnDataPusher(0, 0, true, false, "Socket error: " + ex.Message, "", "");
+						OnDataPusher(0, 0, true, false, "ThreadIsTerminated", "", "");
+						return;
 					}
 					
 					DateTime dtTestInitiated = DateTime.Now;
@@ -295,15 +302,15 @@ GarreNo.GFILog.LogEntry(GarreNo.GFILogType.lTraceAll, "<< Host not found. Could 
 							nLength = socket.ReceiveFrom(RecvBuffer, RecvBuffer.Length, 0, ref sendFrom);
 							
 							// If we recieved an ICMP response, break out and handle it
-							if (RecvData[24] == 45 && RecvData[25] == 0)
+							if (RecvBuffer[24] == 45 && RecvBuffer[25] == 0)
 							{
 								// Is this the same as the last router found? If so, we're
 								//  probably about to fall into an endless loop
 								if (m_strLastRouter == ((IPEndPoint)sendFrom).Address.ToString())
 								{
 									// The same router answering twice in a row is taken as the end
-									// of the route.
-									OnDataPusher(0, 0, true, false, "One traceroute complete.", "", "");
+									// of the route; the check after the loop raises "One traceroute
+									// complete.".
                                     bTracerouteComplete = true;
 
                                     break;
@@ -376,9 +383,8 @@ GarreNo.GFILog.LogEntry(GarreNo.GFILogType.lTraceAll, "<< Host not found. Could 
 									// Break out of the loop so we can increment and try again.
 									if (m_strLastRouter == ((IPEndPoint)sendFrom).Address.ToString())
 									{
-                                        // Unlike the matching branch above, no "One traceroute
-                                        // complete." event is raised here. The check after the
-                                        // loop raises it.
+                                        // As in the matching branch above, the check after the
+                                        // loop raises "One traceroute complete.".
                                         bTracerouteComplete = true;
                                         
                                         break;
@@ -476,16 +482,16 @@ GarreNo.GFILog.LogEntry(GarreNo.GFILogType.lTraceAll, "<< Host not found. Could 
 					}
 				}
 				
-				// Exits before the socket below is closed.
+				// The last hop's socket is closed; earlier ones were closed as each hop began.
+				if (socket != null)
+					socket.Close();
+
 				if (!(m_bRepeatTraceroute) || m_bThreadStopped)
 				{
 					m_bThreadStopped = true;
 					break;					
 				}
 				
-				// Only the last hop's socket is closed; each hop created its own.
-				socket.Close();
-
 				// wait for repeating
 
 				// the following loop checks the thread stopper 10x a second to help the loop stop much faster
