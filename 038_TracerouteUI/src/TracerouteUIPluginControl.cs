@@ -424,6 +424,15 @@ namespace TracerouteUI
 		{
 			if( disposing )
 			{
+				if(m_thObjTraceroute != null)
+				{
+					m_thObjTraceroute.OnData -= new TracerouteOP.OnDataDelegate(thObjTraceroute_Data);
+					m_thObjTraceroute.m_bThreadStopped = true;
+					if(m_thThreadTraceroute != null && m_thThreadTraceroute.IsAlive == true)
+					{
+						m_thThreadTraceroute.Abort();
+					}
+				}
 				if(components != null)
 			    {
 					components.Dispose();
@@ -1277,7 +1286,7 @@ namespace TracerouteUI
 			if(m_nRepeatIndex > 0)
 			{
 				//Create new stuff
-				if(nHop > m_arrAverageTimes_ms.Count -1)
+				if(nHop > m_arrAverageTimes_ms.Count)
 				{
 					m_arrBestTimes_ms.Add(nTime_ms.ToString());
 					nBestTime_ms = nTime_ms;
