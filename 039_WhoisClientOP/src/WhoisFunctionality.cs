@@ -89,7 +89,7 @@ namespace WhoisClientOP
 				m_strWhoisServer = FigureOutWhoisServer(m_strRequest, true);	
 			}
 
-			Socket whoisSocket;
+			Socket whoisSocket = null;
 			IPEndPoint hostEndPoint;
 			IPHostEntry hostEntry;
 
@@ -208,7 +208,7 @@ namespace WhoisClientOP
 				}
 
 				// Shutdown comes before Close so both directions end before the handle is
-				// released. On exception paths the socket is not closed here.
+				// released. On exception paths the socket is closed in the outer catch.
 				whoisSocket.Shutdown(SocketShutdown.Both);
 				whoisSocket.Close();
 				whoisSocket = null;
@@ -221,6 +221,11 @@ namespace WhoisClientOP
 			}
 			catch (Exception generalprobs)
 			{
+				if ( whoisSocket != null )
+				{
+					whoisSocket.Close();
+					whoisSocket = null;
+				}
 				// After a stop the stop message has already been sent, so no second error message
 				// is raised.
 				if ( !m_bThreadStopped )
