@@ -118,6 +118,12 @@ namespace Tests
 			op.GetProcessesOnMachine(null);
 			ProcessManager.ProcessEntry own = (ProcessManager.ProcessEntry)op.m_htProcesses[Process.GetCurrentProcess().Id.ToString()];
 			Assert.Equal(Environment.UserName, own.m_sProcessUsername);
+
+			// credentials given for this machine are dropped, as WMI refuses them locally
+			op = new ProcessManager.ProcessOperations(".", "someone", "secret", false);
+			Assert.True(op.GetPhysicalAndVirtualMem());
+			op.GetProcessesOnMachine(null);
+			Assert.True(op.m_htProcesses.ContainsKey(Process.GetCurrentProcess().Id.ToString()));
 		}
 	}
 }

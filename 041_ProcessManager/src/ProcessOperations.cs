@@ -49,12 +49,13 @@ namespace ProcessManager
             try
             {
                 m_Scope = new ManagementScope(@"\\" + m_sHost + @"\root\cimv2", opts);
+                m_Scope.Connect();
             }
             catch (System.Exception e)
             {
-                // Only this exact message triggers a retry without credentials. Any other
-                // exception is swallowed here.
-                if (e.Message.Equals("User credentials cannot be used for local connections"))
+                // Only this message (WMI ends it with a space) triggers a retry without
+                // credentials. Any other exception is swallowed here.
+                if (e.Message.Trim().Equals("User credentials cannot be used for local connections"))
                 {
                     m_Scope = new ManagementScope(@"\\" + m_sHost + @"\root\cimv2");
                 }
@@ -98,7 +99,7 @@ namespace ProcessManager
 
 			ManagementObjectCollection ManObjReturn = GetQueryCollection("SELECT ProcessID FROM Win32_Service");
 
-			foreach (ManagementObject ManObj in ManObjReturn)
+			foreach (ManagementObject ManObj in (IEnumerable)ManObjReturn ?? new ManagementObject[0])
 			{
 				// One process can host several services, so a PID can repeat. The check keeps Add
 				// from throwing. Only the keys are used.
@@ -162,7 +163,7 @@ namespace ProcessManager
 					InvokeMethodHandler methodvar = new InvokeMethodHandler();
 					observer.ObjectReady += new ObjectReadyEventHandler(methodvar.Done);
 
-					foreach (ManagementObject mo in collResults)
+					foreach (ManagementObject mo in (IEnumerable)collResults ?? new ManagementObject[0])
                     {
                         mo.InvokeMethod(observer, "GetOwner", null);
 
@@ -223,6 +224,7 @@ namespace ProcessManager
                         catch (ManagementException err)
                         {
                             Console.WriteLine(err.Message);
+                            continue;
                         }
 
 						// Add throws on a duplicate PID. The Clear above guarantees each run
@@ -238,7 +240,7 @@ namespace ProcessManager
 					string sOs = "";
 					int iOsVersion = 0;
 					ManagementObjectCollection collOSResults = GetQueryCollection("SELECT Caption FROM Win32_OperatingSystem");
-					foreach (ManagementObject mo in collOSResults)
+					foreach (ManagementObject mo in (IEnumerable)collOSResults ?? new ManagementObject[0])
 					{
 						sOs = mo["Caption"].ToString();
 						// LastIndexOf returns -1 when "XP" is absent. If the OS query returns no
@@ -297,7 +299,7 @@ namespace ProcessManager
 
 
 					// Spin thru the collection to gather the rest of the information we need
-					foreach (ManagementObject mo in collPerfResults)
+					foreach (ManagementObject mo in (IEnumerable)collPerfResults ?? new ManagementObject[0])
 					{
 						string sCpuUsage;
 						if (m_bCpuUsage)
@@ -372,7 +374,7 @@ namespace ProcessManager
 
 
 				// Query to get logicalMemoryConfiguration
-				ManagementObject QueryVirtualMemory = new ManagementObject("Win32_LogicalMemoryConfiguration.Name=\"LogicalMemoryConfiguration\"");
+				ManagementObject QueryVirtualMemory = new ManagementObject(m_Scope, new ManagementPath("Win32_LogicalMemoryConfiguration.Name=\"LogicalMemoryConfiguration\""), null);
 
 				// TotalVirtualMemory is taken as kilobytes and added without conversion.
 				m_iTotalVirtualMemKb = System.Convert.ToUInt64(QueryVirtualMemory["TotalVirtualMemory"]);
@@ -562,7 +564,7 @@ namespace ProcessManager
 		{
 			ManagementObjectCollection oCollMOReturn = GetQueryCollection("Select * From Win32_PerfRawData_PerfProc_Process Where Name = '_Total'");
 
-			foreach (ManagementObject mo in oCollMOReturn)
+			foreach (ManagementObject mo in (IEnumerable)oCollMOReturn ?? new ManagementObject[0])
 			{
 				Console.WriteLine("Total Percent Processor Time: " + mo.Properties["PercentProcessorTime"].Value.ToString());
 			}
@@ -599,7 +601,7 @@ namespace ProcessManager
 			string sSafeName = (sName ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"");
 			
 			// initialize the object as a sample
-			ManagementObject oPerformance = new ManagementObject("Win32_PerfRawData_PerfProc_Process.Name=\"" + sSafeName + "\"");
+			ManagementObject oPerformance = new ManagementObject(m_Scope, new ManagementPath("Win32_PerfRawData_PerfProc_Process.Name=\"" + sSafeName + "\""), null);
 			dPercentProcessorTime1 = System.Convert.ToDouble(oPerformance["PercentProcessorTime"]);
 			dTimestamp1 = System.Convert.ToDouble(oPerformance["TimeStamp_Sys100NS"]);
 
@@ -607,7 +609,7 @@ namespace ProcessManager
 			Thread.Sleep(500);
 
 			// get another sample
-			oPerformance = new ManagementObject("Win32_PerfRawData_PerfProc_Process.Name=\"" + sSafeName + "\"");
+			oPerformance = new ManagementObject(m_Scope, new ManagementPath("Win32_PerfRawData_PerfProc_Process.Name=\"" + sSafeName + "\""), null);
 			dPercentProcessorTime2 = System.Convert.ToDouble(oPerformance["PercentProcessorTime"]);
 			dTimestamp2 = System.Convert.ToDouble(oPerformance["TimeStamp_Sys100NS"]);
 

@@ -53,6 +53,20 @@ namespace System.Management
 		}
 	}
 
+	public class ManagementPath
+	{
+		public string Path;
+
+		public ManagementPath(string path)
+		{
+			Path = path;
+		}
+	}
+
+	public class ObjectGetOptions
+	{
+	}
+
 	public class ObjectQuery
 	{
 		public string QueryString;
@@ -172,6 +186,14 @@ namespace System.Management
 			if (found.Count == 0)
 				throw new ManagementException("Not found ");
 			m_Values = ((ManagementObject)found[0]).m_Values;
+		}
+
+		/// <summary>
+		/// The same object on the scope's machine: a scope that cannot connect refuses it.
+		/// </summary>
+		public ManagementObject(ManagementScope scope, ManagementPath path, ObjectGetOptions options) : this(path.Path)
+		{
+			scope.Connect();
 		}
 
 		internal static ArrayList Filter(ArrayList objects, string property, string value)

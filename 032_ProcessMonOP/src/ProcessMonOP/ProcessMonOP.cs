@@ -764,7 +764,7 @@ namespace ProcessMonOP
 				m_iTotalPhysicalMemKb = iTotalPhysicalMemBytes / 1024;
 
 				//Get total Virtual Memory as well, even though it might not have a % that means much.
-				ManagementObject myMo = new ManagementObject( "Win32_LogicalMemoryConfiguration.Name=\"LogicalMemoryConfiguration\"" );
+				ManagementObject myMo = new ManagementObject( m_Scope, new ManagementPath( "Win32_LogicalMemoryConfiguration.Name=\"LogicalMemoryConfiguration\"" ), null );
 				m_iTotalVirtualMemKb = Convert.ToUInt64( myMo["TotalVirtualMemory"] );
 				m_iTotalMemKb = m_iTotalPhysicalMemKb + m_iTotalVirtualMemKb;
 				return true;
@@ -1014,13 +1014,12 @@ namespace ProcessMonOP
 			//Find out from Microsoft search for "Calculating CPU usage using WMI":
 			double iStartTimestamp, iEndTimestamp;
 			double PercentProcessorTime1, PercentProcessorTime2;
-			// This instance path has no scope, so it reads the local machine; an instance name
-			// that does not exist throws to the caller.
-			ManagementObject pInst = new ManagementObject( "Win32_PerfRawData_PerfProc_Process.Name=\"" + sName + "\"" );
+			// An instance name that does not exist throws to the caller.
+			ManagementObject pInst = new ManagementObject( m_Scope, new ManagementPath( "Win32_PerfRawData_PerfProc_Process.Name=\"" + sName + "\"" ), null );
 			PercentProcessorTime1 = Convert.ToDouble( pInst["PercentProcessorTime"] );
 			iStartTimestamp = Convert.ToDouble(pInst["TimeStamp_Sys100NS"]); //ulong
 			Thread.Sleep(500);//0.5 seconds
-			pInst = new ManagementObject( "Win32_PerfRawData_PerfProc_Process.Name=\"" + sName + "\"" );
+			pInst = new ManagementObject( m_Scope, new ManagementPath( "Win32_PerfRawData_PerfProc_Process.Name=\"" + sName + "\"" ), null );
             PercentProcessorTime2 = Convert.ToDouble(pInst["PercentProcessorTime"]);
 			iEndTimestamp = Convert.ToDouble(pInst["TimeStamp_Sys100NS"]);
 			// Raw PercentProcessorTime counts 100 ns ticks of CPU, so dividing its change by the
