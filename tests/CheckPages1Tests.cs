@@ -277,6 +277,8 @@ namespace Tests
 			Assert.Equal("hda1", rules.GetCheckProperty("argument1"));
 			Assert.Equal("3072", rules.GetCheckProperty("argument2"));
 			Assert.Equal("free", rules.GetCheckProperty("argument3"));
+			// the page reads its own check, not the one the host's Rules stands on
+			Assert.True(rules.MoveToRuleById(firstId));
 			ICheckPlugin page = Open("unixdiskspace", id, rules);
 			Assert.Equal("3", C<TextBox>(page, "edSize").Text);
 			Assert.Equal(1, C<ComboBox>(page, "comboSizeMesure").SelectedIndex);

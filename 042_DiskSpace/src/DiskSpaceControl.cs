@@ -581,6 +581,7 @@ namespace DiskSpace
 						for (int i = 1; i < 6; i++)
 							comboDrive.Items.Add("hdd" + i.ToString());
 
+						rule.MoveToRuleById(checkId);
 						// a device that is not in the list is added so it can be shown
 						if (comboDrive.Items.Contains(rule.GetCheckProperty("argument1")) == false)
 							comboDrive.Items.Add(rule.GetCheckProperty("argument1"));
@@ -800,6 +801,16 @@ namespace DiskSpace
 		bool ICheckPlugin.ValidateData(bool Silent)
 		{
 			//===================================
+			if (edSize.Text.Trim().Length == 0)
+			{
+				edSize.Focus();
+				if(Silent==false)
+				{
+					MessageBox.Show(this,_Resource.GetString("IDS_INVALID_NUMBER"),_Resource.GetString("IDS_MsgBox_Title"),MessageBoxButtons.OK,MessageBoxIcon.Warning);
+					edSize.Focus();
+				}
+				return false;
+			}
 			if (edSize.Text.Trim().Length > 0)
 			{
 				switch (comboSizeMesure.SelectedIndex)
