@@ -497,10 +497,12 @@ namespace tbeventlog
 				CheckName = CheckName.Replace("%check_description_string%", ckDescriptionMatchesString.Checked ? "true" : "false");
 				CheckName = CheckName.Replace("%description_string%", edStringToMatch.Text.Trim());
 				CheckName = CheckName.Replace("%check_only_last_minutes%", ckLastEventsEnabled.Checked ? "true" : "false");
-				// Parsed even when the time window is off, so a non-numeric box makes the whole
-				// name fail. Parsing also normalises " 007" to "7".
-				int LastMinutes = int.Parse (edLastMinutes.Text.Trim ());
-				CheckName = CheckName.Replace("%last_minutes%", LastMinutes.ToString ());
+				// Parsed only when the time window is on, where validation has accepted the box.
+				// Parsing also normalises " 007" to "7".
+				string LastMinutes = edLastMinutes.Text.Trim ();
+				if (ckLastEventsEnabled.Checked)
+					LastMinutes = int.Parse (LastMinutes).ToString ();
+				CheckName = CheckName.Replace("%last_minutes%", LastMinutes);
 
 				string ckName = CheckName;
 				uint i = 0;
@@ -558,10 +560,12 @@ namespace tbeventlog
 					rule.SetCheckProperty("LastEventsEnabled", "1");
 				else
 					rule.SetCheckProperty("LastEventsEnabled", "0");
-				// A parse failure here skips every property after this point, while LogFile,
-				// EventExists and LastEventsEnabled are already written.
-				int LastMinutes = int.Parse(edLastMinutes.Text.Trim ());
-				rule.SetCheckProperty("LastMinutes", LastMinutes.ToString());
+				// Parsed only when the time window is on, where validation has accepted the box;
+				// otherwise the text is stored as entered.
+				string LastMinutes = edLastMinutes.Text.Trim ();
+				if (ckLastEventsEnabled.Checked)
+					LastMinutes = int.Parse(LastMinutes).ToString();
+				rule.SetCheckProperty("LastMinutes", LastMinutes);
 				rule.SetCheckProperty("EventID", edEventID.Text.Trim());
 				if (ckInformation.Checked)
 					rule.SetCheckProperty("InformationEnabled", "1");
