@@ -558,6 +558,14 @@ namespace tbfileexistance
 			if (environment == CheckEnvironment.NewCheckWizzard)
 			{
 				LoadInitialData();				//load the standard values
+			}
+			else
+			{
+				// _CheckID is only set when editing. Save relies on it to find the rule.
+				_CheckID = checkId;				//keep the check-id (in case we want to use it later again)
+				LoadCheckData();				//load the values for editing the check
+			}
+			{
 				if (checkType == "unixfileexistance")
 				{
 					this.lbFileName.Text = _Resource.GetString("IDS_LabelFile");//change title of control for unixscriptmonitoring check
@@ -572,12 +580,6 @@ namespace tbfileexistance
 					// script arguments.
 					this.lbCheckTargetTag.Visible = false; //hides the default computer info, as we're setting the computer info manually based on the script file arguments				
 				}
-			}
-			else
-			{
-				// _CheckID is only set when editing. Save relies on it to find the rule.
-				_CheckID = checkId;				//keep the check-id (in case we want to use it later again)
-				LoadCheckData();				//load the values for editing the check
 			}
 		}
 		public void Save()
