@@ -509,12 +509,13 @@ namespace tbtermservlogon
 		{
 			try
 			{
-				OpenFileDialog openFile = new OpenFileDialog();
-
-                openFile.Filter = "RDP files (*.rdp)|*.rdp|All files (*.*)|*.*";
-                if (openFile.ShowDialog() == DialogResult.OK)
+				using (OpenFileDialog openFile = new OpenFileDialog())
 				{
-                    edRDPFile.Text = openFile.FileName;
+                    openFile.Filter = "RDP files (*.rdp)|*.rdp|All files (*.*)|*.*";
+                    if (openFile.ShowDialog() == DialogResult.OK)
+					{
+                        edRDPFile.Text = openFile.FileName;
+					}
 				}
 			}
 			catch (Exception ex)
