@@ -986,8 +986,8 @@ namespace tbunixssh
 			{
 				if(lvParameters.SelectedItems.Count > 0)
 				{
-					DlgEdit		dlg = new DlgEdit();
-
+					using(DlgEdit		dlg = new DlgEdit())
+					{
 					dlg.txValue.Text			= lvParameters.SelectedItems[0].SubItems[1].Text;
 					dlg.txDescription.Text		= lvParameters.SelectedItems[0].SubItems[2].Text;
 
@@ -998,6 +998,7 @@ namespace tbunixssh
 							
 						// Notify
 						DialogChanged(this, null);
+					}
 					}
 				}
 			}
