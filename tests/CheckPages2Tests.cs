@@ -262,6 +262,17 @@ namespace Tests
 			Rules saved = Save(page, r, id);
 			Assert.Equal("Other", saved.GetCheckProperty("VBFunction"));
 			Assert.Equal("\"x\"", saved.GetCheckProperty("VBParameter7"));
+
+			// a script in a folder below the home Scripts folder keeps that folder when saved again
+			string below = new GlobalConfig().HomeFolder + @"\Scripts\sub\check.vbs";
+			saved.SetCheckProperty("VBScriptLocation", below);
+			saved.SaveUpdates();
+			page = Open("vbscript", id, out r);
+			page.Save();
+			r.SaveUpdates();
+			Rules stored = new Rules();
+			Assert.True(stored.MoveToRuleById(id));
+			Assert.Equal(below, stored.GetCheckProperty("VBScriptLocation"));
 		}
 
 		[Fact]

@@ -250,10 +250,10 @@ namespace tbvbscript {
 				if (rule.MoveToRuleById(checkID) ) {
 					GlobalConfig config = new GlobalConfig();
 					this.txScriptLocation.Text	= rule.GetCheckProperty("VBScriptLocation");
-					// This is the reverse of the prefixing in SetCheckProperties. A path under
+					// This is the reverse of the prefixing in SetCheckProperties. A path directly in
 					// HomeFolder\Scripts\ is shown as the bare file name, compared
 					// case-insensitively. Saving it again then rebuilds the same full path.
-					if (this.txScriptLocation.Text.ToUpper().StartsWith((config.HomeFolder + @"\Scripts\").ToUpper()) ) {
+					if (this.txScriptLocation.Text.ToUpper().StartsWith((config.HomeFolder + @"\Scripts\").ToUpper()) && this.txScriptLocation.Text.IndexOf("\\", (config.HomeFolder + @"\Scripts\").Length) < 0 ) {
 						this.txScriptLocation.Text = this.txScriptLocation.Text.Remove(0,(config.HomeFolder + @"\Scripts\").Length);
 					}
 					this.txFunction.Text		= rule.GetCheckProperty("VBFunction");
