@@ -423,7 +423,8 @@ namespace wznovell
 		/// <summary>
 		/// Creates one check per computer and returns their ids in the same order. foldersId is
 		/// read at the same index, so it must have at least as many entries as computersList. If
-		/// any step throws, the error is logged and entries not yet assigned stay 0.
+		/// any step throws, the error is logged and entries not yet assigned stay 0; a check that
+		/// could not be configured is removed again and its entry is 0.
 		/// </summary>
 		long[] ICheckPlugin.AddCheck(string[] computersList, long[] foldersId)
 		{
@@ -441,7 +442,16 @@ namespace wznovell
 					rules.SetRuleProperty("", "Name", checkName);
 					rules.SetRuleAttribute("parent", foldersId[i].ToString());
 					rules.SetRuleAttribute("internaltype", "vbscript");
-					SetCheckProperties(ref rules, computersList[i]);
+					try
+					{
+						SetCheckProperties(ref rules, computersList[i]);
+					}
+					catch
+					{
+						rules.DeleteCheck(checkIds[i]);
+						checkIds[i] = 0;
+						throw;
+					}
 				}
 			}
 			catch(Exception ex)
@@ -548,6 +558,7 @@ namespace wznovell
 			catch(Exception ex)
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.Error, "Exception: {0}", ex.Message);
+				throw;
 			}
 		}
 
