@@ -327,7 +327,7 @@ namespace monitoringRules
 					if(this.rulesList.Focused && type == SelectionType.SingleFolder)
 					{
 						ItemData data = _Data[rulesList.SelectedIndices[0]];
-						_dlgFolderProperties.IsTopLevelFolder = _FolderId == "0";
+						_dlgFolderProperties.IsTopLevelFolder = _FolderId.Length == 0 || _FolderId == "0";
 						InitializeEditFolderDialog(data.Id, _dlgFolderProperties);
 					}
 					else
@@ -340,13 +340,13 @@ namespace monitoringRules
 							long last = 0;
 							foreach(int i in rulesList.SelectedIndices)
 								ids[last++] = _Data[i].Id;
-							_dlgFolderProperties.IsTopLevelFolder = _FolderId == "0";
+							_dlgFolderProperties.IsTopLevelFolder = _FolderId.Length == 0 || _FolderId == "0";
 							InitializeMultipleEditFolderDialog(ids, _dlgFolderProperties);
 						}
 						else{
 							_dlgFolderProperties.IsTopLevelFolder = _IsTopLevelFolder;
 							// This branch needs a numeric _FolderId, and long.Parse throws when it
-							// is empty; the exception is logged and the dialog is still shown.
+							// is empty; the exception is logged and the dialog is not shown.
 							InitializeEditFolderDialog(long.Parse(_FolderId), _dlgFolderProperties);
 						}
 					}
@@ -354,9 +354,10 @@ namespace monitoringRules
 				catch(Exception ex)
 				{
 					GFILog.LogEntry(GFILogType.ConsoleError, ex.Message);
+					return;
 				}
 				GFILog.LogEntry(GFILogType.ConsoleDebug, "Before Show");
-				// The dialog is shown even if initialization threw above.
+				// The dialog is shown only if initialization succeeded.
 				_dlgFolderProperties.ShowDialog(this);
 			}
 		}
@@ -382,8 +383,8 @@ namespace monitoringRules
 				_dlgFolderProperties._MaxHosts = _MaxHosts;
 				// The new folder becomes a child of the current folder; "0" makes it a top-level
 				// folder.
-				_dlgFolderProperties.ParentFolderId = long.Parse(_FolderId);
-				_dlgFolderProperties.IsTopLevelFolder = _FolderId == "0";
+				_dlgFolderProperties.ParentFolderId = (_FolderId.Length == 0) ? 0 : long.Parse(_FolderId);
+				_dlgFolderProperties.IsTopLevelFolder = _FolderId.Length == 0 || _FolderId == "0";
 				_dlgFolderProperties.Strings = _Strings;
 				// The single id -1 marks a folder that does not exist yet.
 				_dlgFolderProperties.FoldersIds = new long[]{-1};
