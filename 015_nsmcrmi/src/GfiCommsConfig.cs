@@ -63,7 +63,7 @@ namespace nsmcrmi
             {
                 // The name is inserted inside double quotes, so a name containing a double quote
                 // breaks the XPath and ends in the catch with false.
-                this._xmlCurrentOptionNode = this._xmlDoc.SelectSingleNode(string.Format("gficomms/sms/config/option[@name=\"{0}\"]", (object)optionName));
+                this._xmlCurrentOptionNode = this._xmlDoc.SelectSingleNode(string.Format("gficomms/sms/config/option[@name=\"{0}\"]", optionName));
                 if (this._xmlCurrentOptionNode == null)
                     return false;
             }

@@ -62,7 +62,7 @@ namespace nsmcrmi
             {
                 // Double quotes in serviceName make the XPath invalid and end in the catch with
                 // false.
-                this._xmlCurrentServiceNode = this._xmlDoc.SelectSingleNode(string.Format("gficomms/sms/services/service[@name=\"{0}\"]", (object)serviceName));
+                this._xmlCurrentServiceNode = this._xmlDoc.SelectSingleNode(string.Format("gficomms/sms/services/service[@name=\"{0}\"]", serviceName));
                 if (this._xmlCurrentServiceNode == null)
                     return false;
             }
@@ -122,7 +122,7 @@ namespace nsmcrmi
             {
                 // Selects by name on its own and ignores the current service cursor; with
                 // duplicate service names, only the first one in document order is used.
-                this._xmlCurrentPropertyNode = this._xmlDoc.SelectSingleNode(string.Format("gficomms/sms/services/service[@name=\"{0}\"]/properties/property", (object)serviceName));
+                this._xmlCurrentPropertyNode = this._xmlDoc.SelectSingleNode(string.Format("gficomms/sms/services/service[@name=\"{0}\"]/properties/property", serviceName));
                 if (this._xmlCurrentPropertyNode == null)
                     return false;
             }
@@ -161,7 +161,7 @@ namespace nsmcrmi
             {
                 // Both values go inside double quotes; a double quote in either one fails the
                 // query and returns false.
-                string xpath = string.Format("gficomms/sms/services/service[@name=\"{0}\"]/properties/property[@name=\"{1}\"]", (object)serviceName, (object)propertyName);
+                string xpath = string.Format("gficomms/sms/services/service[@name=\"{0}\"]/properties/property[@name=\"{1}\"]", serviceName, propertyName);
                 this._xmlCurrentPropertyNode = this._xmlDoc.SelectSingleNode(xpath);
                 if (this._xmlCurrentPropertyNode == null)
                     return false;
@@ -179,7 +179,7 @@ namespace nsmcrmi
             try
             {
                 // Matches the id attribute as text, so "1" and "01" are different ids.
-                string xpath = string.Format("gficomms/sms/services/service[@name=\"{0}\"]/properties/property[@id=\"{1}\"]", (object)serviceName, (object)propertyId);
+                string xpath = string.Format("gficomms/sms/services/service[@name=\"{0}\"]/properties/property[@id=\"{1}\"]", serviceName, propertyId);
                 this._xmlCurrentPropertyNode = this._xmlDoc.SelectSingleNode(xpath);
                 if (this._xmlCurrentPropertyNode == null)
                     return false;
@@ -250,13 +250,13 @@ namespace nsmcrmi
                     // CDATA.
                     xmlNode = this._xmlDoc.CreateElement(property);
                     XmlCDataSection cdataSection = this._xmlDoc.CreateCDataSection("");
-                    xmlNode.AppendChild((XmlNode)cdataSection);
+                    xmlNode.AppendChild(cdataSection);
                     this._xmlCurrentPropertyNode.AppendChild(xmlNode);
                 }
                 // Writes into the first child node; an existing element with no children gets an
                 // empty CDATA child first.
                 if (xmlNode.ChildNodes.Count == 0)
-                    xmlNode.AppendChild((XmlNode)this._xmlDoc.CreateCDataSection(""));
+                    xmlNode.AppendChild(this._xmlDoc.CreateCDataSection(""));
                 xmlNode.ChildNodes[0].InnerText = val;
             }
             catch (Exception ex)

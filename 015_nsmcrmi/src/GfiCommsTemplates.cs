@@ -75,7 +75,7 @@ namespace nsmcrmi
         {
             try
             {
-                this._xmlCurrentTemplateNode = this._xmlDoc.SelectSingleNode(string.Format("gficomms/templates/template[@name={0}]", (object)XPathLiteral(templateName)));
+                this._xmlCurrentTemplateNode = this._xmlDoc.SelectSingleNode(string.Format("gficomms/templates/template[@name={0}]", XPathLiteral(templateName)));
                 if (this._xmlCurrentTemplateNode == null)
                     return false;
             }
@@ -137,13 +137,13 @@ namespace nsmcrmi
                     // A new element gets an empty CDATA child so the value is written as CDATA.
                     xmlNode = this._xmlDoc.CreateElement(property);
                     XmlCDataSection cdataSection = this._xmlDoc.CreateCDataSection("");
-                    xmlNode.AppendChild((XmlNode)cdataSection);
+                    xmlNode.AppendChild(cdataSection);
                     this._xmlCurrentTemplateNode.AppendChild(xmlNode);
                 }
                 // Only the first child node is set; an existing element without children gets
                 // an empty CDATA child first.
                 if (xmlNode.ChildNodes.Count == 0)
-                    xmlNode.AppendChild((XmlNode)this._xmlDoc.CreateCDataSection(""));
+                    xmlNode.AppendChild(this._xmlDoc.CreateCDataSection(""));
                 xmlNode.ChildNodes[0].InnerText = val;
             }
             catch (Exception ex)

@@ -310,7 +310,7 @@ namespace nsmcrmi
 				nodeConf.AppendChild(nodeProvider);
 				nodes=doc.SelectNodes("NSMConfiguration/Configuration[@Section=\"SmsProviders\"]/Provider");
 
-				((XmlNode)nodeConf.Attributes["nextid"]).InnerText=Convert.ToString(nextId);
+				nodeConf.Attributes["nextid"].InnerText=Convert.ToString(nextId);
 
 				curNode=nodeProvider;
 

@@ -128,7 +128,7 @@ namespace nsmcrmi
                     return 0;
                 }
                 index = 0;
-                curMailServer = (XmlNode)mailServers[0];
+                curMailServer = mailServers[0];
                 // Ids are parsed as Int32 although the method returns long. A return of 0 means no
                 // servers or an error, so a server with id 0 cannot be told apart from the end.
                 return Convert.ToInt32(curMailServer.Attributes["id"].InnerText);
@@ -151,7 +151,7 @@ namespace nsmcrmi
                 {
                     return 0;
                 }
-                curMailServer = (XmlNode)mailServers[index];
+                curMailServer = mailServers[index];
                 return Convert.ToInt32(curMailServer.Attributes["id"].InnerText);
             }
             catch (Exception e)
@@ -364,7 +364,7 @@ namespace nsmcrmi
                     return 0;
                 }
                 index = 0;
-                curNode = (XmlNode)nodes[0];
+                curNode = nodes[0];
                 return Convert.ToInt32(curNode.Attributes["id"].InnerText);
             }
 
@@ -383,7 +383,7 @@ namespace nsmcrmi
                 {
                     return 0;
                 }
-                curNode = (XmlNode)nodes[index];
+                curNode = nodes[index];
                 return Convert.ToInt32(curNode.Attributes["id"].InnerText);
             }
             catch (Exception e)
@@ -582,7 +582,7 @@ namespace nsmcrmi
                     return null;
                 }
                 index = 0;
-                curNode = (XmlNode)nodes[0];
+                curNode = nodes[0];
 
                 if (curNode == null)
                 {
@@ -609,7 +609,7 @@ namespace nsmcrmi
                 {
                     return null;
                 }
-                curNode = (XmlNode)nodes[index];
+                curNode = nodes[index];
 
                 if (curNode == null)
                 {

@@ -349,7 +349,7 @@ GarreNo.GFILog.LogEntry(GarreNo.GFILogType.lTraceAll, "<< Host not found. Could 
 									OnDataPusher(i, nResponseTime, false, false, "", ((IPEndPoint)sendFrom).Address.ToString(), strHostNameLookup);
 
 									// Recorded so the next hop can detect a repeat of this router.
-									m_strLastRouter = ((IPEndPoint)sendFrom).Address.ToString().ToString();
+									m_strLastRouter = ((IPEndPoint)sendFrom).Address.ToString();
 								}
 								else
 								{	
@@ -419,7 +419,7 @@ GarreNo.GFILog.LogEntry(GarreNo.GFILogType.lTraceAll, "<< Host not found. Could 
 										// let the user know of the router step data
 										OnDataPusher(i, nResponseTime, false, false, "", ((IPEndPoint)sendFrom).Address.ToString(), strHostNameLookup);
 
-										m_strLastRouter = ((IPEndPoint)sendFrom).Address.ToString().ToString();
+										m_strLastRouter = ((IPEndPoint)sendFrom).Address.ToString();
 									}
 									else
 									{
