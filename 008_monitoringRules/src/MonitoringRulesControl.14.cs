@@ -122,14 +122,14 @@ namespace monitoringRules
 			nsmcrmi.GlobalConfig	config = new nsmcrmi.GlobalConfig();
 			string			ext;
 
-			string homeFolder = config.HomeFolder + "\\Process\\";
+			string processFolder = config.HomeFolder + "\\Process\\";
 
-			if (!Directory.Exists(homeFolder))
+			if (!Directory.Exists(processFolder))
 				return;
 
 			// Every .res and .qry file in the Process folder is removed, not only those this
 			// control created, so another console still in use may lose its files.
-			string[] filePaths = Directory.GetFiles(homeFolder);
+			string[] filePaths = Directory.GetFiles(processFolder);
 
 			foreach (string strFile in filePaths)
 			{
