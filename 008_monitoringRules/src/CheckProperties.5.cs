@@ -48,7 +48,7 @@ namespace monitoringRules
                 applyButton.Enabled = false;
         }
 
-        private void FolderProperties_Load(object sender, System.EventArgs e)
+        private void CheckProperties_Load(object sender, System.EventArgs e)
         {
             _Calendar.otCalendar.OnChanged += new EventHandler(otCalendar_OnChanged);
             _PluginLoaded = false;
@@ -120,7 +120,7 @@ namespace monitoringRules
             _HasMaintenanceExpChanged = false;
         }
 
-        private void FolderProperties_VisibleChanged(object sender, System.EventArgs e)
+        private void CheckProperties_VisibleChanged(object sender, System.EventArgs e)
         {
             ListSorter.SetHeaderImageList(lstChecks, imageListArrows);
             edCheckName.Focus();

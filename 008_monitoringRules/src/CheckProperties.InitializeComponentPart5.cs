@@ -402,8 +402,8 @@ private void InitializeComponentPart5() {
 	this.StartPosition = ((System.Windows.Forms.FormStartPosition)(resources.GetObject("$this.StartPosition")));
 	this.Text = resources.GetString("$this.Text");
 	this.Closing += new System.ComponentModel.CancelEventHandler(this.CheckProperties_Closing);
-	this.Load += new System.EventHandler(this.FolderProperties_Load);
-	this.VisibleChanged += new System.EventHandler(this.FolderProperties_VisibleChanged);
+	this.Load += new System.EventHandler(this.CheckProperties_Load);
+	this.VisibleChanged += new System.EventHandler(this.CheckProperties_VisibleChanged);
 	this.tabProperties.ResumeLayout(false);
 	this.tabGeneral.ResumeLayout(false);
 	this.tabCheckParameters.ResumeLayout(false);

@@ -88,7 +88,7 @@ namespace monitoringRules
         /// The calendar's change event is hooked here, so calendar edits mark the form dirty
         /// through `otCalendar_OnChanged`. The plugin fields are reset on every load.
         /// </summary>
-        private void FolderProperties_Load(object sender, System.EventArgs e)
+        private void CheckProperties_Load(object sender, System.EventArgs e)
         {
             _Calendar.otCalendar.OnChanged += new EventHandler(otCalendar_OnChanged);
 
@@ -184,7 +184,7 @@ namespace monitoringRules
         /// Runs on both show and hide. Apply is disabled in either case, but the calendar is placed
         /// on the maintenance tab only when the form becomes visible.
         /// </summary>
-        private void FolderProperties_VisibleChanged(object sender, System.EventArgs e)
+        private void CheckProperties_VisibleChanged(object sender, System.EventArgs e)
         {
             ListSorter.SetHeaderImageList(lstChecks, imageListArrows);
 
