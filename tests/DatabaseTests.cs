@@ -122,6 +122,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void Import_FlattensAFolderUnderARootWithoutParentId()
+		{
+			File.WriteAllText(Path.Combine(_Source, "toolcfg_folders.xml"),
+				"<NSMConfiguration><Configuration Section=\"Folders\"><Folders nextid=\"3\">" +
+				"<Folder id=\"1\"><Name>Web</Name></Folder>" +
+				"<Folder id=\"2\" parentid=\"1\"><Name>Intranet</Name></Folder></Folders></Configuration></NSMConfiguration>");
+
+			new Import().ImportData(ExportFile(), _Home);
+
+			XmlDocument folders = new XmlDocument();
+			folders.Load(Path.Combine(_Home, "Data/toolcfg_folders.xml"));
+			Assert.Equal("Web_Intranet", folders.SelectSingleNode("//Folder[@id='2']/Name").InnerText);
+		}
+
+		[Fact]
 		public void Import_WithoutTheDatabase_FailsToOpenIt()
 		{
 			string file = ExportFile();

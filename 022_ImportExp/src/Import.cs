@@ -432,7 +432,7 @@ namespace ImportExp
 			if(folderName == null)
 				return "";
 
-			string parentId   = folder.Attributes["parentid"].InnerText;
+			string parentId   = (folder.Attributes["parentid"] != null) ? folder.Attributes["parentid"].InnerText : "0";
 			string folderNameValue = folderName.InnerText;
 
 			string parentFolders  = BuildNewFolderName(xmlFoldersDocument, parentId);
