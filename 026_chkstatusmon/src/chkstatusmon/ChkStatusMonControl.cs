@@ -521,7 +521,7 @@ namespace chkstatusmon
 				dbConnection.Close();
 				return true;
 			}
-			catch(System.Data.OleDb.OleDbException oe)
+			catch(Exception oe)
 			{
 				GFILog.LogEntry(GFILogType.DevelopmentLog, "Database is down. {0}",oe.Message);
 				return false;
@@ -1115,7 +1115,9 @@ namespace chkstatusmon
             }
             catch(Exception ex)
             {
-                // On failure the database is marked down and 0 is returned as the computer id.
+                // On failure the connection is closed, the database is marked down and 0 is
+                // returned as the computer id.
+                dbConnection.Close();
                 IsDatabaseDown = true;
                 GFILog.LogEntry(GFILogType.ErrorLog, ex.Message);
             }
