@@ -462,12 +462,13 @@ namespace rtmmon.VirtualListView
         }
 
         /// <summary>
-        /// Sets the count to zero while the handle still exists, so the native control gets the
-        /// empty count before the base class tears down.
+        /// Sets the native count to zero while the handle still exists, so the native control gets
+        /// the empty count before the base class tears down; the stored count is kept for a new
+        /// handle.
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e) 
         {
-            ItemCount = 0;
+            VirtualListSize = 0;
             base.OnHandleDestroyed(e);
         }
 
