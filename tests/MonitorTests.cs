@@ -78,6 +78,9 @@ namespace Tests
 				{
 					control.LoadData();
 					Assert.Equal(3, list.VirtualListSize);
+					// a new window handle (a property change that recreates it) keeps the rows
+					Call(list, "RecreateHandle");
+					Assert.Equal(3, list.VirtualListSize);
 					Assert.Equal("Warning", list.Items[0].SubItems[1].Text);
 					Assert.Equal("Disk D low", list.Items[0].SubItems[2].Text);
 					Assert.Equal(2, list.Items[0].ImageIndex);
@@ -182,6 +185,42 @@ namespace Tests
 						return list.VirtualListSize == 1 && list.Items[0].SubItems[1].Text == "Unavailable";
 					}, 15);
 					Assert.Equal("HTTP www|Unavailable|11", Row(list, 0));
+				}
+			}
+			finally
+			{
+				ServiceController.Register(Engine, false);
+				AppDomain.CurrentDomain.SetData("DataDirectory", null);
+				Directory.Delete(home, true);
+			}
+		}
+
+		[Fact]
+		public void MonitoringStatusWaitsOutADatabaseWithoutItsTablesAndFillsOnceItHasThem()
+		{
+			string home = MakeDatabase();
+			string db = Path.Combine(home, "Db", "rulestat.mdb");
+			File.Move(db, db + ".full");
+			File.WriteAllBytes(db, new byte[0]);
+			ServiceController.Register(Engine, true);
+			try
+			{
+				using (nsmmon.SingleProgramInstance instance = new nsmmon.SingleProgramInstance(Guid.NewGuid().ToString("N"), 1))
+				using (nsmmon.MainForm form = OpenMonitor(instance))
+				{
+					TabControl tabs = Field<TabControl>(form, "tbMain");
+					tabs.SelectedIndex = 1;
+					Control control = tabs.TabPages[1].Controls[0];
+					WaitFor(() => false, 2);
+					Assert.True(Field<Label>(control, "lblFailedConnect").Visible);
+
+					// then no database for a while, then the whole one
+					File.Delete(db);
+					WaitFor(() => false, 2);
+					File.Move(db + ".full", db);
+					ListView list = Field<ListView>(control, "lvChecksStatus");
+					WaitFor(() => list.VirtualListSize == 3 && !Field<System.Threading.Thread>(control, "_DbDownThread").IsAlive, 15);
+					Assert.Equal(3, list.VirtualListSize);
 				}
 			}
 			finally
