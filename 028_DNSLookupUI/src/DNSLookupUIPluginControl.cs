@@ -1086,7 +1086,7 @@ namespace DNSLookupUI
 
 		private void cmbHost_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyCode.ToString()=="Enter" && btnResolve.Enabled==true)
+			if(e.KeyCode==System.Windows.Forms.Keys.Enter && btnResolve.Enabled==true)
 				btnResolve_Click(sender,e);
 		}
 
@@ -1460,7 +1460,7 @@ namespace DNSLookupUI
 
 		private void edAlternative_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyCode.ToString()=="Enter" && edAlternative.Text.Trim() != "" && btnAlternative.Enabled== true)
+			if(e.KeyCode==System.Windows.Forms.Keys.Enter && edAlternative.Text.Trim() != "" && btnAlternative.Enabled== true)
 				btnAlternative_Click(sender,e);
 		}
 

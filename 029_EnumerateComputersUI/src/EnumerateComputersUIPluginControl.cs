@@ -1839,7 +1839,7 @@ namespace EnumerateComputersUI
 		{
 			// Enter starts a scan only when the button is enabled, so invalid names cannot be sent
 			// from the keyboard.
-			if ((e.KeyCode.ToString()=="Enter") && this.btnScan.Enabled) btnScan_Click(sender, e);
+			if ((e.KeyCode==Keys.Enter) && this.btnScan.Enabled) btnScan_Click(sender, e);
 		}
 
 		public void UIEnable()

@@ -943,7 +943,7 @@ namespace SNMPWalkUI
         /// <param name="e"></param>
         private void cmbIP_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if(e.KeyCode.ToString()=="Enter" && btnSNMPWalkUI.Enabled==true)
+            if(e.KeyCode==Keys.Enter && btnSNMPWalkUI.Enabled==true)
             {
                 btnSNMPWalkUI_Click(sender, e);
             }
@@ -1734,7 +1734,7 @@ namespace SNMPWalkUI
         /// </summary>
         private void edAlternative_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if(e.KeyCode.ToString()=="Enter" && edAlternative.Text.Trim()!="" && btnAdd.Enabled==true)
+            if(e.KeyCode==Keys.Enter && edAlternative.Text.Trim()!="" && btnAdd.Enabled==true)
             {
                 btnAdd_Click(sender, e);
             }

@@ -1065,7 +1065,7 @@ namespace TracerouteUI
 		{
 			// Enter acts as a button click only while the button is enabled, so it follows the
 			// same text checks.
-			if(e.KeyCode.ToString() == "Enter" && btnTraceroute.Enabled == true)
+			if(e.KeyCode == Keys.Enter && btnTraceroute.Enabled == true)
 			{
 				//Simulate button click
 				btnTraceroute_Click(sender,e);

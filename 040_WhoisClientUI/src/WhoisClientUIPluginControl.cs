@@ -788,7 +788,7 @@ namespace WhoisClientUI{
 		private void cmbIP_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			// Enter starts or stops a query only when the button itself would accept a click.
-			if( e.KeyCode.ToString() == "Enter" && btnWhois.Enabled == true)
+			if( e.KeyCode == System.Windows.Forms.Keys.Enter && btnWhois.Enabled == true)
 			{
 				btnWhois_Click( sender, e);
 			}
@@ -1401,7 +1401,7 @@ namespace WhoisClientUI{
 		private void edServer_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			// Enter adds the server only when Add's validation currently allows it.
-			if( e.KeyCode.ToString() == "Enter" && 
+			if( e.KeyCode == System.Windows.Forms.Keys.Enter && 
 				edServer.Text.Trim() != ""  && 
 				btnAdd.Enabled == true)
 			{
