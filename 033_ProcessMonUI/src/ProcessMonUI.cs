@@ -1479,7 +1479,7 @@ namespace ProcessMonUI
                 {
                     // Refuses to start a second worker while the previous one is still finishing
                     // after a Stop.
-                    if (m_WorkerThread != null && m_WorkerThread.ThreadState != ThreadState.Stopped)
+                    if (m_WorkerThread != null && m_WorkerThread.IsAlive)
                         return;
 
                     SwitchControls(0);
