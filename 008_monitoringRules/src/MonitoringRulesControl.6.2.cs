@@ -26,8 +26,8 @@ namespace monitoringRules {
 
             try
             {
-                byte[] Key = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 }; // placeholder key
-                byte[] IV = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 }; // placeholder IV
+                byte[] Key = nsmcrmi.NsmStorage.Key;
+                byte[] IV = nsmcrmi.NsmStorage.IV;
 
                 for (int x = 0; x < foldersIds.Length; ++x)
                 {
@@ -374,6 +374,7 @@ namespace monitoringRules {
             catch (Exception e)
             {
                 GFILog.LogEntry(GFILogType.Error, e.Message);
+                throw;
             }
             finally
             {

@@ -14,8 +14,8 @@ namespace monitoringRules
 		/// Fills the properties dialog for several checks: the first check loads every field, then
 		/// each later check clears or marks as mixed any field whose value differs. Comparisons
 		/// always run against what the dialog holds now, so once a field is cleared it only matches
-		/// checks with an empty value. Any exception stops the merge partway and is only logged,
-		/// leaving the dialog partly merged.
+		/// checks with an empty value. Any exception stops the merge partway; it is logged and passed
+		/// on, so the partly merged dialog is not shown.
 		/// </summary>
 		private void InitializeMultipleEditChecksDialog(long []checksIds, CheckProperties _dlgCheckProperties)
 		{
@@ -111,10 +111,10 @@ namespace monitoringRules
 
 					#region Code for Logon Credentials
 
-					// The storage object is loaded with fixed entropy and description arrays
-					// before it is asked to read the stored password value.
-					byte[] entropy = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-					byte[] description = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+					// The storage object is loaded with its key and IV before it is asked to read
+					// the stored password value.
+					byte[] entropy = nsmcrmi.NsmStorage.Key;
+					byte[] description = nsmcrmi.NsmStorage.IV;
 
 					// create NSM storage object
 					nsmcrmi.NsmStorage objStorage = new nsmcrmi.NsmStorage();
@@ -525,9 +525,10 @@ namespace monitoringRules
 			}
 			catch (System.Exception e)
 			{
-				// Only the message is logged and the exception is swallowed, so the dialog still
-				// opens with whatever was merged so far.
+				// The message is logged and the exception passed on, so a half-merged dialog is
+				// not opened.
 				GFILog.LogEntry(GFILogType.gltError, e.Message);
+				throw;
 			}
 
 			GFILog.LogEntry(GFILogType.gltStackTrace, "<<");

@@ -409,6 +409,7 @@ namespace monitoringRules
 			catch(Exception genExc)
 			{
 				GFILog.LogEntry(GFILogType.Error, genExc.Message);
+				throw;
 			}
 			GFILog.LogEntry(GFILogType.Enter, "<<");
 		}

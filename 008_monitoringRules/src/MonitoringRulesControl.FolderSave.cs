@@ -420,14 +420,15 @@ namespace monitoringRules
                 }
 
                 // The caption is set only after every folder has been merged. An exception skips
-                // this line, and the dialog keeps whatever was merged up to that point.
+                // this line.
                 _dlgFolderProperties.Text = _Strings.GetString("IDS_MULTIPLE_FOLDERS_CAPTION");
             }
             catch (Exception ex)
             {
-                // Errors are logged and not rethrown, so the caller still gets a dialog that may
-                // be only partly merged.
+                // Errors are logged and passed on, so the caller does not show a partly merged
+                // dialog.
                 GFILog.LogEntry(GFILogType.Error, ex.Message);
+                throw;
             }
             finally
             {
