@@ -310,8 +310,7 @@ namespace monitoringRules
 						if(_dlgFolderProperties.chkInheriteMaintenance.CheckState != CheckState.Indeterminate)
 						{
 							// The inherit flag is written only when the calendar or the operations
-							// list changed. Toggling only the inherit box therefore writes nothing
-							// for maintenance.
+							// list changed; toggling the inherit box marks the calendar changed.
 							if(_dlgFolderProperties.HasMaintenanceExpChanged || _dlgFolderProperties.HasCalendarChanged)
 								_CrmiFolders.SetGroupProperty("Maintenance", "inherited", _dlgFolderProperties.chkInheriteMaintenance.Checked ? "1" : "0" );
 						}					
