@@ -172,8 +172,8 @@ namespace monitoringRules
             //----------------------------
             try
             {
-                byte[] encryptKey = { 0, 0, 0, 0, 0, 0, 0, 0 };
-                byte[] encryptVector = { 0, 0, 0, 0, 0, 0, 0, 0 };
+                byte[] encryptKey = nsmcrmi.NsmStorage.Key;
+                byte[] encryptVector = nsmcrmi.NsmStorage.IV;
 
                 nsmcrmi.NsmStorage database = new nsmcrmi.NsmStorage();
                 database.Load(encryptKey, encryptVector);

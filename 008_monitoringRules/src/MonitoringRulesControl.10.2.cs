@@ -39,8 +39,8 @@ namespace monitoringRules
 
                 _CrmiRules.SetGroupProperty("Logon", "inherited", _dlgCheckProperties.chkInheritCredentials.Checked ? "1" : "0");
 
-                byte[] _Pool1 = new byte[8] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, };
-                byte[] _Pool2 = new byte[8] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, };
+                byte[] _Pool1 = nsmcrmi.NsmStorage.Key;
+                byte[] _Pool2 = nsmcrmi.NsmStorage.IV;
                 NsmStorage _Storage = new NsmStorage();
                 _Storage.Load(_Pool1,
                         _Pool2);
@@ -139,8 +139,8 @@ namespace monitoringRules
             try
             {
                 // for each rule selected in the list
-                byte[] _Pool1 = new byte[8] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, };
-                byte[] _Pool2 = new byte[8] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, };
+                byte[] _Pool1 = nsmcrmi.NsmStorage.Key;
+                byte[] _Pool2 = nsmcrmi.NsmStorage.IV;
                 foreach (int _Index in rulesList.SelectedIndices)
                 {
                     // get the Item data

@@ -211,11 +211,11 @@ namespace monitoringRules
 				_dlgFolderProperties.edCertificateFile.Text		= crmiDefaults.GetFolderProperty("CertificateFile");
 
 		
-				byte[] iv = { 0, 0, 0, 0, 0, 0, 0, 0 };
-				byte[] key = { 0, 0, 0, 0, 0, 0, 0, 0 };
+				byte[] iv = nsmcrmi.NsmStorage.IV;
+				byte[] key = nsmcrmi.NsmStorage.Key;
 			
 				NsmStorage crmiStorage = new NsmStorage();
-				crmiStorage.Load(iv, key);
+				crmiStorage.Load(key, iv);
 
 				string passwdId = crmiDefaults.GetFolderProperty("AlternativePassword");
 				if (passwdId.Length > 0)	

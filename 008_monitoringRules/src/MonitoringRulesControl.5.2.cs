@@ -63,8 +63,8 @@ public partial class MonitoringRulesControl : System.Windows.Forms.UserControl
                     _dlgFolderProperties.edSSHUserName.Text = _CrmiFolders.GetFolderProperty("CertificateUser");
                     _dlgFolderProperties.edCertificateFile.Text = _CrmiFolders.GetFolderProperty("CertificateFile");
 
-                    byte[] pbCertificateAuthKey = {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00}; // placeholder key
-                    byte[] pbCertificateAuthVector = {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00}; // placeholder vector
+                    byte[] pbCertificateAuthKey = nsmcrmi.NsmStorage.Key;
+                    byte[] pbCertificateAuthVector = nsmcrmi.NsmStorage.IV;
 
                     NsmStorage Storage = new NsmStorage();
                     Storage.Load(pbCertificateAuthKey, pbCertificateAuthVector);

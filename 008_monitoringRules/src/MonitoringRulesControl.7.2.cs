@@ -29,9 +29,9 @@ namespace monitoringRules
                 _CrmiFolders.SetFolderProperty("Logon", "CertificateFile", _dlgFolderProperties.edCertificateFile.Text);
                 _CrmiFolders.SetGroupProperty("Logon", "inherited", _dlgFolderProperties.chkInheritCredentials.Checked ? "1" : "0");
                 // store password in secure way
-                byte[] Key = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+                byte[] Key = nsmcrmi.NsmStorage.Key;
 
-                byte[] IV = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+                byte[] IV = nsmcrmi.NsmStorage.IV;
                 nsmcrmi.NsmStorage oDataStorage = new nsmcrmi.NsmStorage();
                 oDataStorage.Load(Key, IV);
                 string sPasswordPlaceholder = System.Guid.NewGuid().ToString();
@@ -117,8 +117,8 @@ namespace monitoringRules
             GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Debug, ">>");
             try
             {
-                byte[] Key = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-                byte[] IV = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+                byte[] Key = nsmcrmi.NsmStorage.Key;
+                byte[] IV = nsmcrmi.NsmStorage.IV;
 
                 int nCurrentFolderId;
                 foreach (long FolderId in _dlgFolderProperties.FoldersIds)

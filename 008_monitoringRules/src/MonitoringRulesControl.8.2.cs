@@ -60,8 +60,8 @@ namespace monitoringRules
                 
 
                 //temp NsmStorage object to read the stored credentials
-                Byte[] Key = new Byte[]{ 0, 0, 0, 0, 0, 0, 0, 0 }  ;
-                Byte[] IV  = new Byte[]{ 0, 0, 0, 0, 0, 0, 0, 0 }   ;
+                Byte[] Key = nsmcrmi.NsmStorage.Key;
+                Byte[] IV  = nsmcrmi.NsmStorage.IV;
                 nsmcrmi.NsmStorage storage	= new nsmcrmi.NsmStorage();
                 storage.Load( Key , IV );
 
