@@ -504,6 +504,11 @@ namespace chkstatusmon
 			{
 				GFILog.LogEntry(GFILogType.DevelopmentLog, "Stoping thread. {0}",te.Message);
 			}
+			catch(InvalidOperationException ie)
+			{
+				// The window was closed while the database came up, so there is nothing to fill.
+				GFILog.LogEntry(GFILogType.DevelopmentLog, "Stoping thread. {0}",ie.Message);
+			}
 		}
 
 		private bool CheckIsDbOnline()
