@@ -217,6 +217,12 @@ namespace Tests
 					// then no database for a while, then the whole one
 					File.Delete(db);
 					WaitFor(() => false, 2);
+					// then one that opens but cannot give this computer's id: still down, not id 0
+					File.Copy(db + ".full", db);
+					Sql(Path.Combine(home, "Db"), "DROP TABLE COMPUTERS");
+					WaitFor(() => false, 3);
+					Assert.True(Field<Label>(control, "lblFailedConnect").Visible);
+					File.Delete(db);
 					File.Move(db + ".full", db);
 					ListView list = Field<ListView>(control, "lvChecksStatus");
 					WaitFor(() => list.VirtualListSize == 3 && !Field<System.Threading.Thread>(control, "_DbDownThread").IsAlive, 15);

@@ -219,12 +219,21 @@ namespace Tests
 		}
 
 		[Fact]
-		public void WhoisReportsATimeout()
+		public void WhoisReportsATimeoutAndARefusedConnection()
 		{
 			string received;
 			List<string> events = Whois("example.test", q => null, w => w.m_nTimeout = 500, out received);
 			Assert.Contains("error:Timed out while receiving data.", events);
 			Assert.Equal("ThreadIsTerminated", events[events.Count - 1]);
+
+			// the server is gone, so the connection is refused
+			WhoisClientOP.WhoisClientFunctionalityClass whois = new WhoisClientOP.WhoisClientFunctionalityClass("example.test");
+			events.Clear();
+			whois.OnData += text => events.Add(text);
+			whois.OnError += text => events.Add("error:" + text);
+			whois.m_strWhoisServer = "127.0.0.1";
+			whois.Whois();
+			Assert.Equal(new[] { "error:Could not query the whois server 127.0.0.1.", "ThreadIsTerminated" }, events.ToArray());
 		}
 
 		[Fact]

@@ -183,8 +183,7 @@ namespace WhoisClientOP
 				catch (Exception senderror)
 				{
 					GFILog.LogEntry(GFILogType.error, "Error. socket.Send to  " + hostEntry.AddressList[0] + ", using port 43 failed. Complete error caught by try is " + senderror.Message + "..");
-					// wError stays NoError here, so the outer catch logs the failure but raises no
-					// OnError, only the terminated marker.
+					// wError stays NoError here, so the outer catch reports it as a failed query.
 					throw new Exception("Error caught above. Complete error message is: " + senderror.Message, senderror);
 				}
         
@@ -251,6 +250,8 @@ namespace WhoisClientOP
 						}
 						OnErrorPusher(m_resStrings.GetString("IDS_TimeoutReceivingData"));
 					}
+					else
+						OnErrorPusher(m_resStrings.GetFormatedString("IDS_CouldNotQuery", m_strWhoisServer));
 				}
 				// Every error path ends with the marker, so the caller can always detect
 				// completion.

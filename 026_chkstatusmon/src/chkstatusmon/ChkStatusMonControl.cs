@@ -489,13 +489,12 @@ namespace chkstatusmon
 		{
 			try
 			{
-				// Wait until database is up
-				while (!CheckIsDbOnline())
+				// Wait until database is up and gives this computer's id (0 means the lookup failed)
+				while (!CheckIsDbOnline() || (_ComputerId = GetComputerId(dbConnection)) == 0)
 					Thread.Sleep(1000);
 				GFILog.LogEntry(GFILogType.DevelopmentLog, "The database is working.");
 				// The computer id and the folder query are set on this thread before the UI is
 				// told the database is up, so the refill below already uses them.
-				_ComputerId = GetComputerId(dbConnection);
 				daFolders.SelectCommand.CommandText = string.Format("SELECT * FROM [FOLDERS] WHERE [COMPUTERID] = {0}",_ComputerId);
 				// When it is up -> Fill lists in a safe way (Invoke) to avoid problems with user iteraction.
 				Invoke(new ThreadStart(DbIsOnline));
