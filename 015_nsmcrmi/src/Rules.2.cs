@@ -261,8 +261,8 @@ namespace nsmcrmi
 
 
 		/// <summary>
-		/// Writes the whole document back to the data-folder file. The result is 0 whether or not
-		/// the save succeeds.
+		/// Writes the whole document back to the data-folder file. The result is 0 on success and
+		/// -1 when the save fails.
 		/// </summary>
 		public Int64 SaveUpdates()
 		{
@@ -275,7 +275,7 @@ namespace nsmcrmi
 			{
 				GFILog.LogEntry(GFILogType.Error, "Exception caught: " + ex.Message);
 			}
-			return 0;
+			return -1;
 		}
 
 

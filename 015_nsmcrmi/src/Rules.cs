@@ -315,8 +315,8 @@ namespace nsmcrmi
 		}
 
 		/// <summary>
-		/// Writes the whole in-memory document over the file; it returns 0 whether or not the save
-		/// succeeded, so failures show only in the log.
+		/// Writes the whole in-memory document over the file; it returns 0 on success and -1 when
+		/// the save failed (logged).
 		/// </summary>
 		public long SaveUpdates()
 		{
@@ -329,7 +329,7 @@ namespace nsmcrmi
 			{
 				LANDETROLog.LogEntry(LANDETROLogType.kLogError,"Exception caught: " + e.Message);
 			}
-			return 0;
+			return -1;
 		}
 
 		/// <summary>

@@ -1624,6 +1624,9 @@ namespace ProcessMonUI
             {
                 LANDETROLog.LogEntry(LANDETROLogType.Error, ex.Message);
                 CustomLogEntry("WorkerThread()[2]: " + ex.Message);
+                // The controls are reset for the next Start, unless the tool has closed.
+                if (!IsDisposed)
+                    SwitchControls(1);
             }
         }
 

@@ -344,6 +344,7 @@ namespace InetProtocols.Protocols.POP3
 						sslSecOptions.CommonName = m_sServer;
 						m_SecureSocket	= new SecureSocket(AddressFamily.InterNetwork,SocketType.Stream, 
 							ProtocolType.Tcp,  sslSecOptions);	
+						m_SecureSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, m_iTimeout);
 						
 						try
 						{
@@ -373,6 +374,7 @@ namespace InetProtocols.Protocols.POP3
 					else 
 					{
 						m_Socket = new Socket(AddressFamily.InterNetwork,SocketType.Stream,ProtocolType.Tcp);
+						m_Socket.ReceiveTimeout = m_iTimeout;
 
 						try
 						{

@@ -284,7 +284,8 @@ namespace monitoringoptions
 		#endregion
 
 		#region Save Data
-		private void SaveData()
+		// Returns false, after telling the user, when a step failed.
+		private bool SaveData()
 		{
 			try
 			{
@@ -443,7 +444,10 @@ namespace monitoringoptions
 			catch (Exception ex)
 			{
 				GarreNo.GFILog.LogEntry(GarreNo.GFILogType.Error,"Exception: {0}", ex.Message);
+				MessageBox.Show(this, ex.Message, _Resources.GetString("IDS_MsgBox_Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return false;
 			}
+			return true;
 		}
 		#endregion
 
@@ -649,9 +653,8 @@ namespace monitoringoptions
 		#region Button OK - Cancel - Apply
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
-			if	(this.ValidateData())
+			if	(this.ValidateData() && this.SaveData())
 			{
-				this.SaveData();
 				this.m_canClose = true;
 				// Set here, not on the button: Mono raises Closing before the button's Click.
 				this.DialogResult = DialogResult.OK;
@@ -662,10 +665,8 @@ namespace monitoringoptions
 
 		private void btnApply_Click(object sender, System.EventArgs e)
 		{
-			if	(this.ValidateData())
+			if	(this.ValidateData() && this.SaveData())
 			{
-				this.SaveData();
-				
 				// Disable the Apply button to indicate that no further action is required
 				this.btnApply.Enabled = false;
 			}

@@ -320,7 +320,7 @@ namespace rtmmon.VirtualListView
     public struct NMHDR 
     {
 	    public IntPtr hwndFrom;
-        public int	idFrom;
+        public IntPtr	idFrom;
         public int	code;
     }
 

@@ -169,7 +169,7 @@ namespace chkstatusmon.VirtualListView
 	public struct NMHDR
 	{
 		public IntPtr hwndFrom;
-		public Int32 idFrom;
+		public IntPtr idFrom;
 		public Int32 code;
 	}
 
